@@ -1,0 +1,14 @@
+using UnityEngine;
+
+public class AITestDebug : MonoBehaviour {
+
+	void OnGUI()
+	{
+		GameObject tNPCGroup =  GameObject.Find("NPCGroup");
+		for(int i=0; i<tNPCGroup.transform.childCount; ++i)
+		{
+			Transform tChildTransform = tNPCGroup.transform.GetChild(i);
+			GUI.Label( new Rect(10,10*i,100,20), tChildTransform.gameObject.name + ":" + tChildTransform.gameObject.GetComponent<AINPC>().getCurrentStateName() );
+		}
+	}
+}

@@ -1,0 +1,12 @@
+using System;
+using System.Xml.Serialization;
+using com.tinylabproductions.TLPLib.Data;
+using UnityEngine;
+
+
+[Serializable]
+public class FriendInfo {
+		public int friend_id;
+
+		public string nickname;
+}

@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class LabelNumber : MonoBehaviour {
+
+	// 顯示數字
+	public UILabel Num;
+	
+	int i;
+
+	// Use this for initialization
+	void Start () 
+	{
+	}
+	
+	// Update is called once per frame
+	void Update () 
+	{
+	}
+	
+	/// 增加數字
+	public void AddNum()
+	{
+		if(int.Parse(Num.text) >= 99)
+		{
+			return;
+		}
+
+		i++;
+		Num.text = i.ToString();
+	}
+	
+	/// 減少數字
+	public void reduceNum()
+	{
+		if(int.Parse(Num.text) <= 0)
+		{
+			return;
+		}
+		
+		i--;
+		Num.text = i.ToString();
+	}
+	
+	
+	public void BuyItem ()
+	{
+		int sNum = int.Parse(Num.text);
+
+		if (sNum > 0)
+		{
+			Debug.Log(sNum);
+			Debug.Log(this.name);
+		}
+	}
+}

@@ -1,0 +1,39 @@
+using UnityEngine;
+using CodeStage.AntiCheat;
+using CodeStage.AntiCheat.ObscuredTypes;
+using com.tinylabproductions.TLPLib.Data;
+using com.tinylabproductions.TLPLib.Utilities;
+
+public class UIFirstLogin:MonoBehaviour
+{
+	public UIPopupList m_langlist;
+
+	void Start()
+	{
+	}
+
+	void Update()
+	{
+	}
+
+	public void BtnEnglish()
+	{
+		Localization.language = "English";
+
+		m_langlist.value = "English";
+	}
+
+	public void BtnTw()
+	{
+		Localization.language = "繁體中文";
+
+		m_langlist.value = "繁體中文";
+	}
+
+	public void BtnChina()
+	{
+		Localization.language = "简体中文";
+
+		m_langlist.value = "简体中文";
+	}
+}

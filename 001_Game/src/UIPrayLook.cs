@@ -1,0 +1,99 @@
+using UnityEngine;
+using System.Collections.Generic;
+public class UIPrayLook : MonoBehaviour 
+{
+#region public var
+    public UIPrayItemLook m_UIPrayItemLook;
+
+    public UILabel nickName;
+    public UILabel Date;
+
+    public UILabel Content;
+
+    bool openC = false;
+
+    float T = 0.0f;
+
+    public GameObject m_BtnReceive;
+
+    public bool _isCare = false;
+#endregion
+    void Start()
+    {
+        nickName.text = m_UIPrayItemLook.GetItemConent[0].nickname;
+        Date.text = m_UIPrayItemLook.GetItemConent[0].create_date;
+
+        Content.text = m_UIPrayItemLook.GetItemConent[0].content;
+
+        List<string> GetPrayIdData = PlayerData.s_PlayerData.PrayerList;
+
+        if (GetPrayIdData.Contains(m_UIPrayItemLook.GetItemConent[0].pray_id.ToString()))
+            _isCare = true;
+    }
+	void Update() 
+    {
+        if (openC)
+        {
+            T += Time.deltaTime;
+            if (T >= 0.2f)
+            {
+                Destroy(this.gameObject);
+            }
+        }
+	}
+
+    public void BtnClose()
+    {
+        SoundManageTools.s_SoundManageTools.OnPlayUISound(SoundManage.UIMode.UIClose);
+        m_UIPrayItemLook.GetItemConent.Clear();
+        Destroy(this.gameObject);
+    }
+
+
+    public void BtnCare()
+    {
+        if (!openC && !_isCare)
+        {
+            //=====奖赏
+            m_UIPrayItemLook.m_GetReward.GetRewardItem(m_BtnReceive.transform.position);
+
+
+            PrayisCare(m_UIPrayItemLook.GetItemConent[0].pray_id.ToString(), _isCare);
+
+            PPrayCare info = new PPrayCare();
+            info.id = m_UIPrayItemLook.GetItemConent[0].pray_id;
+            Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, info, (type, obj) =>
+            {
+                PrayCare info1 = obj as PrayCare;
+                if ((int)info1.getErrorCode() == 0)
+                {
+                    UILabel BtnName = (GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes") as GameObject).GetComponent<UILabel>();
+                    BtnName.text = (m_UIPrayItemLook.GetItemConent[0].care_times + 1).ToString();
+                    _isCare = true;
+                    m_UIPrayItemLook.GetItemConent.Clear();
+                    openC = true;
+                }
+
+            }, true);
+        }
+        else
+        {
+            UIMsgControl.s_UIMsgControl.setMsg("202019");
+        }
+    }
+
+    public void PrayisCare(string ContentId, bool isCare)
+    {
+        List<string> GetPrayIdData = PlayerData.s_PlayerData.PrayerList;
+        if (!isCare)
+        {
+            GetPrayIdData.Add(ContentId);
+            PlayerData.s_PlayerData.PrayerList = GetPrayIdData;
+        }
+    }
+
+    public void OnClick()
+    {
+        m_UIPrayItemLook.OnChangeMailUIsetName(nickName.text);
+    }
+}

@@ -1,0 +1,7 @@
+namespace Util.Coroutine
+{
+    public interface ICoroutineNext
+    {
+        bool CanNext();
+    }
+}

@@ -1,0 +1,8 @@
+namespace prinodor.serialize
+{
+	public class DictionaryItem
+	{
+		public object Key;
+		public object Value;
+	}
+}
