@@ -1,5 +1,4 @@
 using UnityEngine;
-using UtilityLib;
 
 /// <summary>
 /// Builds store items on demand: only the cells near the panel's scroll offset are created, and

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Game;
-using Mod.DynamicData;
-using Mod;
 
 public class FriendClick : MonoBehaviour
 {

@@ -1,7 +1,5 @@
 using UnityEngine;
 using Game;
-using Mod;
-using Mod.DynamicData;
 
 public class FriendPrayListClick : MonoBehaviour
 {

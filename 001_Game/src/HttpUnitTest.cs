@@ -1,9 +1,5 @@
 using UnityEngine;
-using com.tinylabproductions.TLPLib.Data;
-using com.tinylabproductions.TLPLib.Utilities;
 using System;
-using com.tinylabproductions.TLPLib.Concurrent;
-using UnityEngine.SceneManagement;
 
 public class HttpUnitTest : MonoBehaviour {
 	bool updateFinish = false;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using UtilityLib;
 using System;
 using System.Collections.Generic;
 using Game;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
-using UtilityLib;
 using System.Collections.Generic;
 using Game;
-using Game.DynamicResources;
 using CodeStage.AntiCheat.ObscuredTypes;
 
 [RequireComponent(typeof(CharacterController))]

@@ -1,7 +1,5 @@
 using CodeStage.AntiCheat.ObscuredTypes;
 using UnityEngine;
-using com.tinylabproductions.TLPLib.Data;
-using com.tinylabproductions.TLPLib.Utilities;
 
 public class SceneLogin : SceneCommon
 {
@@ -50,7 +48,7 @@ public class SceneLogin : SceneCommon
                 PlayerData.s_PlayerData.Account = Account;
                 PlayerData.s_PlayerData.Password = Password;
 
-                if (info.getErrorCode() == EventCode.DONE)
+                if (info.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
 
                     CheckAccAndPasApi();
@@ -87,7 +85,7 @@ public class SceneLogin : SceneCommon
                 }
                 else
                 {
-                    if (result.getErrorCode() == EventCode.DONE)
+                    if (result.getErrorCode() == ERROR_CODE.SUCCESS)
                     {
                         GetMemberInfoApi();
                     }
@@ -104,7 +102,7 @@ public class SceneLogin : SceneCommon
         HttpCache.Instance.request(HttpRequestInfoTYPE.GetMemberInfo, null, (type, obj) =>
             {
                 GetMemberInfo result = obj as GetMemberInfo;
-                if (result.getErrorCode() == EventCode.DONE)//正常連線
+                if (result.getErrorCode() == ERROR_CODE.SUCCESS)//正常連線
                 {
                     if (result.character.nickname == string.Empty)//暱稱不存在
                     {

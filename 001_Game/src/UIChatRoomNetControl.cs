@@ -94,7 +94,7 @@ public class UIChatRoomNetControl : MonoBehaviour {
 		_PChat.receive_name = string.Empty;
 		HttpCache.Instance.request(HttpRequestInfoTYPE.Chat, _PChat, (_HttpRequestInfoTYPE,_IDynamicData)=> {
 			Chat _Chat = _IDynamicData as Chat;
-			if(_Chat.getErrorCode() != ErrorCode.NoError){
+			if(_Chat.getErrorCode() != ERROR_CODE.SUCCESS){
 				UIMsgControl.s_UIMsgControl.setMsg("210085",false);
 				Debug.Log("GetChat : "+_Chat.getLog());
 			} else {
@@ -114,7 +114,7 @@ public class UIChatRoomNetControl : MonoBehaviour {
 		HttpCache.Instance.request(HttpRequestInfoTYPE.GetChat, _PGetChat, (_HttpRequestInfoTYPE,_IDynamicData)=> {
 			GetChat _GetChat = _IDynamicData as GetChat;
 			
-			if(_GetChat.getErrorCode() != ErrorCode.NoError){
+			if(_GetChat.getErrorCode() != ERROR_CODE.SUCCESS){
 				Debug.Log("GetChat : "+_GetChat.getLog());
 			}else{
 				m_last_character_chat_id = _GetChat.last_character_chat_id;

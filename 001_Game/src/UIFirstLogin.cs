@@ -1,8 +1,6 @@
 using UnityEngine;
 using CodeStage.AntiCheat;
 using CodeStage.AntiCheat.ObscuredTypes;
-using com.tinylabproductions.TLPLib.Data;
-using com.tinylabproductions.TLPLib.Utilities;
 
 public class UIFirstLogin:MonoBehaviour
 {

@@ -47,14 +47,14 @@ public class UIFriendNetControl : MonoBehaviour
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetFriendList, m_GetFriendListReq, (HttpRequestInfoTYPE arg1, IDynamicData arg2) =>
             {
                 m_GetFriendList = arg2 as GetFriendList;
-                if (m_GetFriendList.getErrorCode() == ERROR_CODE.OK)
+                if (m_GetFriendList.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     if (!isFirst)
                     {
                         m_UIFriendControl.onStart();
                     }
                 }
-                else if (m_GetFriendList.getErrorCode() != ERROR_CODE.OK)
+                else if (m_GetFriendList.getErrorCode() != ERROR_CODE.SUCCESS)
                 {
                     UIMsgControl.s_UIMsgControl.setMsg("210093", false);
                 }
@@ -72,13 +72,13 @@ public class UIFriendNetControl : MonoBehaviour
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetFriendList, m_GetFriendListReq, (HttpRequestInfoTYPE arg1, IDynamicData arg2) =>
         {
             m_GetFriendList = arg2 as GetFriendList;
-            if (m_GetFriendList.getErrorCode() == ERROR_CODE.OK)
+            if (m_GetFriendList.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 m_UIFriendControl.onStart();
                 m_UIFriendControl.OnToggleFriendInfo();
                 GameObject.Find("FriendInfoTitle").GetComponent<UIToggle>().value = true;
             }
-            else if (m_GetFriendList.getErrorCode() != ERROR_CODE.OK)
+            else if (m_GetFriendList.getErrorCode() != ERROR_CODE.SUCCESS)
             {
                 UIMsgControl.s_UIMsgControl.setMsg("210093", false);
             }
@@ -95,7 +95,7 @@ public class UIFriendNetControl : MonoBehaviour
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.SavePersonalInfo, m_savePersonalInfoReq, (HttpRequestInfoTYPE arg1, IDynamicData arg2) =>
         {
             SavePersonalInfo m_SavePersonalInfo = arg2 as SavePersonalInfo;
-            if (m_SavePersonalInfo.getErrorCode() == ERROR_CODE.OK)
+            if (m_SavePersonalInfo.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 PlayerData.s_PlayerData.ChurchName = _SelfInfo.church_name;
                 PlayerData.s_PlayerData.TeamName = _SelfInfo.group_name;
@@ -113,7 +113,7 @@ public class UIFriendNetControl : MonoBehaviour
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.NewFriend, m_NewFriendReq, (HttpRequestInfoTYPE arg1, IDynamicData arg2) =>
         {
             NewFriend m_NewFriend = arg2 as NewFriend;
-            if (m_NewFriend.getErrorCode() == ERROR_CODE.OK)
+            if (m_NewFriend.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 UIMsgControl.s_UIMsgControl.setMsg("210118", false);
                 OnQueryUpdateFriendList();
@@ -141,7 +141,7 @@ public class UIFriendNetControl : MonoBehaviour
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.DeleteFriend, m_DeletelFriendReq, (HttpRequestInfoTYPE arg1, IDynamicData arg2) =>
         {
             DeletelFriend m_DeletelFriend = arg2 as DeletelFriend;
-            if (m_DeletelFriend.getErrorCode() == ERROR_CODE.OK)
+            if (m_DeletelFriend.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 UIMsgControl.s_UIMsgControl.setMsg("210132", false);
                 m_UIFriendControl.DeletelFriendList(nowFriendClick);

@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.tinylabproductions.TLPLib.Utilities;
 
 public class UIMailItemControl:MonoBehaviour
 {

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using com.tinylabproductions.TLPLib.Data;
-using com.tinylabproductions.TLPLib.Utilities;
 
 public class UIMailNetControl : MonoBehaviour
 {
@@ -74,7 +72,7 @@ public class UIMailNetControl : MonoBehaviour
             {
                 SendMsg stuff = obj as SendMsg;
 
-                if (stuff.getErrorCode() == EventCode.DONE)
+                if (stuff.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
 					inCallBack(true);
 					OnSetSendTime();
@@ -122,7 +120,7 @@ public class UIMailNetControl : MonoBehaviour
             {
                 m_GetMsgInbox = obj as GetMsgInbox;
 
-                if (m_GetMsgInbox.getErrorCode() == EventCode.DONE)
+                if (m_GetMsgInbox.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                 	OnCheckShowTip();
 
@@ -149,7 +147,7 @@ public class UIMailNetControl : MonoBehaviour
             {
                 DeleteMsg deleteMsg = obj as DeleteMsg;
 
-                if (deleteMsg.getErrorCode() == EventCode.DONE)
+                if (deleteMsg.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     inCallback(inMessages);
                 }
