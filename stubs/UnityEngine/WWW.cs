@@ -97,7 +97,13 @@ namespace UnityEngine
 
 		public string text
 		{
-			get { return m_Done ? System.Text.Encoding.UTF8.GetString(m_Bytes) : ""; }
+			get
+			{
+				if (!m_Done)
+					return "";
+				using (StreamReader reader = new StreamReader(new MemoryStream(m_Bytes), System.Text.Encoding.UTF8, true))
+					return reader.ReadToEnd();
+			}
 		}
 
 		public Texture2D texture
