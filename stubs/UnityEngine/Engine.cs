@@ -408,15 +408,12 @@ namespace UnityEngine
 		{
 			if (Object.IsNull(obj))
 				return;
+			// As in Unity, always at the end of a frame (of the next one when called outside a frame): the scripts destroy
+			// children in index loops over childCount, which would skip every other child if the first went at once.
 			if (t > 0f)
 				s_Timers.Add(new Timer { m_Target = obj, m_Time = Now + t });
-			else if (s_InFrame)
-			{
-				if (!s_PendingDestroy.Contains(obj))
-					s_PendingDestroy.Add(obj);
-			}
-			else
-				DestroyNow(obj, true);
+			else if (!s_PendingDestroy.Contains(obj))
+				s_PendingDestroy.Add(obj);
 		}
 
 		internal static void DestroyNow(Object obj, bool messages)
