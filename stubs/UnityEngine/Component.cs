@@ -36,9 +36,9 @@ namespace UnityEngine
 			return m_GameObject.GetComponentInParent<T>();
 		}
 
-		internal void SendMessage(string methodName, object value = null)
+		internal void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
-			m_GameObject.SendMessage(methodName, value);
+			m_GameObject.SendMessage(methodName, value, options);
 		}
 
 		// Called on a copy made by Instantiate after its fields were copied: built-in components renew their own state.

@@ -4,6 +4,13 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
+	// Internal (for the plug-in stand-ins): the game never sends messages itself. A missing receiver is not reported.
+	internal enum SendMessageOptions
+	{
+		RequireReceiver = 0,
+		DontRequireReceiver = 1
+	}
+
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> m_Components = new List<Component>();
@@ -21,6 +28,12 @@ namespace UnityEngine
 			m_Transform.m_GameObject = this;
 			m_Components.Add(m_Transform);
 			Engine.s_Objects.Add(this);
+		}
+
+		internal GameObject(string name)
+			: this()
+		{
+			m_Name = name;
 		}
 
 		public bool activeInHierarchy
@@ -187,7 +200,7 @@ namespace UnityEngine
 		}
 
 		// Unity's SendMessage: runs the named method on every live script of this object. The plug-in stand-ins use it.
-		internal void SendMessage(string methodName, object value = null)
+		internal void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
 		{
 			foreach (Component c in m_Components.ToArray())
 			{
