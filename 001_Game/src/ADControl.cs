@@ -245,7 +245,7 @@ public class ADControl : MonoBehaviour {
              {
                  for ( int i = 0 ; i < mData.broadcast_image.Length ; i++ )
                  {
-                     BroadcastImageList.Add( "http://203.0.113.10/" + mData.broadcast_image[i].source );
+                     BroadcastImageList.Add( webTexturePath + mData.broadcast_image[i].source );
                  }
              }
 
