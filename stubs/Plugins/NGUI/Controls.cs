@@ -1,0 +1,166 @@
+// Stands in for NGUI 3.x: the controls UIWidgetContainer, UIButtonColor, UIButton, UIToggle, UIProgressBar, UISlider,
+// UIScrollBar, UIPopupList, UIInput, UILocalize, UIPlaySound; they keep the value the scripts set and answer a click.
+using System.Collections.Generic;
+using UnityEngine;
+
+public abstract class UIWidgetContainer : MonoBehaviour
+{
+}
+
+public class UIButtonColor : UIWidgetContainer
+{
+    public virtual bool isEnabled
+    {
+        get { return enabled; }
+        set { enabled = value; }
+    }
+}
+
+public class UIButton : UIButtonColor
+{
+    // Run on a click while the button is enabled (wired in the scene; a host or test adds an EventDelegate).
+    public List<EventDelegate> onClick = new List<EventDelegate>();
+
+    string mNormalSprite;
+
+    // Enabled when the component and its collider are; switching it switches the collider, which takes clicks.
+    public override bool isEnabled
+    {
+        get
+        {
+            if (!enabled)
+                return false;
+            Collider col = GetComponent<Collider>();
+            return col == null || col.enabled;
+        }
+        set
+        {
+            Collider col = GetComponent<Collider>();
+            if (col != null)
+                col.enabled = value;
+            else
+                enabled = value;
+        }
+    }
+
+    // The sprite shown in the normal state: at first the name on the object's sprite; setting it shows it there.
+    public string normalSprite
+    {
+        get
+        {
+            if (mNormalSprite == null)
+            {
+                UISprite sprite = GetComponent<UISprite>();
+                if (sprite != null)
+                    mNormalSprite = sprite.spriteName;
+            }
+            return mNormalSprite;
+        }
+        set
+        {
+            mNormalSprite = value;
+            UISprite sprite = GetComponent<UISprite>();
+            if (sprite != null)
+                sprite.spriteName = value;
+        }
+    }
+
+    void OnClick()
+    {
+        if (isEnabled)
+            EventDelegate.Execute(onClick);
+    }
+}
+
+public class UIToggle : UIWidgetContainer
+{
+    bool mValue;
+
+    public bool value
+    {
+        get { return mValue; }
+        set { mValue = value; }
+    }
+
+    // A click checks or unchecks it.
+    void OnClick()
+    {
+        if (enabled)
+            value = !value;
+    }
+}
+
+public class UIProgressBar : UIWidgetContainer
+{
+    float mValue = 1f;
+
+    // From 0 to 1.
+    public float value
+    {
+        get { return mValue; }
+        set { mValue = value < 0f ? 0f : (value > 1f ? 1f : value); }
+    }
+}
+
+public class UISlider : UIProgressBar
+{
+}
+
+public class UIScrollBar : UISlider
+{
+}
+
+public class UIPopupList : UIWidgetContainer
+{
+    string mValue;
+
+    public string value
+    {
+        get { return mValue; }
+        set { mValue = value; }
+    }
+}
+
+public class UIInput : MonoBehaviour
+{
+    string mValue = "";
+
+    // The text typed in (a host or test sets it as the player would type it).
+    public string value
+    {
+        get { return mValue; }
+        set { mValue = value ?? ""; }
+    }
+}
+
+// Shows the localized text of key on the label of its object, when it starts and each time it is enabled again.
+public class UILocalize : MonoBehaviour
+{
+    public string key;
+
+    bool mStarted = false;
+
+    void Start()
+    {
+        mStarted = true;
+        OnLocalize();
+    }
+
+    void OnEnable()
+    {
+        if (mStarted)
+            OnLocalize();
+    }
+
+    void OnLocalize()
+    {
+        UILabel label = GetComponent<UILabel>();
+        if (label != null && !string.IsNullOrEmpty(key))
+            label.text = Localization.Get(key);
+    }
+}
+
+// Plays a sound on click in NGUI; sound makes nothing audible here.
+public class UIPlaySound : MonoBehaviour
+{
+}

@@ -1,0 +1,27 @@
+// Stands in for NGUI 3.x: EventDelegate, a callback kept in lists such as UITweener.onFinished and UIButton.onClick.
+using System.Collections.Generic;
+
+public class EventDelegate
+{
+    public delegate void Callback();
+
+    Callback mCallback;
+
+    // What the inspector wires in a scene; a host or test adds one to a list the same way.
+    public EventDelegate(Callback call)
+    {
+        mCallback = call;
+    }
+
+    // Runs each delegate of the list; a copy is walked, so a callback may change the list.
+    internal static void Execute(List<EventDelegate> list)
+    {
+        if (list == null)
+            return;
+        foreach (EventDelegate del in new List<EventDelegate>(list))
+        {
+            if (del != null && del.mCallback != null)
+                del.mCallback();
+        }
+    }
+}
