@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Collections;
+using System.Linq;
 using System.IO;
 using System.Xml;
 using System.Text;
@@ -22,7 +23,8 @@ namespace prinodor.serialize
 			{
 				return newType;
 			}
-			newType = Type.GetType(className);
+			// type arguments of a generic name (List`1[MyClass]) may live in any loaded assembly
+			newType = Type.GetType(className, null, (a, n, ic) => a != null ? a.GetType(n, false, ic) : AppDomain.CurrentDomain.GetAssemblies().Select(s => s.GetType(n, false, ic)).FirstOrDefault(t => t != null));
 			if (newType == null)
 			{
 				Assembly[] ss = AppDomain.CurrentDomain.GetAssemblies();
@@ -395,7 +397,7 @@ namespace prinodor.serialize
 			bool isEnd;
 			string endName;
 			string index;
-			if (len > 0)
+			if (len > 0 && !inXmlReader.IsEmptyElement)
 			while (true)
 			{
 				//由開發者 且保證 輸出方式 為固定順序
