@@ -277,7 +277,7 @@ namespace UnityEngine
 				{
 					if (Now + 1e-6 < t.m_Time || !s_Timers.Contains(t))
 						continue;
-					if (t.m_Target != null)
+					if ((object)t.m_Target != null)
 					{
 						s_Timers.Remove(t);
 						Destroy(t.m_Target, 0f);
