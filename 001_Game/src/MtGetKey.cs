@@ -14,8 +14,8 @@ public class MtGetKey:DynamicData<MtGetKey> {
     }
 
     public override void test() {
-        PGetPersonalInfo param = new PGetPersonalInfo();
-        HttpCache.Instance.request(HttpRequestInfoTYPE.GetPersonalInfo, param, null, true);
+        PMtGetKey param = new PMtGetKey();
+        HttpCache.Instance.request(HttpRequestInfoTYPE.MtGetKey, param, null, true);
 
     }
 }
