@@ -17,8 +17,8 @@ public static class TestWorld
 	public static string DataPath { get; private set; }
 
 	// Starts the server once per run and points GAME_SERVER_URL at it; then, for each test: the server forgets
-	// everything, a new empty data folder, EngineHost.Reset(), a new PlayerData (it caches the prefs it read) and
-	// HttpCache without a token, as at a first start of the game.
+	// everything, a new empty data folder (the previous one is deleted), EngineHost.Reset(), a new PlayerData (it
+	// caches the prefs it read) and HttpCache without a token, as at a first start of the game.
 	public static void Fresh()
 	{
 		if (s_Server == null)
@@ -32,6 +32,10 @@ public static class TestWorld
 			Environment.SetEnvironmentVariable("GAME_SERVER_URL", s_Server.Url);
 		}
 		s_Server.Clear();
+		if (DataPath != null && Directory.Exists(DataPath))
+		{
+			Directory.Delete(DataPath, true);
+		}
 		DataPath = Path.Combine(Path.GetTempPath(), "thechurch-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(DataPath);
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
