@@ -17,14 +17,14 @@ namespace UnityEngine
 			get { return s_LoadedLevelName; }
 		}
 
-		// The folder named by the setting GAME_DATA_PATH, else ~/.thechurch.
+		// The folder named by the setting GAME_DATA_PATH, else ~/.game-data.
 		public static string persistentDataPath
 		{
 			get
 			{
 				string path = Environment.GetEnvironmentVariable("GAME_DATA_PATH");
 				if (string.IsNullOrEmpty(path))
-					path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".thechurch");
+					path = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), ".game-data");
 				Directory.CreateDirectory(path);
 				return path;
 			}

@@ -36,7 +36,7 @@ public static class TestWorld
 		{
 			Directory.Delete(DataPath, true);
 		}
-		DataPath = Path.Combine(Path.GetTempPath(), "thechurch-tests", Guid.NewGuid().ToString("N"));
+		DataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
 		Directory.CreateDirectory(DataPath);
 		Environment.SetEnvironmentVariable("GAME_DATA_PATH", DataPath);
 		EngineHost.Reset();
