@@ -9,6 +9,12 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
+	// A value that refers to objects by its own means (NGUI's EventDelegate): Instantiate asks it for its copy.
+	internal interface IRemapped
+	{
+		object Remap(Func<Object, Object> map);
+	}
+
 	internal static class Engine
 	{
 		internal sealed class Timer
@@ -595,6 +601,9 @@ namespace UnityEngine
 				Object mapped;
 				return map.TryGetValue(o, out mapped) ? mapped : o;
 			}
+			IRemapped remapped = value as IRemapped;
+			if (remapped != null)
+				return remapped.Remap(x => (Object)Remap(x, map));
 			Array array = value as Array;
 			if (array != null)
 			{
