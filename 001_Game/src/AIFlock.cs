@@ -21,7 +21,7 @@ public class AIFlock : MonoBehaviour {
 
 	void Awake()
 	{
-		if (flockMembers == null) {
+		if (flockMembers == null || flockMembers[0] == null) {
 			//check if the boids array is set
 			GameObject flockGroup=GameObject.Find("FlockGroup");
 			flockMembers=new GameObject[flockGroup.transform.childCount];

@@ -9,7 +9,7 @@ public class AIFlock2 : MonoBehaviour {
 	
 	void Awake()
 	{
-		if (flockMembers == null) {
+		if (flockMembers == null || flockMembers[0] == null) {
 			//check if the boids array is set
 			GameObject flockGroup=GameObject.Find("FlockGroup2");
 			flockMembers=new GameObject[flockGroup.transform.childCount];

@@ -1,0 +1,134 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class J25_FlockTests
+{
+	static readonly Vector3[] Offsets = { Vector3.zero, new Vector3(-0.5f, 0f, 0f), new Vector3(0.5f, 0f, 0f) };
+
+	// The waypoints flock1..4 of a floor, the corners of a 6 m square.
+	static Vector3 Corner(int i)
+	{
+		return new Vector3(i == 2 || i == 3 ? 6f : 0f, 0f, i >= 3 ? 6f : 0f);
+	}
+
+	// A floor of the church as the scene holds it: "Church1F/flock1..4" and three groups, each led by its first
+	// member (AIFlockLeader): FlockGroup4 with followers only, FlockGroup with AIFlock boids, FlockGroup2 with AIFlock2.
+	static Dictionary<string, Transform[]> Floor()
+	{
+		GameObject place = Panels10.Obj("Church1F");
+		place.SetActive(false);
+		for (int i = 1; i <= 4; i++)
+			Panels10.Obj("flock" + i, place).transform.localPosition = Corner(i);
+		Dictionary<string, Transform[]> flocks = new Dictionary<string, Transform[]>();
+		foreach (string name in new string[] { "FlockGroup4", "FlockGroup", "FlockGroup2" })
+		{
+			GameObject group = Panels10.Obj(name, place);
+			flocks[name] = new Transform[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject member = Panels10.Obj(name + "Member" + i, group);
+				member.transform.localPosition = new Vector3(i - 1f, 0f, -1f);
+				member.AddComponent<Animation>();
+				if (i == 0)
+				{
+					AIFlockLeader leader = member.AddComponent<AIFlockLeader>();
+					leader.nowPlace = "Church1F";
+					leader.flockGroupName = name;
+				}
+				else if (name == "FlockGroup")
+					member.AddComponent<AIFlock>();
+				else if (name == "FlockGroup2")
+					member.AddComponent<AIFlock2>();
+				flocks[name][i] = member.transform;
+			}
+		}
+		place.SetActive(true);
+		return flocks;
+	}
+
+	[Fact]
+	public void J25_Flocks_FollowTheirLeaderRoundTheWaypoints_AlsoWhenTheChurchIsEnteredAgain()
+	{
+		TestWorld.Fresh();
+		Floor();
+		EngineHost.StepSeconds(5f);
+		// The player leaves the church (another scene) and comes back.
+		EngineHost.LoadScene("Space");
+		Dictionary<string, Transform[]> flocks = Floor();
+
+		List<int> corners = new List<int>();
+		float farthest = 0f, offFormation = 0f, boidSwing = 0f;
+		for (int frame = 0; frame < 1200; frame++)
+		{
+			EngineHost.Step();
+			Transform[] four = flocks["FlockGroup4"];
+			for (int i = 1; i <= 4; i++)
+			{
+				if (Vector3.Distance(four[0].localPosition, Corner(i)) < 0.3f && (corners.Count == 0 || corners[corners.Count - 1] != i))
+					corners.Add(i);
+			}
+			if (frame < 80)
+				continue;
+			foreach (Transform[] flock in flocks.Values)
+			{
+				for (int i = 1; i < 3; i++)
+					farthest = System.Math.Max(farthest, Vector3.Distance(flock[i].position, flock[0].position));
+			}
+			for (int i = 1; i < 3; i++)
+			{
+				offFormation = System.Math.Max(offFormation, Vector3.Distance(four[i].position, four[0].position + Offsets[i]));
+				boidSwing = System.Math.Max(boidSwing, Vector3.Distance(flocks["FlockGroup"][i].position, flocks["FlockGroup"][0].position + Offsets[i]));
+			}
+		}
+		// FlockGroup4's leader goes round flock1..4 in turn; each flock keeps up with its leader, FlockGroup4's followers
+		// half a metre to its left and right, the boids of FlockGroup moving about it by their own rules.
+		Assert.Equal(new int[] { 1, 2, 3, 4, 1, 2, 3, 4, 1 }, corners.Take(9));
+		Assert.InRange(farthest, 0f, 2f);
+		Assert.InRange(offFormation, 0f, 0.3f);
+		Assert.InRange(boidSwing, 0.5f, 2f);
+	}
+
+	[Fact]
+	public void J25_Decor_TheBoidWatcherFacesTheFlock_AndTheLightRunsAlongItsPoints()
+	{
+		TestWorld.Fresh();
+		GameObject boids = Panels10.Obj("Boids");
+		boids.transform.position = new Vector3(10f, 0f, 0f);
+		boids.AddComponent<BoidController>();
+		foreach (Vector3 at in new Vector3[] { new Vector3(1f, 0f, 1f), new Vector3(3f, 0f, 1f), new Vector3(2f, 0f, 4f) })
+			Panels10.Obj("Boid", boids).transform.localPosition = at;
+		GameObject eye = Panels10.Obj("Watcher");
+		eye.transform.position = new Vector3(0f, 5f, 0f);
+		eye.AddComponent<BoidWatcher>().boidController = boids.transform;
+
+		GameObject light = Panels10.Obj("Light");
+		light.SetActive(false);
+		GameObject points = Panels10.Obj("LightPointParent", light);
+		Vector3[] path = { Vector3.zero, new Vector3(4f, 0f, 0f), new Vector3(4f, 0f, 4f) };
+		foreach (Vector3 at in path)
+			Panels10.Obj("Point", points).transform.position = at;
+		FollowPointLight follow = light.AddComponent<FollowPointLight>();
+		follow.m_FX = Panels10.Obj("FX", light);
+		follow.m_IsResetActive = true;
+		light.SetActive(true);
+
+		// The flock's center is (12, 0, 2): the watcher, at (0, 5, 0), looks down at it.
+		EngineHost.Step();
+		Vector3 toCenter = new Vector3(12f, -5f, 2f);
+		toCenter.Normalize();
+		Assert.True(Vector3.Distance(eye.transform.rotation * new Vector3(0f, 0f, 1f), toCenter) < 0.01f);
+		// Each frame the light moves half way on to its next point; past the last it hides, waits 2 s and runs again.
+		List<string> seen = new List<string>();
+		for (int frame = 1; frame < 100; frame++)
+		{
+			EngineHost.Step();
+			int at = System.Array.FindIndex(path, p => Vector3.Distance(p, follow.m_FX.transform.position) < 0.2f);
+			string now = !follow.m_FX.activeSelf ? "hidden" : at < 0 ? "moving" : "at" + at;
+			if (seen.Count == 0 || !seen[seen.Count - 1].StartsWith(now))
+				seen.Add(now + " " + frame);
+		}
+		Assert.Equal(new string[] { "moving 1", "at1 5", "moving 6", "hidden 10", "at0 51", "moving 52", "at1 56", "moving 57", "hidden 61" }, seen);
+	}
+}

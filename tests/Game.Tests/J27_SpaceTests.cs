@@ -1,0 +1,29 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+public class J27_SpaceTests
+{
+	[Fact]
+	public void J27_Space_TheSpriteCyclesOnceASecond_HoldingTheLastForTwo()
+	{
+		TestWorld.Fresh();
+		Panels10.Tables();
+		Scenes.Register();
+		EngineHost.RegisterScene("Space", Panels10.Space);
+
+		// What the church's BtnSpace calls.
+		LoadSceneTool.s_LoadSceneTool.OnLoadScene(LoadSceneTool.SceneList.Space, 2);
+		Assert.True(EngineHost.StepUntil(() => Application.loadedLevelName == "Space", 100));
+		UISprite sprite = GameObject.Find("Space").GetComponent<UISprite>();
+		List<string> seen = new List<string>();
+		EngineHost.StepSeconds(0.5f);
+		for (int second = 0; second < 8; second++)
+		{
+			EngineHost.StepSeconds(1f);
+			seen.Add(sprite.spriteName);
+		}
+
+		Assert.Equal(new string[] { "Country", "Country01", "Country02", "Country02", "Country", "Country01", "Country02", "Country02" }, seen);
+	}
+}
