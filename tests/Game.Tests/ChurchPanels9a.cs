@@ -1,0 +1,208 @@
+// Builders for the moving, store, treasury, pastor, Bible and badge tests: the church as Church.Enter brings the player
+// there, with what Player_Move, the portals and name tags look up added to the scene, and the prefabs these jobs load.
+using System;
+using System.Reflection;
+using Game;
+using UnityEngine;
+
+public static class ChurchPanels9a
+{
+	public static GameObject Obj(string name, GameObject parent = null, string tag = null)
+	{
+		GameObject go = new GameObject();
+		go.name = name;
+		if (parent != null)
+			go.transform.parent = parent.transform;
+		if (tag != null)
+			go.transform.tag = tag;
+		return go;
+	}
+
+	public static UILabel Label(string name, GameObject parent)
+	{
+		return Obj(name, parent).AddComponent<UILabel>();
+	}
+
+	// A button wired in the inspector: a click runs the handler.
+	public static GameObject Button(string name, GameObject parent, EventDelegate.Callback handler)
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(handler));
+		return go;
+	}
+
+	// What the engine itself calls on a script (a trigger, a message): its method, private ones too.
+	public static void Message(Component script, string method, params object[] args)
+	{
+		script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(script, args);
+	}
+
+	public static object Field(object target, string name)
+	{
+		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
+	}
+
+	public static void SetField(object target, string name, object value)
+	{
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	static Action<string> s_Hook;
+
+	// A fresh registered player in the church, whose scene also holds Player_Move on "Player" (the main camera with
+	// its fly-in tweens, the UI camera), the four room portals, the objects tapped to open a panel, a HUD part that
+	// slides in, and toggles on the room buttons; sheep and pastors carry their name tags.
+	public static SceneChurch Enter(string nickname)
+	{
+		Church.Boot();
+		foreach (string sheep in new[] { "Sheep_Green", "Sheep_Purple", "Sheep_Red", "Sheep_Blue", "Sheep_Yellow" })
+		{
+			string name = sheep;
+			EngineHost.RegisterPrefab("Model/" + name, () => Sheep(name));
+		}
+		for (int i = 0; i < 4; i++)
+		{
+			string name = "NPCPastor" + i;
+			EngineHost.RegisterPrefab("Model/" + name, () => Pastor(name));
+		}
+		EngineHost.RegisterPrefab("Prefab/Church/Name", NameTag);
+		EngineHost.RegisterPrefab("Prefab/Church/UITeleport", TeleportMenu);
+		EngineHost.RegisterPrefab("Prefab/Church/TeleportText", () =>
+		{
+			GameObject tip = Obj("TeleportText");
+			Label("TeleportTip", tip);
+			Label("TeleportPlace", tip);
+			return tip;
+		});
+		EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
+		EngineHost.SceneLoaded -= s_Hook;
+		s_Hook = scene =>
+		{
+			if (scene == "Church")
+				Walkable();
+		};
+		EngineHost.SceneLoaded += s_Hook;
+		try
+		{
+			return Church.Play(nickname);
+		}
+		finally
+		{
+			EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
+		EngineHost.SceneLoaded -= s_Hook;
+		}
+	}
+
+	static void Walkable()
+	{
+		GameObject root = GameObject.Find("UI Root");
+		Obj("Camera", root).AddComponent<Camera>();
+		GameObject cam = Obj("Main Camera", null, "MainCamera");
+		cam.AddComponent<Camera>();
+		TweenPosition fly = cam.AddComponent<TweenPosition>();
+		fly.enabled = false;
+		cam.AddComponent<TweenRotation>().enabled = false;
+		Player_Move move = GameObject.Find("Player").AddComponent<Player_Move>();
+		// The scene ends the camera's fly-in on the tween's finish: input and name tags come back.
+		fly.onFinished.Add(new EventDelegate(move.closecammove));
+		fly.onFinished.Add(new EventDelegate(move.OnChangeModo));
+		string[] portals = { "ChurchPortal", "PrayPortal", "TreasuryPortal", "StaffPortal" };
+		Vector3[] at = { new Vector3(0f, 0f, -8f), new Vector3(115f, 0f, 0f), new Vector3(0f, 0f, 145f), new Vector3(-195f, 0f, 0f) };
+		for (int i = 0; i < 4; i++)
+		{
+			GameObject portal = Obj(portals[i]);
+			portal.transform.position = at[i];
+			portal.AddComponent<BoxCollider>();
+			portal.AddComponent<moveTo>();
+		}
+		foreach (string name in new[] { "Bible", "Spirit", "Pastor", "OpenTreasuryUI", "Member" })
+			Obj(name, null, "OpenUI").AddComponent<BoxCollider>();
+		foreach (string name in new[] { "BtnChurchT", "BtnPrayT", "BtnStaffT", "BtnTreasuryT" })
+			GameObject.Find(name).AddComponent<UIToggle>();
+		GameObject bottom = Obj("MainUIBottom", root);
+		bottom.AddComponent<TweenPosition>();
+		bottom.AddComponent<UIChurchMove>();
+	}
+
+	// A sheep model: tagged Player, moved by its CharacterController, its name tag over "head", the medal-10 effect.
+	static GameObject Sheep(string name)
+	{
+		GameObject sheep = Obj(name, null, "Player");
+		sheep.AddComponent<CharacterController>();
+		sheep.AddComponent<Animation>();
+		Obj("head", sheep).transform.localPosition = new Vector3(0f, 1f, 0f);
+		Obj("Owen_07", sheep);
+		sheep.AddComponent<PlayerName>();
+		return sheep;
+	}
+
+	// A pastor model: tapped like an object, walked by its agent, its name tag over "head".
+	static GameObject Pastor(string name)
+	{
+		GameObject pastor = Obj(name, null, "OpenUI");
+		pastor.AddComponent<NavMeshAgent>();
+		pastor.AddComponent<Animation>();
+		pastor.AddComponent<CapsuleCollider>();
+		pastor.AddComponent<TweenRotation>().enabled = false;
+		Obj("head", pastor).transform.localPosition = new Vector3(0f, 1.5f, 0f);
+		NPCName tag = pastor.AddComponent<NPCName>();
+		tag.NPC_Name = "101001";
+		tag.LV = "3";
+		return pastor;
+	}
+
+	static GameObject NameTag()
+	{
+		GameObject tag = Obj("Name");
+		Label("Label", tag);
+		Obj("Gem", tag).AddComponent<UISprite>();
+		return tag;
+	}
+
+	// The menu a portal opens: one button per room, and close.
+	static GameObject TeleportMenu()
+	{
+		GameObject menu = Obj("UITeleport");
+		UITeleport teleport = menu.AddComponent<UITeleport>();
+		Button("ChurchT", menu, teleport.ChurchT);
+		Button("PrayT", menu, teleport.PrayT);
+		Button("StaffT", menu, teleport.StaffT);
+		Button("TreasuryT", menu, teleport.TreasuryT);
+		Button("Close", menu, teleport.ClosePanel);
+		return menu;
+	}
+
+	// The Bible window: title, heading and passage labels, the scroll bar, the reward ("love") button.
+	static GameObject Bibleverse()
+	{
+		GameObject window = Obj("UIBibleverse");
+		UIChurch church = window.AddComponent<UIChurch>();
+		church.m_TitleLabel = Label("Title", window);
+		church.m_Label_Main = Label("Main", window);
+		church.m_Label_Bible = Label("Passage", window);
+		church.m_ScrollBible = Obj("ScrollBar", window).AddComponent<UIScrollBar>();
+		church.m_BtnLove = Button("BtnLove", window, church.BtnReward);
+		Button("BtnClose", window, church.BtnClose);
+		return window;
+	}
+
+	// The tap's raycast hits nothing on the engine stand-in: this does what Player_Move.OnHitObj does with the hit on
+	// target (tag Floor, OpenUI or Npc) at point; Player_Move.PlayerMove then walks there each frame.
+	public static void Hit(Player_Move move, Transform target, Vector3 point)
+	{
+		move.Pos = point;
+		if (target.tag == "OpenUI")
+		{
+			SetField(move, "m_Switch", point);
+			Player_Move.UIName = target.name;
+			SetField(move, "isHitObject", true);
+		}
+		else if (target.tag == "Npc")
+		{
+			SetField(move, "m_hitNpcPos", point);
+			Player_Move.UIName = target.name;
+			SetField(move, "isHitNpc", true);
+		}
+		move.isMoving = true;
+	}
+}
