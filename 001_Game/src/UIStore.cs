@@ -93,6 +93,7 @@ public class UIStore : MonoBehaviour
 			BtnReturn.SetActive(true);
 			StoreItem.Clear();
 			NGUITools.AddChild(this.gameObject, UIContent);
+			TypeItem = 0;
 		Debug.Log("0");
 		}
 		if(Button.name == "BtnTool")
@@ -117,6 +118,7 @@ public class UIStore : MonoBehaviour
 			BtnReturn.SetActive(true);
 			StoreItem.Clear();
 			NGUITools.AddChild(this.gameObject, UIContent);
+			TypeItem = 0;
 		Debug.Log("0");
 		}
 		if(Button.name == "BtnLimitedTimeSpecial")
@@ -125,6 +127,7 @@ public class UIStore : MonoBehaviour
 			BtnReturn.SetActive(true);
 			StoreItem.Clear();
 			NGUITools.AddChild(this.gameObject, UIContent);
+			TypeItem = 0;
 		Debug.Log("0");
 		}
 

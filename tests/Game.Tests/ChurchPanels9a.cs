@@ -47,6 +47,55 @@ public static class ChurchPanels9a
 		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
 	}
 
+	// The tables the login's StaticDataManage has read before the church opens (each loads once per process).
+	public static void Tables()
+	{
+		StoreTableStaticData.InitStaticData((Resources.Load("Txt/StoreTable") as TextAsset).text);
+		ItemTableStaticData.InitStaticData((Resources.Load("Txt/ItemTable") as TextAsset).text);
+		PastorTableStaticData.InitStaticData((Resources.Load("Txt/PastorTable") as TextAsset).text);
+	}
+
+	// The store window (nothing in the game opens it): the category menu and the close and return buttons, tagged
+	// "btn" as UIStore's initAllButton wants them; the list prefab (a scroll view holding DietScroller) and its cell.
+	public static UIStore Store()
+	{
+		Tables();
+		EngineHost.RegisterPrefab("Prefab/Store/item", () =>
+		{
+			GameObject cell = Obj("item");
+			cell.AddComponent<Item>();
+			Label("Label_GoldLeafCup", cell);
+			Obj("Icon_GoldLeafCup", cell).AddComponent<UITexture>();
+			Label("Label_Price", cell);
+			Obj("Icon_Discount", cell).SetActive(false);
+			LabelNumber count = cell.AddComponent<LabelNumber>();
+			count.Num = Label("Num", cell);
+			count.Num.text = "0";
+			Button("BtnAdd", cell, count.AddNum);
+			Button("BtnReduce", cell, count.reduceNum);
+			Button("BtnBuy", cell, count.BuyItem);
+			return cell;
+		});
+		EngineHost.RegisterPrefab("Store/UIContent", () =>
+		{
+			GameObject content = Obj("UIContent");
+			content.AddComponent<UIScrollView>();
+			Obj("Grid", content).AddComponent<DietScroller>().panel = content.transform;
+			return content;
+		});
+		GameObject window = Obj("UIStore");
+		window.SetActive(false);
+		UIStore store = window.AddComponent<UIStore>();
+		store.UIMenu = Obj("UIMenu", window);
+		foreach (string name in new[] { "BtnGoldLeaf", "BtnSpecialMaterial", "BtnTreasureToken", "BtnDecoration", "BtnTool", "BtnEquipment", "BtnThemePackage", "BtnLimitedTimeSpecial" })
+			Obj(name, store.UIMenu, "btn");
+		store.BtnReturn = Obj("BtnReturn", window, "btn");
+		Obj("BtnCloseUI", window, "btn");
+		store.UIContent = Resources.Load("Store/UIContent") as GameObject;
+		window.SetActive(true);
+		return store;
+	}
+
 	static Action<string> s_Hook;
 
 	// A fresh registered player in the church, whose scene also holds Player_Move on "Player" (the main camera with
