@@ -127,7 +127,11 @@ public class RoleHeadControl : MonoBehaviour
         m_Badge.spriteName = PlayerData.s_PlayerData.BadgeName;
         PSetCharacter vp = new PSetCharacter();
         vp.medal = (int)PlayerData.s_PlayerData.Medal;
-        // Sends the current medal to the server; the reply is ignored.
+        vp.spirit = PlayerData.s_PlayerData.Spirit;
+        vp.total_spirit = PlayerData.s_PlayerData.TotalSpirit;
+        vp.prayer = PlayerData.s_PlayerData.PrayerCount;
+        vp.use_model = PlayerData.s_PlayerData.UseModel;
+        // Sends the current medal to the server, with the other numbers the request sets; the reply is ignored.
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.SetCharacter, vp, (Datatype, Data) =>
         {
         });

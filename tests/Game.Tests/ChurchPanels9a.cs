@@ -124,6 +124,38 @@ public static class ChurchPanels9a
 			return tip;
 		});
 		EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
+		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
+		{
+			GameObject effects = Obj("GetEffectControl");
+			effects.AddComponent<GetEffectControl>();
+			Obj("PointParent", effects);
+			return effects;
+		});
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetItemEffect", () =>
+		{
+			GameObject icon = Flight("GetItemEffect");
+			icon.AddComponent<UITexture>();
+			GetItemEffect fly = icon.AddComponent<GetItemEffect>();
+			icon.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(fly.OnNextPos));
+			icon.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(fly.OnCheckDestroy));
+			return icon;
+		});
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItemEffect", () =>
+		{
+			GameObject digits = Flight("DedicateItemEffect");
+			DedicateItemEffect fly = digits.AddComponent<DedicateItemEffect>();
+			digits.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(fly.OnNextPos));
+			digits.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(fly.OnCheckDestroy));
+			return digits;
+		});
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItem", () =>
+		{
+			GameObject digit = Obj("DedicateItem");
+			digit.AddComponent<UISprite>();
+			digit.AddComponent<DedicateItem>();
+			return digit;
+		});
 		EngineHost.SceneLoaded -= s_Hook;
 		s_Hook = scene =>
 		{
@@ -138,6 +170,38 @@ public static class ChurchPanels9a
 		finally
 		{
 			EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
+		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
+		{
+			GameObject effects = Obj("GetEffectControl");
+			effects.AddComponent<GetEffectControl>();
+			Obj("PointParent", effects);
+			return effects;
+		});
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetItemEffect", () =>
+		{
+			GameObject icon = Flight("GetItemEffect");
+			icon.AddComponent<UITexture>();
+			GetItemEffect fly = icon.AddComponent<GetItemEffect>();
+			icon.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(fly.OnNextPos));
+			icon.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(fly.OnCheckDestroy));
+			return icon;
+		});
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItemEffect", () =>
+		{
+			GameObject digits = Flight("DedicateItemEffect");
+			DedicateItemEffect fly = digits.AddComponent<DedicateItemEffect>();
+			digits.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(fly.OnNextPos));
+			digits.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(fly.OnCheckDestroy));
+			return digits;
+		});
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItem", () =>
+		{
+			GameObject digit = Obj("DedicateItem");
+			digit.AddComponent<UISprite>();
+			digit.AddComponent<DedicateItem>();
+			return digit;
+		});
 		EngineHost.SceneLoaded -= s_Hook;
 		}
 	}
@@ -232,6 +296,40 @@ public static class ChurchPanels9a
 		church.m_ScrollBible = Obj("ScrollBar", window).AddComponent<UIScrollBar>();
 		church.m_BtnLove = Button("BtnLove", window, church.BtnReward);
 		Button("BtnClose", window, church.BtnClose);
+		return window;
+	}
+
+	// A flying reward: its move and shrink tweens (off until played) hand on to its next stage when they finish.
+	static GameObject Flight(string name)
+	{
+		GameObject go = Obj(name);
+		go.AddComponent<TweenPosition>().enabled = false;
+		go.AddComponent<TweenScale>().enabled = false;
+		return go;
+	}
+
+	// The treasury window: the type tabs, the list "ItemlLsit", the empty-list tip, the scroll bar, the row prefab
+	// (name, stock, icon and the count to dedicate; its parameter buttons pass the icon's name, which is the item id).
+	static GameObject Treasury()
+	{
+		GameObject window = Obj("UITreasury");
+		UITreasuryGetItem treasury = window.AddComponent<UITreasuryGetItem>();
+		Obj("ItemlLsit", window).AddComponent<UIGrid>();
+		treasury.m_ItemTip = Label("ItemTip", window);
+		treasury.m_UIScrollBar = Obj("ScrollBar", window).AddComponent<UIScrollBar>();
+		Button("BtnType1", window, treasury.BtnType1);
+		Button("BtnType2", window, treasury.BtnType2);
+		Button("BtnType3", window, treasury.BtnType3);
+		Button("BtnClose", window, treasury.BtnClose);
+		GameObject row = Obj("TreasuryItem");
+		UITreasuryItem item = row.AddComponent<UITreasuryItem>();
+		Label("NameLabel", row);
+		item.m_ItemValue = Label("Value", row);
+		Obj("ItemICon", row).AddComponent<UITexture>();
+		item.m_ItemNum = Label("Num", row);
+		item.m_ItemNum.text = "0";
+		Button("BtnReduce", row, item.BtnReduceItem);
+		treasury.TreasuryItem = row;
 		return window;
 	}
 
