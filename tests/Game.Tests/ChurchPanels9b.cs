@@ -55,10 +55,8 @@ public static class ChurchPanels9b
 		return names;
 	}
 
-	// The church's HUD parts: the main camera (effect sounds follow it), "HttpScript" (the network, the music),
-	// the message box, the anchors, "HeadIcon" (it pulses when an icon arrives) and "GetItemCount". As a scene load
-	// does, it empties the sound cache; it registers the sounds and the panels' prefabs.
-	public static GameObject Hud()
+	// The sounds and the prefabs of these panels; as a scene load does, the sound cache is emptied.
+	public static void Register()
 	{
 		foreach (Type modes in new[] { typeof(SoundManage.UIMode), typeof(SoundManage.ObjMode), typeof(SoundManage.BMGMode) })
 			foreach (string name in Enum.GetNames(modes))
@@ -68,8 +66,21 @@ public static class ChurchPanels9b
 					EngineHost.RegisterPrefab("Audio/" + sound, () => Obj(sound).AddComponent<AudioSource>().gameObject);
 			}
 		EngineHost.RegisterPrefab("Prefab/Option/UIOption", OptionPanel);
+		EngineHost.RegisterPrefab("Prefab/Role/UIRole", RolePanel);
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", EffectControl);
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetItemEffect", ItemEffect);
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItemEffect", DedicateEffect);
+		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItem", () => Obj("DedicateItem").AddComponent<UISprite>().gameObject.AddComponent<DedicateItem>().gameObject);
+		EngineHost.RegisterPrefab("Object/LuckBox", () => Obj("LuckBox").AddComponent<BoxCollider>().gameObject);
+		EngineHost.RegisterPrefab("Object/LuckBoxUI", () => Obj("LuckBoxUI").AddComponent<TweenScale>().gameObject);
 		SoundManageTools.s_SoundManageTools.OnClearAll();
+	}
 
+	// The church's HUD parts: the main camera (effect sounds follow it), "HttpScript" (the network, the music),
+	// the message box, the anchors, "HeadIcon" (it pulses when an icon arrives) and "GetItemCount".
+	public static GameObject Hud()
+	{
+		Register();
 		Obj("Main Camera").AddComponent<Camera>().transform.tag = "MainCamera";
 		Obj("HttpScript").AddComponent<HttpRequestUtil>();
 		HttpCache.Instance.init();
@@ -90,10 +101,97 @@ public static class ChurchPanels9b
 		return root;
 	}
 
+	// The tables the login's StaticDataManage reads (each loads once per process).
+	public static void Tables()
+	{
+		Game.ItemTableStaticData.InitStaticData((Resources.Load("Txt/ItemTable") as TextAsset).text);
+		Game.ChangeModelTableStaticData.InitStaticData((Resources.Load("Txt/ChangeModelTable") as TextAsset).text);
+		Game.ExperienceTableStaticData.InitStaticData((Resources.Load("Txt/ExperienceTable") as TextAsset).text);
+	}
+
+	// Spawns the flying icons under its "PointParent".
+	static GameObject EffectControl()
+	{
+		GameObject control = Obj("GetEffectControl");
+		control.AddComponent<GetEffectControl>();
+		Obj("PointParent", control);
+		return control;
+	}
+
+	// The flying icon and the flying digits: stage by stage, each tween's end starts the next stage, the last one
+	// destroys the object.
+	static GameObject ItemEffect()
+	{
+		GameObject icon = Obj("GetItemEffect");
+		icon.AddComponent<UITexture>();
+		GetItemEffect effect = icon.AddComponent<GetItemEffect>();
+		Stages(icon, effect.OnNextPos, effect.OnCheckDestroy);
+		return icon;
+	}
+
+	static GameObject DedicateEffect()
+	{
+		GameObject digits = Obj("DedicateItemEffect");
+		DedicateItemEffect effect = digits.AddComponent<DedicateItemEffect>();
+		Stages(digits, effect.OnNextPos, effect.OnCheckDestroy);
+		return digits;
+	}
+
+	static void Stages(GameObject go, EventDelegate.Callback next, EventDelegate.Callback done)
+	{
+		TweenPosition move = go.AddComponent<TweenPosition>();
+		move.enabled = false;
+		move.onFinished.Add(new EventDelegate(next));
+		TweenScale shrink = go.AddComponent<TweenScale>();
+		shrink.enabled = false;
+		shrink.onFinished.Add(new EventDelegate(done));
+	}
+
 	// What the HUD button "BtnOptions" opens (SceneChurch.postProcessButtonClick).
 	public static OptionControl OpenOptions()
 	{
 		return NGUITools.AddChild(GameObject.Find("AnchorCenter"), Resources.Load("Prefab/Option/UIOption") as GameObject).GetComponent<OptionControl>();
+	}
+
+	// Prefab/Role/UIRole: the stats, the five sheep ("1".."5", animated; a drag turns them), the outfit page (its tab shows the price)
+	// with a label per outfit and the change button, the badge-effect switch and the players per rank.
+	static GameObject RolePanel()
+	{
+		GameObject panel = Obj("UIRole");
+		RoleControl role = panel.AddComponent<RoleControl>();
+		role.m_PCLevel = Label("PCLevel", panel);
+		role.m_PCName = Label("PCName", panel);
+		role.m_Info02PCNowSpirit = Label("NowSpirit", panel);
+		role.m_Info02PCTotalSpirit = Label("TotalSpirit", panel);
+		role.m_PrayerCount = Label("PrayerCount", panel);
+		role.m_BadgeName = Label("BadgeName", panel);
+		role.BadgeIconList = new List<GameObject>();
+		role.ModelList = new List<GameObject>();
+		role.ModelLabelList = new List<GameObject>();
+		role.ChangeModelUI = Obj("ChangeModelUI", panel);
+		GameObject models = Obj("Models", panel);
+		models.AddComponent<BoxRotation>().RotationObject = models;
+		for (int i = 1; i <= 5; i++)
+		{
+			role.ModelList.Add(Obj(i.ToString(), models));
+			role.ModelList[i - 1].AddComponent<Animation>();
+			role.ModelLabelList.Add(Listened("Model" + i, role.ChangeModelUI));
+			Obj("Checkmark", role.ModelLabelList[i - 1]);
+		}
+		role.m_ModelInfo = Label("ModelInfo", role.ChangeModelUI);
+		role.m_PriceLabel = Label("Price", role.ChangeModelUI);
+		role.m_ChangeModelBtn = Listened("BtnChangeModel", role.ChangeModelUI);
+		Button("BtnOutfit", panel, role.InitPlayerModelInfo);
+		role.BadgeEffectButton = Obj("BadgeEffect", panel);
+		role.BadgeEffectButtonOpen = Listened("BtnEffectOpen", role.BadgeEffectButton);
+		role.BadgeEffectButtonOpen.AddComponent<UIToggle>();
+		role.BadgeEffectButtonClose = Listened("BtnEffectClose", role.BadgeEffectButton);
+		role.BadgeEffectButtonClose.AddComponent<UIToggle>();
+		role.BadgePeople = new UILabel[10];
+		for (int i = 0; i < 10; i++)
+			role.BadgePeople[i] = Label("People" + (i + 1), panel);
+		Button("BtnClose", panel, role.BtnClose);
+		return panel;
 	}
 
 	// Prefab/Option/UIOption: the music and sound switches with their on/off backgrounds, reload, quit and close.
