@@ -150,6 +150,7 @@ public class UIMailNetControl : MonoBehaviour
                 if (deleteMsg.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     inCallback(inMessages);
+                    m_GetMsgInbox.messages = Array.FindAll(m_GetMsgInbox.messages, m => m.id != inMessages.id);
                 }
                 else
                 {

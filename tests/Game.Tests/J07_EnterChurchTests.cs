@@ -1,0 +1,44 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class J07_EnterChurchTests
+{
+	[Fact]
+	public void J07_EnterChurch_NewDayResetsRewardsSyncsCharacterShowsHudAndOpensPanels()
+	{
+		ChurchPanels8.Enter("Abel");
+		PlayerData player = PlayerData.s_PlayerData;
+		player.FirstTime = DateTime.Now.AddDays(-1).ToString("d");
+		player.GetrewardCount = 3;
+		player.Spirit = 40;
+		player.TotalSpirit = 750;
+		player.Medal = 2;
+		player.PrayerCount = 4;
+
+		// The next day the game starts again with the stored account and goes straight to the church.
+		Church.Restart();
+		Church.Tap("BtnLogin");
+		Assert.True(Church.StepUntilScene("Church"));
+		EngineHost.Step(5);
+		ChurchPanels8.Register();
+
+		Assert.Equal("20", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		RoleHeadControl head = UnityEngine.Object.FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
+		Assert.Equal("Avatar-Green Sheep", head.m_PlayerHead.spriteName);
+		Assert.Equal("750", head.NowSpiritText.text);
+		Assert.Equal("50%", head.m_SpiritLabel.text);
+		Assert.Equal("2", head.m_BadgeLabel.text);
+		Assert.Equal("Gem_LV2", head.m_Badge.spriteName);
+		GameServer.Account stored = TestWorld.Server.FindNickname("Abel");
+		Assert.Equal(new[] { 40, 750, 2, 4, 1 }, new[] { stored.Spirit, stored.TotalSpirit, stored.Medal, stored.Prayer, stored.UseModel });
+
+		Church.Tap("BtnMails");
+		Assert.NotNull(GameObject.Find("AnchorCenter/UIMail(Clone)"));
+		Player_Move.OpenUI = true;
+		Player_Move.UIName = "Pray";
+		EngineHost.Step();
+		Assert.NotNull(GameObject.Find("AnchorCenter/UIPray(Clone)"));
+		Assert.False(Player_Move.OpenUI);
+	}
+}

@@ -1,0 +1,47 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class J12_PrayTests
+{
+	// Walking up to the prayer spot opens the prayer window.
+	static UIPray Open()
+	{
+		Player_Move.OpenUI = true;
+		Player_Move.UIName = "Pray";
+		EngineHost.Step(3);
+		return ChurchPanels8.Get<UIPray>("AnchorCenter/UIPray(Clone)");
+	}
+
+	[Fact]
+	public void J12_Pray_DefaultPrayerCostsSpiritIsStoredRewardsAndCoolsDown()
+	{
+		ChurchPanels8.Enter("Abel");
+		PlayerData.s_PlayerData.Spirit = 25;
+		UIPray pray = Open();
+		Assert.Equal("10", pray.m_ShowNeedCost.text);
+		pray.BtnDefault(GameObject.Find("Test003"));
+		string text = pray.m_Inputpray.value;
+		Assert.StartsWith("Lord", text);
+
+		pray.BtnSend();
+		EngineHost.Step(2);
+		Assert.Null(GameObject.Find("AnchorCenter/UIPray(Clone)"));
+		GameServer.Prayer stored = Assert.Single(TestWorld.Server.Prayers);
+		Assert.Equal(new[] { "Abel", text, "en" }, new[] { stored.Author.Nickname, stored.Content, stored.Language });
+		Assert.Equal(15, (int)PlayerData.s_PlayerData.Spirit);
+		Assert.Equal(1, (int)PlayerData.s_PlayerData.PrayerCount);
+		Assert.Equal("19", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.NotEmpty(PlayerData.s_PlayerData.ItemList);
+
+		pray = Open();
+		pray.m_Inputpray.value = "Lord, keep my friends safe";
+		pray.BtnSend();
+		Assert.Equal(Localization.Get("210084"), Church.Message);
+		EngineHost.StepSeconds(60);
+		pray.BtnSend();
+		EngineHost.Step(2);
+		Assert.Equal("Lord, keep my friends safe", TestWorld.Server.Prayers.Last().Content);
+		Assert.Equal(5, (int)PlayerData.s_PlayerData.Spirit);
+	}
+}
