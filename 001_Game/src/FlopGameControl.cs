@@ -380,7 +380,7 @@ public class FlopGameControl : MonoBehaviour {
 				OnResetCardSprite(m_FlopGameItemList,false);
 				OnSetActiveAtCardList(true);
 				m_GameMode = GameType.ChallengeGetReward;
-				OnUpdateScore(_tpScore);
+				OnGetKey(()=>{ OnUpdateScore(_tpScore); });
 			});
 		});
 	}
