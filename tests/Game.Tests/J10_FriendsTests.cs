@@ -1,0 +1,65 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class J10_FriendsTests
+{
+	[Fact]
+	public void J10_Friends_AddShowProfileStatsPrayersCareEditDelete()
+	{
+		ChurchPanels8.Enter("Abel");
+		string bob = ChurchPanels8.Other("Bob");
+		TestWorld.Send<SavePersonalInfo>(HttpRequestInfoTYPE.SavePersonalInfo, new PSavePersonalInfo { token = bob, church_name = "Grace", group_name = "Choir", self_introduction = "I sing" });
+		TestWorld.Send<SetCharacter>(HttpRequestInfoTYPE.SetCharacter, new PSetCharacter { token = bob, spirit = 30, total_spirit = 600, medal = 3, prayer = 2, use_model = 2 });
+		TestWorld.Send<Pray>(HttpRequestInfoTYPE.Pray, new PPray { token = bob, content = "Bless our choir", language = "en" });
+
+		Church.Tap("Btnfriend");
+		EngineHost.Step();
+		UIFriendControl friends = ChurchPanels8.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
+		Assert.True(friends.m_TipLabel.gameObject.activeSelf);
+		friends.BtnAddFriend();
+		friends.m_InputFriendName.value = "Nobody";
+		friends.OnReturnAddFriend();
+		EngineHost.Step(2);
+		Assert.Equal(Localization.Get("210119"), Church.Message);
+		friends.m_InputFriendName.value = "Bob";
+		friends.OnReturnAddFriend();
+		EngineHost.Step(8);
+		Assert.Equal("Bob", TestWorld.Server.FindNickname("Abel").Friends.Single().Nickname);
+		Assert.Equal("1", friends.m_NowCount.text);
+		Assert.Equal("Bob", friends.m_FriendClickList.Single().m_FriendName.text);
+		Assert.Equal(new[] { "Grace", "Choir", "I sing", "30", "600", "2", Localization.Get("201066") },
+			new[] { friends.m_FriendunionLabel, friends.m_FriendteamLabel, friends.m_FriendinfoLabel, friends.m_FriendSpirit, friends.m_FriendTotalSpiit, friends.m_FriendPrayCount, friends.m_BadgeLv }.Select(l => l.text));
+		Assert.Equal("Avatar-Purple Sheep", friends.m_FriendUseModel.spriteName);
+		FriendPrayListClick prayer = friends.m_PrayGrid.GetComponentInChildren<FriendPrayListClick>();
+		Assert.Equal("Bless our choir", prayer.m_FriendContent.text);
+
+		prayer.BtnCareButton();
+		EngineHost.Step(2);
+		Assert.Equal(1, TestWorld.Server.Prayers.Single().CareTimes);
+		Assert.Equal("19", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		prayer.BtnCareButton();
+		Assert.Equal(Localization.Get("202019"), Church.Message);
+		EngineHost.Step(2);
+		Assert.Equal(1, TestWorld.Server.Prayers.Single().CareTimes);
+
+		friends.BtnEditinfo();
+		friends.m_churchLabel.text = "Hope";
+		friends.m_teamLabel.text = "Youth";
+		friends.m_infoLabel.text = "I pray";
+		friends.OnReturnEditinfo();
+		EngineHost.Step(2);
+		Assert.Equal(Localization.Get("210131"), Church.Message);
+		GameServer.Account abel = TestWorld.Server.FindNickname("Abel");
+		Assert.Equal(new[] { "Hope", "Youth", "I pray" }, new[] { abel.ChurchName, abel.GroupName, abel.SelfIntroduction });
+		Assert.Equal("I pray", friends.m_SelfinfoLabel.text);
+
+		friends.BtnDelete();
+		UICamera.Notify(UIMsgControl.s_UIMsgControl.m_BtnYes, "OnClick", null);
+		EngineHost.Step(3);
+		Assert.Equal(Localization.Get("210132"), Church.Message);
+		Assert.Empty(abel.Friends);
+		Assert.Equal("0", friends.m_NowCount.text);
+		Assert.Equal(0, friends.m_UIGrid.transform.childCount);
+	}
+}
