@@ -41,4 +41,24 @@ public class J07_EnterChurchTests
 		Assert.NotNull(GameObject.Find("AnchorCenter/UIPray(Clone)"));
 		Assert.False(Player_Move.OpenUI);
 	}
+
+	[Fact]
+	public void BlockedPlayer_MailChatAndPrayShowTheirMessageAndOpenNothing()
+	{
+		ChurchPanels8.Enter("Abel");
+		PlayerData.s_PlayerData.canSendMail = false;
+		PlayerData.s_PlayerData.canSpeak = false;
+		PlayerData.s_PlayerData.canPray = false;
+
+		Church.Tap("BtnMails");
+		Assert.Equal(Localization.Get("210105"), Church.Message);
+		Church.Tap("BtnChat");
+		Assert.Equal(Localization.Get("210106"), Church.Message);
+		Player_Move.OpenUI = true;
+		Player_Move.UIName = "Pray";
+		EngineHost.Step();
+		Assert.Equal(Localization.Get("210107"), Church.Message);
+		foreach (string panel in new[] { "UIMail(Clone)", "UIChatRoom(Clone)", "UIPray(Clone)" })
+			Assert.Null(GameObject.Find("AnchorCenter/" + panel));
+	}
 }

@@ -79,4 +79,34 @@ public class J09_MailTests
 		EngineHost.Step();
 		Assert.Equal(new[] { "Sunday" }, Rows(ChurchPanels8.Get<UIMailControl>("UIMail(Clone)")).Select(r => r.m_TitelLabel.text));
 	}
+
+	// Types the mail, taps send and answers yes; returns the message shown then.
+	static string Send(UIMailSendControl send, string to, string subject, string content)
+	{
+		send.Name_Input.value = to;
+		send.Title_Input.value = subject;
+		send.Content_Input.value = content;
+		send.OnSendMail();
+		Yes();
+		EngineHost.Step(2);
+		return Church.Message;
+	}
+
+	[Fact]
+	public void MailRefused_ToSelfFilteredSubjectUnknownReceiver_StoresNothingAndStartsNoCooldown()
+	{
+		ChurchPanels8.Enter("Abel");
+		ChurchPanels8.Other("Bob");
+		Church.Tap("BtnMails");
+		EngineHost.Step();
+		UIMailSendControl send = ChurchPanels8.Get<UIMailControl>("UIMail(Clone)").m_UIMailSendControl;
+
+		Assert.Equal(Localization.Get("210082"), Send(send, "Abel", "Hi", "Hello"));
+		Assert.Equal(Localization.Get("210071"), Send(send, "Bob", "damn", "Hello"));
+		Assert.Equal(Localization.Get("210052"), Send(send, "Nobody", "Hi", "Hello"));
+		Assert.Equal("Hello", send.Content_Input.value);
+		Assert.Empty(TestWorld.Server.Mails);
+		Assert.Equal(Localization.Get("210051"), Send(send, "Bob", "Hi", "Hello"));
+		Assert.Single(TestWorld.Server.Mails);
+	}
 }

@@ -62,4 +62,24 @@ public class J10_FriendsTests
 		Assert.Equal("0", friends.m_NowCount.text);
 		Assert.Equal(0, friends.m_UIGrid.transform.childCount);
 	}
+
+	[Fact]
+	public void AddFriendRefused_SelfAndAFriendAlreadyListed()
+	{
+		ChurchPanels8.Enter("Abel");
+		ChurchPanels8.Other("Bob");
+		Church.Tap("Btnfriend");
+		EngineHost.Step();
+		UIFriendControl friends = ChurchPanels8.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
+
+		foreach (string name in new[] { "Abel", "Bob", "Bob" })
+		{
+			friends.m_InputFriendName.value = name;
+			friends.OnReturnAddFriend();
+			EngineHost.Step(4);
+		}
+		Assert.Equal(Localization.Get("210144"), Church.Message);
+		Assert.Equal(new[] { "Bob" }, TestWorld.Server.FindNickname("Abel").Friends.Select(f => f.Nickname));
+		Assert.Single(friends.m_FriendClickList);
+	}
 }

@@ -22,7 +22,8 @@ public class J12_PrayTests
 		Assert.Equal("10", pray.m_ShowNeedCost.text);
 		pray.BtnDefault(GameObject.Find("Test003"));
 		string text = pray.m_Inputpray.value;
-		Assert.StartsWith("Lord", text);
+		Assert.Equal(Localization.Get(GameObject.Find("Test003/Label_DefaultPray").GetComponent<UILocalize>().key), text);
+		Assert.Contains("Lord", text);
 
 		pray.BtnSend();
 		EngineHost.Step(2);
@@ -43,5 +44,28 @@ public class J12_PrayTests
 		EngineHost.Step(2);
 		Assert.Equal("Lord, keep my friends safe", TestWorld.Server.Prayers.Last().Content);
 		Assert.Equal(5, (int)PlayerData.s_PlayerData.Spirit);
+	}
+
+	[Fact]
+	public void PrayerRefused_TooLittleSpiritEmptyOrFiltered_CostsAndStoresNothing()
+	{
+		ChurchPanels8.Enter("Abel");
+		PlayerData.s_PlayerData.Spirit = 9;
+		UIPray pray = Open();
+		pray.m_Inputpray.value = "Lord, hear us";
+		pray.BtnSend();
+		Assert.Equal(Localization.Get("210088"), Church.Message);
+		PlayerData.s_PlayerData.Spirit = 50;
+		pray.m_Inputpray.value = "  ";
+		pray.BtnSend();
+		Assert.Equal(Localization.Get("210075"), Church.Message);
+		pray.m_Inputpray.value = "You idiot";
+		pray.BtnSend();
+		Assert.Equal(Localization.Get("210072"), Church.Message);
+		EngineHost.Step(2);
+		Assert.Empty(TestWorld.Server.Prayers);
+		Assert.Equal(50, (int)PlayerData.s_PlayerData.Spirit);
+		Assert.Equal("20", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.NotNull(GameObject.Find("AnchorCenter/UIPray(Clone)"));
 	}
 }
