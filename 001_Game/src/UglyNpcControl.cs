@@ -79,7 +79,7 @@ public class UglyNpcControl : MonoBehaviour
 
             int _rangeUgly = UnityEngine.Random.Range(1, 4);
 
-            int _range = UnityEngine.Random.Range(0, m_AllPointList.Count - 1);
+            int _range = UnityEngine.Random.Range(0, m_AllPointList.Count);
 
             for (int i = 0; i < _rangeUgly; i++)
             {
@@ -117,7 +117,7 @@ public class UglyNpcControl : MonoBehaviour
         {
             Debug.Log(st);
         }
-        int _range = UnityEngine.Random.Range(0, m_AllPointList.Count - 1);
+        int _range = UnityEngine.Random.Range(0, m_AllPointList.Count);
 
 
         for (int i = 0; i < PlayerData.s_PlayerData.UglyNPC.Count; i++)

@@ -139,6 +139,12 @@ public static class Panels10
 		Button("BtnRank", game, control.OnOpenRankList);
 		Button("BtnLeave", game, control.OnLeave);
 
+		GetEffects();
+	}
+
+	// The reward effect: icons fly from where the reward came to the object named, which pulses when they arrive.
+	static void GetEffects()
+	{
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
 		{
 			GameObject effect = Obj("GetEffectControl");
@@ -181,5 +187,55 @@ public static class Panels10
 		foreach (string label in new string[] { "RankLabel", "NameLabel", "ValueLabel" })
 			Label(label, row);
 		return row;
+	}
+
+	// The ugly monsters' invasion as the church scene holds it: UglyNpcControl with the luck-box points of the areas named
+	// (one point each), the HUD markers "Monster0..2" and the UI "Camera"; and the prefabs it instantiates.
+	public static UglyNpcControl UglyInvasion(params string[] areas)
+	{
+		foreach (string model in new string[] { "Model/Ugly_NPC", "Model/Ugly_NPC1" })
+		{
+			EngineHost.RegisterPrefab(model, () =>
+			{
+				GameObject ugly = Obj("Ugly_NPC");
+				ugly.AddComponent<NavMeshAgent>();
+				ugly.AddComponent<Animation>();
+				ugly.AddComponent<AINavigation>();
+				ugly.AddComponent<AIUglyEvil>();
+				return ugly;
+			});
+		}
+		EngineHost.RegisterPrefab("Prefab/UI/UglyNpcShowText", () =>
+		{
+			GameObject notice = Obj("UglyNpcShowText");
+			Label("TeleportPlace", notice);
+			return notice;
+		});
+		GetEffects();
+		GameObject hud = GameObject.Find("UI Root") ?? Obj("UI Root");
+		for (int i = 0; i < 3; i++)
+			Obj("Monster" + i, hud);
+		if (GameObject.Find("Camera") == null)
+			Obj("Camera").AddComponent<Camera>();
+		UglyNpcControl control = Obj("UglyNpcControl").AddComponent<UglyNpcControl>();
+		foreach (string area in areas)
+		{
+			Transform point = Obj("Point", GameObject.Find(area) ?? Obj(area)).transform;
+			point.position = UglyArea(area);
+			control.m_AllPointList.Add(point);
+		}
+		return control;
+	}
+
+	// A spot inside each area's wander box.
+	public static Vector3 UglyArea(string area)
+	{
+		switch (area)
+		{
+			case "StaffLuckBoxPoint": return new Vector3(-195f, 0f, 0f);
+			case "PrayLuckBoxPoint": return new Vector3(119f, 0f, 0f);
+			case "TreasuryLuckBoxPoint": return new Vector3(0f, 0f, 140f);
+			default: return new Vector3(2f, 0f, 0f);
+		}
 	}
 }
