@@ -70,6 +70,8 @@ public class UIChurch : MonoBehaviour
             ClickPastor.GetComponent<AINavigation>().enabled = true;
             PastorClick = false;
         }
+        // Closed unread: the next reward turns no page of this testament.
+        m_thisParent.OldBiblebool = m_thisParent.NewBiblebool = false;
         SoundManageTools.s_SoundManageTools.OnPlayUISound(SoundManage.UIMode.UIClose);
 		Destroy (gameObject);
     }

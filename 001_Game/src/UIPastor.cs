@@ -44,6 +44,7 @@ public class UIPastor : MonoBehaviour
     {
         // The bound is inclusive. IDCount 3 fills slots 0 to 3 and turns slot 4 into the hire
         // button, so Pastor needs IDCount + 2 entries and ID and IDD need IDCount + 1.
+        PastorItem.Clear();
         for (int i = 0; i <= IDCount; i++)
         {
             Pastor[i].SetActive(true);
@@ -114,9 +115,9 @@ public class UIPastor : MonoBehaviour
     public void GetChangePastor(int i)
     {
         print(PastorList[i].PastorID);
-        // Only the fourth slot is replaced, and only in IDD. The shown list changes the next time
-        // Start runs PastorLList.
+        // Only the fourth slot is replaced, in IDD, and the shown list is rebuilt from it.
         IDD[3] = PastorList[i].PastorID;
+        PastorLList();
     }
     public void BtnClose()
     {
@@ -128,6 +129,8 @@ public class UIPastor : MonoBehaviour
 
     public void ButtonClick(GameObject Button)
     {
+        // initAllButton in Start routes every "btn" of the scene here, the HUD's too: the scene still handles them.
+        SceneCommon.instance.ButtonClick(Button);
         // This branch only hides the panels, while the BtnClose method destroys the object
         // instead.
         if (Button.name == "BtnClose")

@@ -125,6 +125,7 @@ public static class ChurchPanels9a
 		});
 		EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
 		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
+		EngineHost.RegisterPrefab("Prefab/Staff/UIPastor", () => Staff(false).gameObject);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
 		{
 			GameObject effects = Obj("GetEffectControl");
@@ -171,6 +172,7 @@ public static class ChurchPanels9a
 		{
 			EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
 		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
+		EngineHost.RegisterPrefab("Prefab/Staff/UIPastor", () => Staff(false).gameObject);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
 		{
 			GameObject effects = Obj("GetEffectControl");
@@ -299,6 +301,82 @@ public static class ChurchPanels9a
 		return window;
 	}
 
+	// A pastor card: "Main" with the name, type and spirit labels, and the hire button shown on an empty slot.
+	static GameObject Slot(string name, GameObject parent, string hireTag, EventDelegate.Callback hire)
+	{
+		GameObject slot = Obj(name, parent);
+		GameObject main = Obj("Main", slot);
+		foreach (string label in new[] { "Label_Name", "Label_Type", "Label_Spirit" })
+			Label(label, main);
+		GameObject button = Obj("BtnHire", slot, hireTag);
+		if (hire != null)
+			button.AddComponent<UIButton>().onClick.Add(new EventDelegate(hire));
+		return slot;
+	}
+
+	// A candidate on the hire page, named with its index, with its pick button (and that button's label).
+	static GameObject Candidate(int i, GameObject parent, string pickTag)
+	{
+		GameObject card = Obj(i.ToString(), parent);
+		foreach (string label in new[] { "Label_Name", "Label_Type", "Label_Spirit", "Label_PastorPrice" })
+			Label(label, card);
+		GameObject pick = Obj("BtnChangePastor", card, pickTag);
+		pick.AddComponent<BoxCollider>();
+		pick.AddComponent<UIButton>();
+		Label("Label", pick);
+		return card;
+	}
+
+	// The staff panel: the pastor list (four employed and a hire slot, the change button), the hire page (candidates,
+	// new draw, return), close; a pastor's sub-panel with UIPastorClose. As UIPastorNew: eight empty slots, six
+	// candidates, buttons wired in the inspector.
+	public static MonoBehaviour Staff(bool newer)
+	{
+		GameObject window = Obj("UIPastor");
+		GameObject list = Obj("UIPastorList", window), hire = Obj("UIHire", window);
+		string tag = newer ? null : "btn";
+		GameObject[] slots = new GameObject[newer ? 8 : 5];
+		GameObject[] candidates = new GameObject[6];
+		for (int i = 0; i < candidates.Length; i++)
+			candidates[i] = Candidate(i, hire, tag);
+		if (newer)
+		{
+			window.SetActive(false);
+			UIPastorNew staff = window.AddComponent<UIPastorNew>();
+			for (int i = 0; i < slots.Length; i++)
+				slots[i] = Slot("Pastor" + i, list, null, staff.HirePastor);
+			Button("BtnNew", hire, staff.newPastor);
+			Button("BtnReturn", hire, staff.BtnReturn);
+			Button("BtnClose", window, staff.BtnClose);
+			staff.Pastor = slots;
+			staff.ChangePastor = candidates;
+			staff.UIPastorList = list;
+			staff.UIHire = hire;
+			window.SetActive(true);
+			return staff;
+		}
+		UIPastor pastors = window.AddComponent<UIPastor>();
+		for (int i = 0; i < slots.Length; i++)
+			slots[i] = Slot("Pastor" + i, list, "btn", null);
+		Obj("BtnChange", list, "btn");
+		Obj("BtnNew", hire, "btn");
+		Obj("BtnReturn", hire, "btn");
+		Obj("BtnClose", window, "btn");
+		pastors.Pastor = slots;
+		pastors.ChangePastor = candidates;
+		pastors.UIPastorList = list;
+		pastors.UIHire = hire;
+		pastors.IDCount = 3;
+		pastors.ID = new int[4];
+		pastors.EmployCount = 6;
+		pastors.ChangeTime = 1;
+		GameObject info = Obj("PastorInfo", window);
+		UIPastorClose close = info.AddComponent<UIPastorClose>();
+		Button("BtnInfoClose", info, close.BtnClose);
+		Button("BtnInfoChange", info, close.BtnChange);
+		return pastors;
+	}
+
 	// A flying reward: its move and shrink tweens (off until played) hand on to its next stage when they finish.
 	static GameObject Flight(string name)
 	{
@@ -331,6 +409,15 @@ public static class ChurchPanels9a
 		Button("BtnReduce", row, item.BtnReduceItem);
 		treasury.TreasuryItem = row;
 		return window;
+	}
+
+	// The object of that name that a tap opens (tagged OpenUI; the HUD has a "Spirit" too).
+	public static Transform Tappable(string name)
+	{
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("OpenUI"))
+			if (go.name == name)
+				return go.transform;
+		return null;
 	}
 
 	// The tap's raycast hits nothing on the engine stand-in: this does what Player_Move.OnHitObj does with the hit on

@@ -55,7 +55,7 @@ public class J08_MoveTests
 		Assert.Equal(nameTag.WorldToUI(sheep.transform.Find("head").position), nameTag.UI.transform.position);
 
 		// A tap on the Bible: the sheep walks up to it, and the church opens the New Testament.
-		GameObject bible = GameObject.Find("Bible");
+		GameObject bible = Tappable("Bible").gameObject;
 		bible.transform.position = new Vector3(-4f, y, 6f);
 		Hit(move, bible.transform, bible.transform.position);
 		Assert.True(EngineHost.StepUntil(() => GameObject.Find("UIBibleverse(Clone)") != null, 200));
