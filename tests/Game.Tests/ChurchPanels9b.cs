@@ -67,6 +67,24 @@ public static class ChurchPanels9b
 			}
 		EngineHost.RegisterPrefab("Prefab/Option/UIOption", OptionPanel);
 		EngineHost.RegisterPrefab("Prefab/Role/UIRole", RolePanel);
+		EngineHost.RegisterPrefab("Prefab/UI/UISystemNotice", () =>
+		{
+			GameObject notice = Obj("UISystemNotice");
+			UIBroadcast broadcast = notice.AddComponent<UIBroadcast>();
+			broadcast.Grid = Obj("Grid", notice);
+			broadcast.UITextureWeb = new List<UITexture>();
+			broadcast.ADItem = Obj("ADItem");
+			Obj("TextureInfo", broadcast.ADItem).AddComponent<UITexture>();
+			Button("BtnClose", notice, broadcast.BtnClose);
+			return notice;
+		});
+		EngineHost.RegisterPrefab("Prefab/Teaching/TeachingReward", () =>
+		{
+			GameObject gift = Obj("TeachingReward");
+			TeachingReward reward = gift.AddComponent<TeachingReward>();
+			reward.m_GetButton = Button("BtnGet", gift, reward.TeachingGetRewardEnd);
+			return gift;
+		});
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", EffectControl);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetItemEffect", ItemEffect);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItemEffect", DedicateEffect);
@@ -77,8 +95,9 @@ public static class ChurchPanels9b
 	}
 
 	// The church's HUD parts: the main camera (effect sounds follow it), "HttpScript" (the network, the music),
-	// the message box, the anchors, "HeadIcon" (it pulses when an icon arrives) and "GetItemCount".
-	public static GameObject Hud()
+	// the message box, the anchors, "HeadIcon" (it pulses when an icon arrives; with its RoleHeadControl, which
+	// sends the medal as it starts, when asked) and "GetItemCount".
+	public static GameObject Hud(bool withHead = false)
 	{
 		Register();
 		Obj("Main Camera").AddComponent<Camera>().transform.tag = "MainCamera";
@@ -94,8 +113,19 @@ public static class ChurchPanels9b
 		box.m_BtnNo = Obj("BtnNo", box.m_MsgBox);
 		Obj("AnchorCenter", root);
 		Obj("AnchorBottomR", root);
-		TweenScale pulse = Obj("HeadIcon", root).AddComponent<TweenScale>();
-		pulse.enabled = false;
+		GameObject head = Obj("RoleHead", root);
+		GameObject icon = Obj("HeadIcon", head);
+		icon.AddComponent<TweenScale>().enabled = false;
+		if (withHead)
+		{
+			RoleHeadControl role = head.AddComponent<RoleHeadControl>();
+			role.m_PlayerHead = icon.AddComponent<UISprite>();
+			role.m_TotalSpirit = Obj("TotalSpirit", head).AddComponent<UISlider>();
+			role.m_SpiritLabel = Label("SpiritLabel", head);
+			role.m_BadgeLabel = Label("BadgeLabel", head);
+			role.NowSpiritText = Label("NowSpiritText", head);
+			role.m_Badge = Obj("Badge", head).AddComponent<UISprite>();
+		}
 		Label("GetItemCount", root);
 		root.SetActive(true);
 		return root;

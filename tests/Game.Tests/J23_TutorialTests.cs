@@ -1,0 +1,135 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+using static ChurchPanels9b;
+
+public class J23_TutorialTests
+{
+	// The church's tutorial as a scene holds it: three steps of key "Church", each shown by its item and left with its
+	// "next" button; the last one's button also hands out the gift icon; and the "?" button that shows it again.
+	static List<GameObject> Tutorial()
+	{
+		GameObject tutorial = Obj("Tutorial", GameObject.Find("AnchorCenter"));
+		tutorial.SetActive(false);
+		AddRewardObject gift = tutorial.AddComponent<AddRewardObject>();
+		List<GameObject> steps = new List<GameObject>();
+		for (int i = 1; i <= 3; i++)
+		{
+			TeachingItem item = Obj("Item" + i, tutorial).AddComponent<TeachingItem>();
+			item.m_UIKey = "Church";
+			item.m_Step = i;
+			item.m_StepObj = Obj("Step" + i, tutorial);
+			item.m_StepObj.SetActive(false);
+			UIButton next = Button("BtnNext", item.m_StepObj, item.OnNextStep).GetComponent<UIButton>();
+			if (i == 3)
+				next.onClick.Add(new EventDelegate(gift.TeachingEndCanGetReward));
+			steps.Add(item.m_StepObj);
+		}
+		TeachingButton help = tutorial.AddComponent<TeachingButton>();
+		help.m_UIKey = "Church";
+		Button("BtnHelp", tutorial, help.OnShowTeachingUI);
+		tutorial.SetActive(true);
+		return steps;
+	}
+
+	static int Shown(List<GameObject> steps)
+	{
+		return steps.FindIndex(s => s.activeSelf) + 1;
+	}
+
+	static List<string> Flying(GameObject effect)
+	{
+		Transform parent = effect.transform.Find("PointParent");
+		if (parent.GetChild(0).GetComponent<DedicateItemEffect>() != null)
+			parent = parent.GetChild(0);
+		List<string> names = new List<string>();
+		for (int i = 0; i < parent.childCount; i++)
+			names.Add(parent.GetChild(i).name);
+		return names;
+	}
+
+	[Fact]
+	public void J23_TutorialStepsInOrder_ReplayedWithTheHelpButton_ItsGiftGives1000SpiritAndTenItems()
+	{
+		TestWorld.Fresh();
+		Tables();
+		TestWorld.NewPlayer("Timothy");
+		Hud(true);
+		List<GameObject> steps = Tutorial();
+		EngineHost.Step();
+		Assert.Equal(1, Shown(steps));
+		for (int i = 0; i < 2; i++)
+		{
+			Click(steps[i].transform.Find("BtnNext").gameObject);
+			Assert.Equal(i + 2, Shown(steps));
+			Assert.Single(steps, s => s.activeSelf);
+		}
+		Click(steps[2].transform.Find("BtnNext").gameObject);
+		Assert.Equal(0, Shown(steps));
+		Assert.Contains("Church", PlayerData.s_PlayerData.TeachingStep);
+		GameObject gift = GameObject.Find("AnchorBottomR/TeachingReward(Clone)");
+		Assert.Equal(new Vector3(300f, 550f, 0f), gift.transform.localPosition);
+		Assert.Equal(1, (int)PlayerData.s_PlayerData.IsGiveTeachingReward);
+
+		// The help button shows it again from step 1; going through it again gives no second gift.
+		Click(GameObject.Find("Tutorial/BtnHelp"));
+		Assert.Equal(1, Shown(steps));
+		foreach (GameObject step in steps)
+			Click(step.transform.Find("BtnNext").gameObject);
+		Assert.Equal(0, Shown(steps));
+		Assert.Equal(1, GameObject.Find("AnchorBottomR").transform.childCount);
+
+		// The gift: 1000 spirit flies to the avatar as digits, ten items as icons; the icon goes; a second tap pays nothing.
+		Click(gift.transform.Find("BtnGet").gameObject);
+		Assert.Equal(new[] { 1000, 1000 }, new[] { (int)PlayerData.s_PlayerData.Spirit, (int)PlayerData.s_PlayerData.TotalSpirit });
+		Assert.Equal(10, PlayerData.s_PlayerData.ItemList.Count);
+		Assert.Equal("1000", GameObject.Find("NowSpiritText").GetComponent<UILabel>().text);
+		Assert.Equal(2, (int)PlayerData.s_PlayerData.IsGiveTeachingReward);
+		Transform center = GameObject.Find("AnchorCenter").transform;
+		GameObject[] effects = Enumerable.Range(0, center.childCount).Select(i => center.GetChild(i).gameObject).Where(c => c.GetComponent<GetEffectControl>() != null).ToArray();
+		Assert.Equal(new[] { "1", "0", "0", "0" }, Flying(effects[0]));
+		Assert.Equal(PlayerData.s_PlayerData.ItemList.Keys.OrderBy(k => k), Flying(effects[1]).OrderBy(k => k));
+		Click(gift.transform.Find("BtnGet").gameObject);
+		Assert.Equal(1000, (int)PlayerData.s_PlayerData.Spirit);
+		EngineHost.StepSeconds(6.2f);
+		Assert.True(gift == null && effects[0] == null && effects[1] == null);
+
+		// The next start: the finished tutorial does not show by itself.
+		EngineHost.Reset();
+		Activator.CreateInstance(typeof(PlayerData), true);
+		Hud();
+		steps = Tutorial();
+		EngineHost.Step();
+		Assert.Equal(0, Shown(steps));
+	}
+
+	[Fact]
+	public void BeginnerPagesTurnOnEachTap_AfterTheLastTheOverlayHidesAndStartsAgainFromTheFirst()
+	{
+		TestWorld.Fresh();
+		GameObject overlay = Obj("NewTeaching");
+		overlay.SetActive(false);
+		Newheadtecth pages = overlay.AddComponent<Newheadtecth>();
+		pages.TeachingStepList = new List<GameObject>();
+		for (int i = 0; i < 3; i++)
+			pages.TeachingStepList.Add(Obj("Page" + i, overlay));
+		pages.m_BgBtn = Listened("BgBtn", overlay);
+		overlay.SetActive(true);
+		EngineHost.Step();
+		Assert.Equal(0, pages.TeachingStepList.FindIndex(p => p.activeSelf));
+		Assert.Single(pages.TeachingStepList, p => p.activeSelf);
+
+		Click(pages.m_BgBtn);
+		Click(pages.m_BgBtn);
+		Assert.Equal(2, pages.TeachingStepList.FindIndex(p => p.activeSelf));
+		Assert.Single(pages.TeachingStepList, p => p.activeSelf);
+		Click(pages.m_BgBtn);
+		Assert.False(overlay.activeSelf);
+		overlay.SetActive(true);
+		Assert.Equal(0, pages.TeachingStepList.FindIndex(p => p.activeSelf));
+		Click(pages.m_BgBtn);
+		Assert.Equal(1, pages.TeachingStepList.FindIndex(p => p.activeSelf));
+	}
+}
