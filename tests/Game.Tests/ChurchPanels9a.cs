@@ -126,6 +126,7 @@ public static class ChurchPanels9a
 		EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
 		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
 		EngineHost.RegisterPrefab("Prefab/Staff/UIPastor", () => Staff(false).gameObject);
+		EngineHost.RegisterPrefab("Prefab/Staff/UIBadge", Badges);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
 		{
 			GameObject effects = Obj("GetEffectControl");
@@ -173,6 +174,7 @@ public static class ChurchPanels9a
 			EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
 		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
 		EngineHost.RegisterPrefab("Prefab/Staff/UIPastor", () => Staff(false).gameObject);
+		EngineHost.RegisterPrefab("Prefab/Staff/UIBadge", Badges);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
 		{
 			GameObject effects = Obj("GetEffectControl");
@@ -375,6 +377,40 @@ public static class ChurchPanels9a
 		Button("BtnInfoClose", info, close.BtnClose);
 		Button("BtnInfoChange", info, close.BtnChange);
 		return pastors;
+	}
+
+	// The badge panel: the player's total, the shown level and its need, ten badge icons ("Bg" glowing with its
+	// TweenColor, "Gem light") and the claim button, which hand their clicks on through their listeners; the players
+	// per level; the scroll view; the level-up pictures "Level1".."Level10" that pop up when a badge is claimed.
+	static GameObject Badges()
+	{
+		GameObject window = Obj("UIBadge");
+		BadgeControl badges = window.AddComponent<BadgeControl>();
+		badges.m_Info02PCTotalSpirit = Label("TotalSpirit", window);
+		badges.m_BadgeNeedSpirit = Label("NeedSpirit", window);
+		badges.m_BadgePCLevel = Label("Level", window);
+		badges.BadgeScrollview = Obj("BadgeScrollview", window);
+		badges.BadgeScrollview.AddComponent<BoxCollider>();
+		badges.BadgeScrollview.AddComponent<SpringPanel>();
+		badges.BadgeIconList = new System.Collections.Generic.List<GameObject>();
+		badges.BadgePeople = new UILabel[10];
+		for (int i = 1; i <= 10; i++)
+		{
+			GameObject icon = Obj("Badge" + i, badges.BadgeScrollview);
+			icon.AddComponent<UIEventListener>();
+			GameObject bg = Obj("Bg", icon);
+			bg.AddComponent<UISprite>();
+			bg.AddComponent<TweenColor>().enabled = false;
+			Obj("Gem light", icon);
+			badges.BadgeIconList.Add(icon);
+			badges.BadgePeople[i - 1] = Label("People", icon);
+			Obj("Level" + i, window).AddComponent<TweenScale>().enabled = false;
+		}
+		badges.m_ReceiveBtn = Obj("BtnReviceBadge", window);
+		badges.m_ReceiveBtn.AddComponent<UIEventListener>();
+		badges.m_CloseUIBtn = Button("BtnCloseBadge", window, badges.BtnClose);
+		badges.m_CloseUIBtn.AddComponent<UIEventListener>();
+		return window;
 	}
 
 	// A flying reward: its move and shrink tweens (off until played) hand on to its next stage when they finish.
