@@ -405,7 +405,10 @@ namespace UnityEngine
 				if (first && found.Count > 0)
 					break;
 			}
-			return found.ToArray();
+			// An array of the asked type, as in Unity (callers cast it to T[]).
+			Object[] array = (Object[])Array.CreateInstance(type, found.Count);
+			found.CopyTo(array);
+			return array;
 		}
 
 		// ---- destroy ----

@@ -100,7 +100,7 @@ public static class ChurchPanels9a
 
 	// A fresh registered player in the church, whose scene also holds Player_Move on "Player" (the main camera with
 	// its fly-in tweens, the UI camera), the four room portals, the objects tapped to open a panel, a HUD part that
-	// slides in, and toggles on the room buttons; sheep and pastors carry their name tags.
+	// slides in, toggles on the room buttons, and NPCNameControl naming the pastors; sheep and pastors carry name tags.
 	public static SceneChurch Enter(string nickname)
 	{
 		Church.Boot();
@@ -236,6 +236,7 @@ public static class ChurchPanels9a
 			Obj(name, null, "OpenUI").AddComponent<BoxCollider>();
 		foreach (string name in new[] { "BtnChurchT", "BtnPrayT", "BtnStaffT", "BtnTreasuryT" })
 			GameObject.Find(name).AddComponent<UIToggle>();
+		Obj("NPCNameControl").AddComponent<NPCNameControl>();
 		GameObject bottom = Obj("MainUIBottom", root);
 		bottom.AddComponent<TweenPosition>();
 		bottom.AddComponent<UIChurchMove>();

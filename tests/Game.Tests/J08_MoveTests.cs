@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 using static ChurchPanels9a;
@@ -95,10 +96,11 @@ public class J08_MoveTests
 		Assert.Equal("Church Hall", Tip("TeleportPlace"));
 		Assert.True(GameObject.Find("BtnChurchT").GetComponent<UIToggle>().value);
 
-		// Pastors' name tags show within 10 units of the sheep only.
+		// Pastors bear four different names of the pastor table; their tags show within 10 units of the sheep only.
 		EngineHost.StepSeconds(3.1f);
 		Object[] pastors = Object.FindObjectsOfType(typeof(NPCName));
-		Assert.Equal(4, pastors.Length);
+		Assert.Equal(4, pastors.Select(p => ((NPCName)p).NPC_Name).Distinct().Count());
+		Assert.All(pastors, p => Assert.Contains(Game.PastorTableStaticData.s_PastorTableMap.Values, row => row.NameID.ToString() == ((NPCName)p).NPC_Name));
 		((NPCName)pastors[0]).transform.position = sheep.transform.position + new Vector3(1f, 0f, 0f);
 		EngineHost.Step();
 		foreach (NPCName pastor in pastors)
