@@ -1,6 +1,7 @@
 // Builders for the moving, store, treasury, pastor, Bible and badge tests: the church as Church.Enter brings the player
 // there, with what Player_Move, the portals and name tags look up added to the scene, and the prefabs these jobs load.
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Game;
 using UnityEngine;
@@ -35,11 +36,6 @@ public static class ChurchPanels9a
 	public static void Message(Component script, string method, params object[] args)
 	{
 		script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(script, args);
-	}
-
-	public static object Field(object target, string name)
-	{
-		return target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(target);
 	}
 
 	public static void SetField(object target, string name, object value)
@@ -393,7 +389,7 @@ public static class ChurchPanels9a
 		badges.BadgeScrollview = Obj("BadgeScrollview", window);
 		badges.BadgeScrollview.AddComponent<BoxCollider>();
 		badges.BadgeScrollview.AddComponent<SpringPanel>();
-		badges.BadgeIconList = new System.Collections.Generic.List<GameObject>();
+		badges.BadgeIconList = new List<GameObject>();
 		badges.BadgePeople = new UILabel[10];
 		for (int i = 1; i <= 10; i++)
 		{
