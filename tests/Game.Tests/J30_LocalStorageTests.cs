@@ -88,5 +88,7 @@ public class J30_LocalStorageTests
 		Assert.Equal(0, (int)PlayerData.s_PlayerData.Spirit);
 		Assert.True(PlayerData.s_PlayerData.Music);
 		Assert.Equal("0", TheChurchSqlite.getInstance().queryOption(OptionType.Music));
+		// The next test's game opens its own database.
+		Restart();
 	}
 }
