@@ -49,6 +49,12 @@ public class J26_CardGameTests
 		return cards;
 	}
 
+	// What the duel beside the board plays.
+	static bool Playing(string model, string clip)
+	{
+		return GameObject.Find(model).GetComponent<Animation>().IsPlaying(clip);
+	}
+
 	static void Tap(Component card)
 	{
 		UICamera.Notify(card.gameObject, "OnClick", null);
@@ -100,12 +106,13 @@ public class J26_CardGameTests
 		Tap(first);
 		Tap(other);
 		Assert.True(first.getUIToggleStage() && other.getUIToggleStage());
-		EngineHost.StepSeconds(0.6f);
+		Assert.True(EngineHost.StepUntil(() => Playing("DuelUgly", "attack"), 5));
+		Assert.True(EngineHost.StepUntil(() => Playing("DuelWatie", "hit"), 10));
 		Assert.False(first.getUIToggleStage() || other.getUIToggleStage());
 		Assert.Equal("0", Text("ScoreLabel"));
 		// A matched pair stays face up; the board cleared, the cards become reward boxes.
 		MatchAll(cards);
-		EngineHost.StepSeconds(0.6f);
+		Assert.True(EngineHost.StepUntil(() => Playing("DuelUgly", "hit") && GameObject.Find("UglyHit"), 15));
 		Assert.All(cards, c => Assert.True(c.getUIToggleStage() && !c.getBoxColliderStage()));
 		Assert.Equal("500", Text("ScoreLabel"));
 		Assert.Equal("Game over", Text("TipLabel"));
@@ -170,6 +177,7 @@ public class J26_CardGameTests
 		Assert.True(EngineHost.StepUntil(() => Message() != null, 2000));
 		Assert.Equal("0", Text("CountdownLabel"));
 		Assert.Equal("Your score: [FFFF00]570[-]", Message());
+		Assert.True(Playing("DuelWatie", "victory"));
 		Assert.Equal(1000 + 570, (int)PlayerData.s_PlayerData.Spirit);
 		Assert.Equal(570, (int)PlayerData.s_PlayerData.TotalSpirit);
 		Click("BtnOK");
