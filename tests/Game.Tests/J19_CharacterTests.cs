@@ -14,8 +14,6 @@ public class J19_CharacterTests
 	[Fact]
 	public void J19_CharacterPanelShowsStats_AnOutfitChangeTakesItsSpiritAndTheNextEntryStoresTheModel()
 	{
-		// The green sheep, at the front when the game starts (the stage's choice is static).
-		SelectPlayerControl.m_ShowPlayerindex = 0;
 		ChurchPanels9a.Enter("Joseph");
 		Register();
 		PlayerData player = PlayerData.s_PlayerData;

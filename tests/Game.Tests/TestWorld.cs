@@ -43,6 +43,7 @@ public static class TestWorld
 		Activator.CreateInstance(typeof(PlayerData), true);
 		HttpCache.Instance.token = string.Empty;
 		HttpCache.Instance.account = string.Empty;
+		SelectPlayerControl.m_ShowPlayerindex = 0;
 	}
 
 	// Sends one request through HttpCache.request (as the game's callers do) and steps frames until its callback ran;
