@@ -167,42 +167,7 @@ public static class ChurchPanels9a
 		}
 		finally
 		{
-			EngineHost.RegisterPrefab("Prefab/Church/UIBibleverse", Bibleverse);
-		EngineHost.RegisterPrefab("Prefab/Treasury/UITreasury", Treasury);
-		EngineHost.RegisterPrefab("Prefab/Staff/UIPastor", () => Staff(false).gameObject);
-		EngineHost.RegisterPrefab("Prefab/Staff/UIBadge", Badges);
-		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetEffectControl", () =>
-		{
-			GameObject effects = Obj("GetEffectControl");
-			effects.AddComponent<GetEffectControl>();
-			Obj("PointParent", effects);
-			return effects;
-		});
-		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetItemEffect", () =>
-		{
-			GameObject icon = Flight("GetItemEffect");
-			icon.AddComponent<UITexture>();
-			GetItemEffect fly = icon.AddComponent<GetItemEffect>();
-			icon.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(fly.OnNextPos));
-			icon.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(fly.OnCheckDestroy));
-			return icon;
-		});
-		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItemEffect", () =>
-		{
-			GameObject digits = Flight("DedicateItemEffect");
-			DedicateItemEffect fly = digits.AddComponent<DedicateItemEffect>();
-			digits.GetComponent<TweenPosition>().onFinished.Add(new EventDelegate(fly.OnNextPos));
-			digits.GetComponent<TweenScale>().onFinished.Add(new EventDelegate(fly.OnCheckDestroy));
-			return digits;
-		});
-		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItem", () =>
-		{
-			GameObject digit = Obj("DedicateItem");
-			digit.AddComponent<UISprite>();
-			digit.AddComponent<DedicateItem>();
-			return digit;
-		});
-		EngineHost.SceneLoaded -= s_Hook;
+			EngineHost.SceneLoaded -= s_Hook;
 		}
 	}
 
