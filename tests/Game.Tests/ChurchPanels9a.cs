@@ -49,6 +49,9 @@ public static class ChurchPanels9a
 		StoreTableStaticData.InitStaticData((Resources.Load("Txt/StoreTable") as TextAsset).text);
 		ItemTableStaticData.InitStaticData((Resources.Load("Txt/ItemTable") as TextAsset).text);
 		PastorTableStaticData.InitStaticData((Resources.Load("Txt/PastorTable") as TextAsset).text);
+		ChangeModelTableStaticData.InitStaticData((Resources.Load("Txt/ChangeModelTable") as TextAsset).text);
+		ExperienceTableStaticData.InitStaticData((Resources.Load("Txt/ExperienceTable") as TextAsset).text);
+		LoadSenceTableStaticData.InitStaticData((Resources.Load("Txt/LoadSenceTable") as TextAsset).text);
 	}
 
 	// The store window (nothing in the game opens it): the category menu and the close and return buttons, tagged

@@ -3,36 +3,15 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using static ChurchPanels9a;
 
 public static class ChurchPanels9b
 {
-	public static GameObject Obj(string name, GameObject parent = null)
-	{
-		GameObject go = new GameObject();
-		go.name = name;
-		if (parent != null)
-			go.transform.parent = parent.transform;
-		return go;
-	}
-
-	public static UILabel Label(string name, GameObject parent)
-	{
-		return Obj(name, parent).AddComponent<UILabel>();
-	}
-
 	// A button whose panel hands on its clicks through the UIEventListener it finds on it.
 	public static GameObject Listened(string name, GameObject parent)
 	{
 		GameObject go = Obj(name, parent);
 		go.AddComponent<UIEventListener>();
-		return go;
-	}
-
-	// A button wired in the inspector.
-	public static GameObject Button(string name, GameObject parent, EventDelegate.Callback handler)
-	{
-		GameObject go = Obj(name, parent);
-		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(handler));
 		return go;
 	}
 
@@ -129,14 +108,6 @@ public static class ChurchPanels9b
 		Label("GetItemCount", root);
 		root.SetActive(true);
 		return root;
-	}
-
-	// The tables the login's StaticDataManage reads (each loads once per process).
-	public static void Tables()
-	{
-		Game.ItemTableStaticData.InitStaticData((Resources.Load("Txt/ItemTable") as TextAsset).text);
-		Game.ChangeModelTableStaticData.InitStaticData((Resources.Load("Txt/ChangeModelTable") as TextAsset).text);
-		Game.ExperienceTableStaticData.InitStaticData((Resources.Load("Txt/ExperienceTable") as TextAsset).text);
 	}
 
 	// Spawns the flying icons under its "PointParent".

@@ -1,6 +1,7 @@
 using UnityEngine;
 using Xunit;
 using static ChurchPanels9b;
+using static ChurchPanels9a;
 
 public class J19_CharacterTests
 {

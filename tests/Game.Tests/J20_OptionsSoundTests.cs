@@ -2,6 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 using static ChurchPanels9b;
+using static ChurchPanels9a;
 
 public class J20_OptionsSoundTests
 {

@@ -3,6 +3,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 using static ChurchPanels9b;
+using static ChurchPanels9a;
 
 public class J21_NewsTests
 {

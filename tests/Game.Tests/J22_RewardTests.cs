@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 using static ChurchPanels9b;
+using static ChurchPanels9a;
 
 public class J22_RewardTests
 {

@@ -81,7 +81,7 @@ public class J24_UglyMonsterTests
 	public void UglyMonster_SavedOnesComeBackOnEachEntry_AtAnyLuckBoxPoint_WithoutANewLossAfterAGame()
 	{
 		TestWorld.Fresh();
-		Panels10.Tables();
+		ChurchPanels9a.Tables();
 		PlayerData.s_PlayerData.UglyNPC = new List<string> { "Ugly_NPC0", "Ugly_NPC1" };
 		PlayerData.s_PlayerData.Spirit = 1500;
 		// Back from the card game or the space scene (login sets 0).
@@ -90,7 +90,7 @@ public class J24_UglyMonsterTests
 		for (int entry = 0; entry < 12; entry++)
 		{
 			EngineHost.LoadScene("Church");
-			Panels10.Obj("AnchorCenter", Panels10.Obj("UI Root"));
+			ChurchPanels9a.Obj("AnchorCenter", ChurchPanels9a.Obj("UI Root"));
 			UglyNpcControl invasion = Panels10.UglyInvasion("ChurchLuckBoxPoint", "TreasuryLuckBoxPoint");
 			EngineHost.Step();
 			Assert.Equal(new string[] { "Ugly_NPC0", "Ugly_NPC1" }, invasion.m_UglyNpc.Select(m => m.name));

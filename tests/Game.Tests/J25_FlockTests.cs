@@ -17,18 +17,18 @@ public class J25_FlockTests
 	// member (AIFlockLeader): FlockGroup4 with followers only, FlockGroup with AIFlock boids, FlockGroup2 with AIFlock2.
 	static Dictionary<string, Transform[]> Floor()
 	{
-		GameObject place = Panels10.Obj("Church1F");
+		GameObject place = ChurchPanels9a.Obj("Church1F");
 		place.SetActive(false);
 		for (int i = 1; i <= 4; i++)
-			Panels10.Obj("flock" + i, place).transform.localPosition = Corner(i);
+			ChurchPanels9a.Obj("flock" + i, place).transform.localPosition = Corner(i);
 		Dictionary<string, Transform[]> flocks = new Dictionary<string, Transform[]>();
 		foreach (string name in new string[] { "FlockGroup4", "FlockGroup", "FlockGroup2" })
 		{
-			GameObject group = Panels10.Obj(name, place);
+			GameObject group = ChurchPanels9a.Obj(name, place);
 			flocks[name] = new Transform[3];
 			for (int i = 0; i < 3; i++)
 			{
-				GameObject member = Panels10.Obj(name + "Member" + i, group);
+				GameObject member = ChurchPanels9a.Obj(name + "Member" + i, group);
 				member.transform.localPosition = new Vector3(i - 1f, 0f, -1f);
 				member.AddComponent<Animation>();
 				if (i == 0)
@@ -94,23 +94,23 @@ public class J25_FlockTests
 	public void J25_Decor_TheBoidWatcherFacesTheFlock_AndTheLightRunsAlongItsPoints()
 	{
 		TestWorld.Fresh();
-		GameObject boids = Panels10.Obj("Boids");
+		GameObject boids = ChurchPanels9a.Obj("Boids");
 		boids.transform.position = new Vector3(10f, 0f, 0f);
 		boids.AddComponent<BoidController>();
 		foreach (Vector3 at in new Vector3[] { new Vector3(1f, 0f, 1f), new Vector3(3f, 0f, 1f), new Vector3(2f, 0f, 4f) })
-			Panels10.Obj("Boid", boids).transform.localPosition = at;
-		GameObject eye = Panels10.Obj("Watcher");
+			ChurchPanels9a.Obj("Boid", boids).transform.localPosition = at;
+		GameObject eye = ChurchPanels9a.Obj("Watcher");
 		eye.transform.position = new Vector3(0f, 5f, 0f);
 		eye.AddComponent<BoidWatcher>().boidController = boids.transform;
 
-		GameObject light = Panels10.Obj("Light");
+		GameObject light = ChurchPanels9a.Obj("Light");
 		light.SetActive(false);
-		GameObject points = Panels10.Obj("LightPointParent", light);
+		GameObject points = ChurchPanels9a.Obj("LightPointParent", light);
 		Vector3[] path = { Vector3.zero, new Vector3(4f, 0f, 0f), new Vector3(4f, 0f, 4f) };
 		foreach (Vector3 at in path)
-			Panels10.Obj("Point", points).transform.position = at;
+			ChurchPanels9a.Obj("Point", points).transform.position = at;
 		FollowPointLight follow = light.AddComponent<FollowPointLight>();
-		follow.m_FX = Panels10.Obj("FX", light);
+		follow.m_FX = ChurchPanels9a.Obj("FX", light);
 		follow.m_IsResetActive = true;
 		light.SetActive(true);
 

@@ -9,7 +9,7 @@ public class J26_CardGameTests
 	static string[] Enter(int spirit, int best = 0)
 	{
 		TestWorld.Fresh();
-		Panels10.Tables();
+		ChurchPanels9a.Tables();
 		Scenes.Register();
 		EngineHost.RegisterScene("FlopGame", Panels10.FlopGame);
 		string[] account = TestWorld.NewPlayer("Ruth");

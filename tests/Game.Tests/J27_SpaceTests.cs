@@ -8,7 +8,7 @@ public class J27_SpaceTests
 	public void J27_Space_TheSpriteCyclesOnceASecond_HoldingTheLastForTwo()
 	{
 		TestWorld.Fresh();
-		Panels10.Tables();
+		ChurchPanels9a.Tables();
 		Scenes.Register();
 		EngineHost.RegisterScene("Space", Panels10.Space);
 

@@ -75,14 +75,14 @@ public class J30_LocalStorageTests
 		LocalHostDB.enableLog = false;
 
 		// The developers' tools: K forgets the items, D (or Deleplayeralldata's button) every saved value.
-		PlayerPrefsDeleteAll keys = Panels10.Obj("Cheats").AddComponent<PlayerPrefsDeleteAll>();
+		PlayerPrefsDeleteAll keys = ChurchPanels9a.Obj("Cheats").AddComponent<PlayerPrefsDeleteAll>();
 		keys.showItmeKey = true;
 		EngineHost.PressKey(KeyCode.K);
 		EngineHost.Step();
 		Restart();
 		Assert.Empty(PlayerData.s_PlayerData.ItemList);
 		Assert.Equal(1500, (int)PlayerData.s_PlayerData.Spirit);
-		Panels10.Obj("Tools").AddComponent<Deleplayeralldata>().deletealldata();
+		ChurchPanels9a.Obj("Tools").AddComponent<Deleplayeralldata>().deletealldata();
 		Restart();
 		Assert.Equal(string.Empty, PlayerData.s_PlayerData.Name);
 		Assert.Equal(0, (int)PlayerData.s_PlayerData.Spirit);

@@ -28,7 +28,7 @@ public class J32_HelpersTests
 			// The load-test scene: SceneBot on its "HttpScript" (the one the registrations went through is gone).
 			UnityEngine.Object.Destroy(GameObject.Find("HttpScript"));
 			EngineHost.Step();
-			GameObject script = Panels10.Obj("HttpScript");
+			GameObject script = ChurchPanels9a.Obj("HttpScript");
 			script.SetActive(false);
 			SceneBot bots = script.AddComponent<SceneBot>();
 			bots.botNum = 2;
@@ -54,12 +54,12 @@ public class J32_HelpersTests
 	public void InitAllButton_WiresEveryTaggedButtonToTheLatestHandler_WithOneColliderAndSound()
 	{
 		TestWorld.Fresh();
-		GameObject plain = Panels10.Obj("BtnPlain");
+		GameObject plain = ChurchPanels9a.Obj("BtnPlain");
 		plain.transform.tag = "btn";
-		GameObject ready = Panels10.Obj("BtnReady");
+		GameObject ready = ChurchPanels9a.Obj("BtnReady");
 		ready.transform.tag = "btn";
 		ready.AddComponent<BoxCollider>();
-		GameObject other = Panels10.Obj("Other");
+		GameObject other = ChurchPanels9a.Obj("Other");
 		List<string> clicks = new List<string>();
 
 		// A scene wires its buttons as it wakes; a panel opened later (the store, the pastors) wires them again.
