@@ -10,6 +10,8 @@ namespace UnityEngine
 	public sealed class WWW : IDisposable
 	{
 		static readonly HttpClient s_Client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+		// Requests go out one after another in the order they were made, so the server sees them in that order.
+		static Task s_Last = Task.CompletedTask;
 
 		readonly Task m_Task;
 		bool m_Done;
@@ -25,7 +27,7 @@ namespace UnityEngine
 		// POST when postData is given (the raw bytes, as a form), else GET.
 		public WWW(string url, byte[] postData)
 		{
-			m_Task = Run(url, postData);
+			m_Task = s_Last = s_Last.ContinueWith(_ => Run(url, postData), TaskScheduler.Default).Unwrap();
 			Engine.s_Requests.Add(this);
 		}
 
