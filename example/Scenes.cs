@@ -49,7 +49,7 @@ public static class Scenes
 	}
 
 	// The scene's message box; made first, so it is awake before the objects that show messages as they wake.
-	static void MessageBox(GameObject root)
+	public static UIMsgControl MessageBox(GameObject root)
 	{
 		UIMsgControl box = Obj("UIMsg", root).AddComponent<UIMsgControl>();
 		box.m_MsgBox = Obj("MsgBox", box.gameObject);
@@ -57,6 +57,7 @@ public static class Scenes
 		box.m_BtnOK = Obj("BtnOK", box.m_MsgBox);
 		box.m_BtnYes = Obj("BtnYes", box.m_MsgBox);
 		box.m_BtnNo = Obj("BtnNo", box.m_MsgBox);
+		return box;
 	}
 
 	// Splash steps fading in turn, then the loading bar that checks the server and downloads the bundles.

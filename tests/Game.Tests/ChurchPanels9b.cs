@@ -84,12 +84,7 @@ public static class ChurchPanels9b
 		HttpCache.Instance.init();
 		GameObject root = Obj("UI Root");
 		root.SetActive(false);
-		UIMsgControl box = Obj("UIMsg", root).AddComponent<UIMsgControl>();
-		box.m_MsgBox = Obj("MsgBox", box.gameObject);
-		box.m_MsgLabel = Label("MsgLabel", box.m_MsgBox);
-		box.m_BtnOK = Obj("BtnOK", box.m_MsgBox);
-		box.m_BtnYes = Obj("BtnYes", box.m_MsgBox);
-		box.m_BtnNo = Obj("BtnNo", box.m_MsgBox);
+		Scenes.MessageBox(root);
 		Obj("AnchorCenter", root);
 		Obj("AnchorBottomR", root);
 		GameObject head = Obj("RoleHead", root);

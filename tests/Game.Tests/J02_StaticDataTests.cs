@@ -49,21 +49,6 @@ namespace Game.Tests
 			return go;
 		}
 
-		// The scene's message box, as a scene holds it: made first, so it is awake before the objects that show messages.
-		static UIMsgControl MessageBox()
-		{
-			GameObject root = Named("UIMsg");
-			root.SetActive(false);
-			UIMsgControl box = root.AddComponent<UIMsgControl>();
-			box.m_MsgBox = Child(root, "Box");
-			box.m_MsgLabel = Child(box.m_MsgBox, "Label").AddComponent<UILabel>();
-			box.m_BtnOK = Child(box.m_MsgBox, "BtnOK");
-			box.m_BtnYes = Child(box.m_MsgBox, "BtnYes");
-			box.m_BtnNo = Child(box.m_MsgBox, "BtnNo");
-			root.SetActive(true);
-			return box;
-		}
-
 		[Fact]
 		public void J02_StaticDataManage_FillsEveryTable_AndAnotherServerVersionAsksForTheUpdate()
 		{
@@ -86,7 +71,7 @@ namespace Game.Tests
 			UIMsgControl box = null;
 			EngineHost.RegisterScene("Login", () =>
 			{
-				box = MessageBox();
+				box = Scenes.MessageBox(null);
 				Named("Version").AddComponent<UILabel>();
 				Named("StaticData").AddComponent<StaticDataManage>();
 			});

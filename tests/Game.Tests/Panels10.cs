@@ -38,18 +38,6 @@ public static class Panels10
 		return go;
 	}
 
-	// The scene's message box; made first, so it is awake before the objects that show messages as they wake.
-	public static UIMsgControl MessageBox(GameObject root)
-	{
-		UIMsgControl box = Obj("UIMsg", root).AddComponent<UIMsgControl>();
-		box.m_MsgBox = Obj("MsgBox", box.gameObject);
-		box.m_MsgLabel = Label("MsgLabel", box.m_MsgBox);
-		box.m_BtnOK = Obj("BtnOK", box.m_MsgBox);
-		box.m_BtnYes = Obj("BtnYes", box.m_MsgBox);
-		box.m_BtnNo = Obj("BtnNo", box.m_MsgBox);
-		return box;
-	}
-
 	public static void Answer(string button)
 	{
 		UICamera.Notify(GameObject.Find(button), "OnClick", null);
@@ -60,7 +48,7 @@ public static class Panels10
 	public static void FlopGame()
 	{
 		GameObject root = Obj("UI Root");
-		MessageBox(root);
+		Scenes.MessageBox(root);
 		Obj("HttpScript");
 		Obj("SceneCommon").AddComponent<SceneCommon>();
 		Obj("AnchorCenter", root);
