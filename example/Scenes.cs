@@ -1,10 +1,10 @@
-// The scenes of the boot and account flow, as the engine stand-in builds them when the game loads one by name: each
-// holds only the objects, components and inspector values that its scripts look up; and the prefabs the flow
-// instantiates. Art (textures, sounds, models with nothing the scripts read) stays a blank placeholder.
+// The scenes of the game, as the engine stand-in builds them when the game loads one by name: each holds only the
+// objects, components and inspector values that its scripts look up. The prefabs are in Prefabs.cs. Art (textures,
+// sounds, models with nothing the scripts read) stays a blank placeholder.
 using System.Collections.Generic;
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
 	// The bundles LoadPatch downloads at boot (its sceneList): the scenes, and the static data StaticDataManage reads.
 	public static readonly string[] Bundles = { "Login", "SelectPlayer", "Church", "Space", "FlopGame", "LoadBarScene", "StaticData" };
@@ -16,21 +16,21 @@ public static class Scenes
 		EngineHost.RegisterScene("Login", Login);
 		EngineHost.RegisterScene("SelectPlayer", SelectPlayer);
 		EngineHost.RegisterScene("Church", Church);
+		EngineHost.RegisterScene("Space", Space);
+		EngineHost.RegisterScene("FlopGame", FlopGame);
 		EngineHost.RegisterScene("Bot", () => Bot(botNum));
-		foreach (string sheep in new[] { "Sheep_Green", "Sheep_Purple", "Sheep_Red", "Sheep_Blue", "Sheep_Yellow" })
-		{
-			string name = sheep;
-			EngineHost.RegisterPrefab("Model/" + name, () => Sheep(name));
-		}
-		EngineHost.RegisterPrefab("Prefab/UI/UISystemNotice", SystemNotice);
+		EngineHost.RegisterScene("ApiTest", ApiTest);
+		RegisterPrefabs();
 	}
 
-	static GameObject Obj(string name, GameObject parent = null)
+	static GameObject Obj(string name, GameObject parent = null, string tag = null)
 	{
 		GameObject go = new GameObject();
 		go.name = name;
 		if (parent != null)
 			go.transform.parent = parent.transform;
+		if (tag != null)
+			go.transform.tag = tag;
 		return go;
 	}
 
@@ -46,6 +46,14 @@ public static class Scenes
 		go.AddComponent<BoxCollider>();
 		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(handler));
 		return go;
+	}
+
+	// The camera that renders the world; the effect sounds follow it.
+	static GameObject MainCamera()
+	{
+		GameObject camera = Obj("Main Camera", null, "MainCamera");
+		camera.AddComponent<Camera>();
+		return camera;
 	}
 
 	// The scene's message box; made first, so it is awake before the objects that show messages as they wake.
@@ -99,7 +107,7 @@ public static class Scenes
 		bar.AddComponent<LoadSceneTool>();
 	}
 
-	// The login button, the version label, the first-login language panel and the static tables.
+	// The login button, the version label, the first-login language panel, the static tables and the developers' tools.
 	static void Login()
 	{
 		GameObject root = Obj("UI Root");
@@ -120,6 +128,11 @@ public static class Scenes
 		login.m_FirstLogin = first;
 		login.m_VersionLabel = version;
 		Button("BtnLogin", root, login.CheckAccAndPasApi);
+
+		// The developers' tools: keys D, I, K and G, and a button that deletes every saved value.
+		GameObject tools = Obj("DebugTools");
+		tools.AddComponent<PlayerPrefsDeleteAll>().showItmeKey = true;
+		Button("BtnDeleteData", tools, tools.AddComponent<Deleplayeralldata>().deletealldata);
 	}
 
 	// Five sheep on a disc; the one standing at FormPoint when the disc is let go is picked.
@@ -127,6 +140,7 @@ public static class Scenes
 	{
 		GameObject root = Obj("UI Root");
 		MessageBox(root);
+		MainCamera();
 		Obj("HttpScript");
 
 		GameObject stage = Obj("SelectPlayer");
@@ -161,37 +175,74 @@ public static class Scenes
 		Button("BtnStart", control.UIPlayerInfo1, scene.BtnStart);
 	}
 
-	// What SceneChurch and its HUD look up as they start: the player's spot, the pastors' anchors, the HUD anchors and
-	// buttons (tagged "btn"), the head block, the chat bar, the two marquees and the lucky-box spots.
+	// The church: the world (the player's spot with Player_Move and its cameras, the floor, the room portals, the objects
+	// tapped to open a panel, the pastors' anchors, the luck-box and monster areas, the believers of the first floor
+	// with their notice boards, the flocks and their waypoints, the boids and the running light) and the HUD (anchors,
+	// buttons tagged "btn" with their click sound, the room toggles, the head block that flips between avatar and
+	// badge, the chat bar, the tickers, the sliding notice, the monster markers, the bottom bar that slides in, the
+	// tutorial); the store window and the newer staff window, which no script opens, stand hidden under AnchorCenter.
 	static void Church()
 	{
 		GameObject root = Obj("UI Root");
 		MessageBox(root);
+		Obj("Camera", root).AddComponent<Camera>();
+		GameObject cam = MainCamera();
+		TweenPosition fly = cam.AddComponent<TweenPosition>();
+		fly.enabled = false;
+		cam.AddComponent<TweenRotation>().enabled = false;
 		Obj("HttpScript");
-		Obj("Player");
+		Player_Move move = Obj("Player").AddComponent<Player_Move>();
+		// The camera's fly-in ends on the tween's finish: input and name tags come back.
+		fly.onFinished.Add(new EventDelegate(move.closecammove));
+		fly.onFinished.Add(new EventDelegate(move.OnChangeModo));
+		Obj("Floor", null, "Floor").AddComponent<BoxCollider>();
+		string[] portals = { "ChurchPortal", "PrayPortal", "TreasuryPortal", "StaffPortal" };
+		Vector3[] rooms = { new Vector3(0f, 0f, -8f), new Vector3(115f, 0f, 0f), new Vector3(0f, 0f, 145f), new Vector3(-195f, 0f, 0f) };
 		for (int i = 0; i < 4; i++)
-			Obj("NPC" + i).transform.position = new Vector3(10f * i, 0f, 0f);
-		Obj("AnchorCenter", root);
+		{
+			GameObject portal = Obj(portals[i]);
+			portal.transform.position = rooms[i];
+			portal.AddComponent<BoxCollider>();
+			portal.AddComponent<moveTo>();
+		}
+		string[] tappables = { "Bible", "Spirit", "Pastor", "Member", "OpenTreasuryUI", "Pray", "PrayList" };
+		Vector3[] spots = { new Vector3(-4f, 0f, 6f), new Vector3(4f, 0f, 6f), new Vector3(-1f, 0f, -1f), new Vector3(1f, 0f, -1f), new Vector3(0f, 0f, 1f), new Vector3(-1f, 0f, 1f), new Vector3(1f, 0f, 1f) };
+		for (int i = 0; i < tappables.Length; i++)
+		{
+			GameObject tappable = Obj(tappables[i], null, "OpenUI");
+			tappable.transform.position = spots[i];
+			tappable.AddComponent<BoxCollider>();
+		}
+		Vector3[] anchors = { new Vector3(0f, 0f, 5f), new Vector3(-195f, 0f, 0f), new Vector3(119f, 0f, 0f), new Vector3(0f, 0f, 140f) };
+		for (int i = 0; i < 4; i++)
+			Obj("NPC" + i).transform.position = anchors[i];
+
+		GameObject center = Obj("AnchorCenter", root);
 		Obj("AnchorBottomR", root);
-		foreach (string name in new[] { "BtnOptions", "BtnChat", "BtnSpace", "MainUICenter", "Btnfriend", "Btngame", "BtnChurchT", "BtnPrayT", "BtnStaffT", "BtnTreasuryT" })
-			Obj(name, root).transform.tag = "btn";
-		GameObject mails = Obj("BtnMails", root);
-		mails.transform.tag = "btn";
+		foreach (string name in new[] { "BtnOptions", "BtnChat", "BtnSpace", "MainUICenter", "Btnfriend", "Btngame", "BtnMails", "BtnChurchT", "BtnPrayT", "BtnStaffT", "BtnTreasuryT" })
+			Obj(name, root, "btn").AddComponent<SoundButtonPlugin>().SoundUIMode = SoundManage.UIMode.UIClick;
+		foreach (string name in new[] { "BtnChurchT", "BtnPrayT", "BtnStaffT", "BtnTreasuryT" })
+			GameObject.Find(name).AddComponent<UIToggle>();
+		GameObject mails = GameObject.Find("BtnMails");
 		GameObject mailTip = Obj("MailTip", mails);
 		mailTip.SetActive(false);
 		mails.AddComponent<UIMailTipControl>().m_MailTipObj = mailTip;
 
 		GameObject head = Obj("RoleHead", root);
+		head.AddComponent<TweenRotation>().duration = 2f;
 		RoleHeadControl role = head.AddComponent<RoleHeadControl>();
-		GameObject headIcon = Obj("HeadIcon", head);
-		headIcon.transform.tag = "btn";
+		GameObject headIcon = Obj("HeadIcon", head, "btn");
 		role.m_PlayerHead = headIcon.AddComponent<UISprite>();
+		headIcon.AddComponent<TweenScale>().enabled = false;
 		role.m_Spirit = Obj("Spirit", head).AddComponent<UISlider>();
 		role.m_TotalSpirit = Obj("TotalSpirit", head).AddComponent<UISlider>();
 		role.m_SpiritLabel = Label("SpiritLabel", head);
 		role.m_BadgeLabel = Label("BadgeLabel", head);
 		role.NowSpiritText = Label("NowSpiritText", head);
 		role.m_Badge = Obj("Badge", head).AddComponent<UISprite>();
+		RoleRotation flip = head.AddComponent<RoleRotation>();
+		flip.m_FirstIcon = headIcon.AddComponent<TweenAlpha>();
+		flip.m_NotFirstIcon = role.m_Badge.gameObject.AddComponent<TweenAlpha>();
 
 		GameObject chatBar = Obj("UIChatBar", root);
 		UIChatRoomBarControl bar = chatBar.AddComponent<UIChatRoomBarControl>();
@@ -199,16 +250,42 @@ public static class Scenes
 		bar.m_MiniChatWindowLabel.gameObject.AddComponent<TweenPosition>();
 		Marquee<ADMarquee>("Panel_AD", "Label_AD", root);
 		Marquee<PrayListMarquee>("Panel_prayList", "Label_pray", root);
+		UILabel slide = Label("Label_Slide", root);
+		slide.transform.localPosition = new Vector3(0f, 100f, 0f);
+		slide.gameObject.AddComponent<TweenPosition>().duration = 0.5f;
+		for (int i = 0; i < 3; i++)
+			Obj("Monster" + i, root);
+		GameObject bottom = Obj("MainUIBottom", root);
+		bottom.AddComponent<TweenPosition>();
+		bottom.AddComponent<UIChurchMove>();
+		Tutorial(center);
+		Store(center);
+		StaffNew(center);
 
 		GameObject church = Obj("SceneChurch");
 		church.AddComponent<SceneChurch>().GetItemCount = Label("GetItemCount", root);
-		LuckBoxControl luckBox = church.AddComponent<LuckBoxControl>();
-		for (int i = 0; i < 3; i++)
+		ADChange change = Obj("ADChange", root).AddComponent<ADChange>();
+		change.m_MarqueeLabel = slide;
+		change.m_ADControl = church.AddComponent<ADControl>();
+		church.AddComponent<LuckBoxControl>();
+		Obj("NPCNameControl").AddComponent<NPCNameControl>();
+
+		// The areas where the lucky box and the ugly monsters appear, a spot each inside the area's wander box.
+		UglyNpcControl ugly = Obj("UglyNpcControl").AddComponent<UglyNpcControl>();
+		string[] areas = { "ChurchLuckBoxPoint", "StaffLuckBoxPoint", "PrayLuckBoxPoint", "TreasuryLuckBoxPoint" };
+		Vector3[] inside = { new Vector3(2f, 0f, 0f), new Vector3(-195f, 0f, 0f), new Vector3(119f, 0f, 0f), new Vector3(0f, 0f, 140f) };
+		for (int i = 0; i < areas.Length; i++)
 		{
-			GameObject spot = Obj("LuckBoxPoint" + i, church);
-			spot.transform.position = new Vector3(5f * i, 0f, 5f);
-			luckBox.m_AllPointList.Add(spot.transform);
+			GameObject area = Obj(areas[i]);
+			Transform point = Obj("Point", area).transform;
+			point.position = inside[i];
+			area.AddComponent<LuckBoxPointControl>();
+			ugly.m_AllPointList.Add(point);
 		}
+		FirstFloor();
+		Decor();
+		// NGUI's UIRoot scales the UI, once it is built, for a 720-high screen.
+		root.transform.localScale = Vector3.one * (2f / 720f);
 	}
 
 	// A clipped panel whose label scrolls by.
@@ -220,6 +297,208 @@ public static class Scenes
 		go.AddComponent<T>();
 	}
 
+	// The church's tutorial: three steps of key "Church", each shown by its item and left with its "next" button; the
+	// last one's button also hands out the gift icon; and the "?" button that shows it again.
+	static void Tutorial(GameObject parent)
+	{
+		GameObject tutorial = Obj("Tutorial", parent);
+		AddRewardObject gift = tutorial.AddComponent<AddRewardObject>();
+		for (int i = 1; i <= 3; i++)
+		{
+			TeachingItem item = Obj("Item" + i, tutorial).AddComponent<TeachingItem>();
+			item.m_UIKey = "Church";
+			item.m_Step = i;
+			item.m_StepObj = Hidden("Step" + i, tutorial);
+			UIButton next = Button("BtnNext", item.m_StepObj, item.OnNextStep).GetComponent<UIButton>();
+			if (i == 3)
+				next.onClick.Add(new EventDelegate(gift.TeachingEndCanGetReward));
+		}
+		TeachingButton help = tutorial.AddComponent<TeachingButton>();
+		help.m_UIKey = "Church";
+		Button("BtnHelp", tutorial, help.OnShowTeachingUI);
+	}
+
+	// The store window: the category menu and the close and return buttons, tagged "btn" as UIStore's initAllButton
+	// wants them, and its list prefab.
+	static void Store(GameObject parent)
+	{
+		GameObject window = Hidden("UIStore", parent);
+		UIStore store = window.AddComponent<UIStore>();
+		store.UIMenu = Obj("UIMenu", window);
+		foreach (string name in new[] { "BtnGoldLeaf", "BtnSpecialMaterial", "BtnTreasureToken", "BtnDecoration", "BtnTool", "BtnEquipment", "BtnThemePackage", "BtnLimitedTimeSpecial" })
+			Obj(name, store.UIMenu, "btn");
+		store.BtnReturn = Obj("BtnReturn", window, "btn");
+		Obj("BtnCloseUI", window, "btn");
+		store.UIContent = Resources.Load("Store/UIContent") as GameObject;
+	}
+
+	// The first floor, "Church1F": the notice boards "PanelGroup/Panel1..4" with their "WatchPoint1..4", the believers
+	// (AINPC) under "NPCGroup", the flocks' waypoints "flock1..4" and three flocks, each led by its first member
+	// (AIFlockLeader): FlockGroup4 with followers only, FlockGroup with AIFlock boids, FlockGroup2 with AIFlock2.
+	static void FirstFloor()
+	{
+		GameObject place = Obj("Church1F");
+		GameObject panels = Obj("PanelGroup", place);
+		for (int i = 1; i <= 4; i++)
+		{
+			Vector3 watch = new Vector3(i % 2 == 0 ? 6f : -6f, 0f, i > 2 ? 6f : -6f);
+			Obj("Panel" + i, panels).transform.position = watch * 1.2f;
+			Obj("WatchPoint" + i, panels).transform.position = watch;
+		}
+		GameObject believers = Obj("NPCGroup", place);
+		for (int i = 0; i < 3; i++)
+		{
+			GameObject believer = Obj("Believer" + i, believers);
+			believer.transform.position = new Vector3(i * 2f - 2f, 0f, 0f);
+			believer.AddComponent<NavMeshAgent>();
+			believer.AddComponent<Animation>();
+			believer.AddComponent<AINavigation>();
+			believer.AddComponent<AINPC>().NowPlace = place.name;
+		}
+		for (int i = 1; i <= 4; i++)
+			Obj("flock" + i, place).transform.localPosition = new Vector3(i == 2 || i == 3 ? 6f : 0f, 0f, i >= 3 ? 6f : 0f);
+		foreach (string name in new[] { "FlockGroup4", "FlockGroup", "FlockGroup2" })
+		{
+			GameObject group = Obj(name, place);
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject member = Obj(name + "Member" + i, group);
+				member.transform.localPosition = new Vector3(i - 1f, 0f, -1f);
+				member.AddComponent<Animation>();
+				if (i == 0)
+				{
+					AIFlockLeader leader = member.AddComponent<AIFlockLeader>();
+					leader.nowPlace = place.name;
+					leader.flockGroupName = name;
+				}
+				else if (name == "FlockGroup")
+					member.AddComponent<AIFlock>();
+				else if (name == "FlockGroup2")
+					member.AddComponent<AIFlock2>();
+			}
+		}
+	}
+
+	// The boids with the camera that watches their centre, and the light that runs along its points.
+	static void Decor()
+	{
+		GameObject boids = Obj("Boids");
+		boids.transform.position = new Vector3(10f, 0f, 0f);
+		boids.AddComponent<BoidController>();
+		foreach (Vector3 at in new[] { new Vector3(1f, 0f, 1f), new Vector3(3f, 0f, 1f), new Vector3(2f, 0f, 4f) })
+			Obj("Boid", boids).transform.localPosition = at;
+		GameObject watcher = Obj("BoidWatcher");
+		watcher.transform.position = new Vector3(0f, 5f, 0f);
+		watcher.AddComponent<BoidWatcher>().boidController = boids.transform;
+
+		GameObject light = Obj("Light");
+		GameObject points = Obj("LightPointParent", light);
+		foreach (Vector3 at in new[] { Vector3.zero, new Vector3(4f, 0f, 0f), new Vector3(4f, 0f, 4f) })
+			Obj("Point", points).transform.position = at;
+		FollowPointLight follow = light.AddComponent<FollowPointLight>();
+		follow.m_FX = Obj("FX", light);
+		follow.m_IsResetActive = true;
+	}
+
+	// Space: its sprite with SpaceControl.
+	static void Space()
+	{
+		UISprite sprite = Obj("Space", Obj("UI Root")).AddComponent<UISprite>();
+		sprite.gameObject.AddComponent<SpaceControl>().m_Sprite = sprite;
+	}
+
+	// The card-flip game: the board (the first card, cloned into the 5 x 4 grid), the mode toggles, the labels, the
+	// monster, Watie, the countdown tip, the duel models, the play guide, the friends' ranking and the buttons.
+	static void FlopGame()
+	{
+		GameObject root = Obj("UI Root");
+		MessageBox(root);
+		MainCamera();
+		Obj("HttpScript");
+		Obj("SceneCommon").AddComponent<SceneCommon>();
+		Obj("AnchorCenter", root);
+		Obj("CheckCheating").AddComponent<CheckCheatingTools>();
+
+		GameObject game = Obj("FlopGame", root);
+		FlopGameControl control = game.AddComponent<FlopGameControl>();
+		control.m_CardGrid = Obj("CardGrid", game).AddComponent<UIGrid>();
+		control.m_CardItemPrefab = Card(control.m_CardGrid.gameObject);
+		control.m_ToggleNormal = Button("ToggleNormal", game, control.OnSetNormalMode).AddComponent<UIToggle>();
+		control.m_ToggleChallenge = Button("ToggleChallenge", game, control.OnSetChallengeMode).AddComponent<UIToggle>();
+		control.m_ModeLabel = Label("ModeLabel", game);
+		control.m_ScoreLabel = Label("ScoreLabel", game);
+		GameObject start = Button("BtnStart", game, control.OnGameStart);
+		control.m_BtnStartTweenScale = Tween<TweenScale>(start);
+		control.m_StartButtonLabel = Label("StartLabel", start);
+		control.m_CountdownLabel = Label("CountdownLabel", game);
+		Tween<TweenColor>(control.m_CountdownLabel.gameObject);
+		Tween<TweenScale>(control.m_CountdownLabel.gameObject);
+		control.m_AddScoreLabel = Label("AddScoreLabel", game);
+		Tween<TweenPosition>(control.m_AddScoreLabel.gameObject);
+		Tween<TweenAlpha>(control.m_AddScoreLabel.gameObject);
+		control.m_MonsterMain = Obj("MonsterMain", game);
+		control.m_Monster = Hidden("Monster", control.m_MonsterMain);
+		control.m_Monster.AddComponent<Animation>();
+		control.m_MonsterCDLabel = Label("MonsterCD", control.m_MonsterMain);
+		control.m_MonsterEffect = Hidden("MonsterEffect", control.m_MonsterMain);
+		control.m_Watie = Hidden("Watie", game);
+		control.m_Watie.AddComponent<Animation>();
+		control.m_WatieEffect = Hidden("WatieEffect", game);
+
+		GameObject tipObj = Hidden("CountdownTip", game);
+		FlopGameCountdownTip tip = tipObj.AddComponent<FlopGameCountdownTip>();
+		tip.m_SelfLabel = Label("TipLabel", tipObj);
+		tip.m_SelfTweenScale = Tween<TweenScale>(tipObj);
+		tip.m_SelfTweenAlpha = Tween<TweenAlpha>(tipObj);
+		control.m_FlopGameCountdownTip = tip;
+
+		FlopGameModelControl duel = Obj("Duel", game).AddComponent<FlopGameModelControl>();
+		duel.m_Watie = Obj("DuelWatie", duel.gameObject);
+		duel.m_Watie.AddComponent<Animation>();
+		duel.m_Ugly = Obj("DuelUgly", duel.gameObject);
+		duel.m_Ugly.AddComponent<Animation>();
+		duel.m_UglyHitEffect = Hidden("UglyHit", duel.gameObject);
+		control.m_FlopGameModelControl = duel;
+
+		control.m_PlayGuide = Hidden("PlayGuide", game);
+		Button("BtnGuide", game, control.OnOpenPlayGuide);
+		control.m_RankObj = Hidden("Rank", game);
+		FlopGameRankControl rank = control.m_RankObj.AddComponent<FlopGameRankControl>();
+		rank.m_RankGrid = Obj("RankGrid", control.m_RankObj).AddComponent<UIGrid>();
+		rank.m_PlayerDataPrefab = RankRow("PlayerRow", control.m_RankObj);
+		rank.m_RankDataPrefab = RankRow("RankRow", rank.m_RankGrid.gameObject);
+		rank.m_TipUILabel = Label("RankTip", control.m_RankObj);
+		control.m_FlopGameRankControl = rank;
+		Button("BtnRank", game, control.OnOpenRankList);
+		Button("BtnLeave", game, control.OnLeave);
+	}
+
+	// A card: tapped, its toggle turns it face up and its button calls OnCheckFlop.
+	static FlopGameItem Card(GameObject grid)
+	{
+		GameObject card = Obj("CardItem", grid);
+		card.AddComponent<BoxCollider>();
+		card.AddComponent<UIToggle>();
+		card.AddComponent<UISprite>().spriteName = "CardBack";
+		Tween<TweenPosition>(card);
+		FlopGameItem item = card.AddComponent<FlopGameItem>();
+		item.m_BackgroundButton = card.AddComponent<UIButton>();
+		item.m_BackgroundButton.onClick.Add(new EventDelegate(item.OnCheckFlop));
+		item.m_ItemIcon = Obj("Icon", card).AddComponent<UITexture>();
+		item.m_CheckmarkSprite = Obj("Checkmark", card).AddComponent<UISprite>();
+		item.m_CheckmarkSprite.spriteName = "CardFace";
+		item.m_FlopFX = Hidden("FlopFX", card);
+		return item;
+	}
+
+	static GameObject RankRow(string name, GameObject parent)
+	{
+		GameObject row = Obj(name, parent);
+		foreach (string label in new[] { "RankLabel", "NameLabel", "ValueLabel" })
+			Label(label, row);
+		return row;
+	}
+
 	// The load-test scene: SceneBot on "HttpScript", where its bots are added.
 	static void Bot(int botNum)
 	{
@@ -228,24 +507,11 @@ public static class Scenes
 		bot.loginAfterRegister = true;
 	}
 
-	// A sheep model: the church moves it with its CharacterController and plays its animations.
-	static GameObject Sheep(string name)
+	// The API smoke run: HttpUnitTest logs in, then sends every request once, on "HttpScript" with SceneCommon.
+	static void ApiTest()
 	{
-		GameObject sheep = Obj(name);
-		sheep.AddComponent<CharacterController>();
-		sheep.AddComponent<Animation>();
-		return sheep;
-	}
-
-	// The system notice: pages through the broadcast images, one item (with its "TextureInfo") each, under its grid.
-	static GameObject SystemNotice()
-	{
-		GameObject notice = Obj("UISystemNotice");
-		UIBroadcast broadcast = notice.AddComponent<UIBroadcast>();
-		broadcast.Grid = Obj("Grid", notice);
-		broadcast.UITextureWeb = new List<UITexture>();
-		broadcast.ADItem = Obj("ADItem");
-		Obj("TextureInfo", broadcast.ADItem).AddComponent<UITexture>();
-		return notice;
+		GameObject script = Obj("HttpScript");
+		script.AddComponent<SceneCommon>();
+		script.AddComponent<HttpUnitTest>();
 	}
 }

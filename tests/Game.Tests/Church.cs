@@ -1,6 +1,8 @@
 // Brings a player through the game's own start, on the example's scenes: boot, login, character creation, church.
-// The church jobs' tests start from Church.Enter.
+// The church jobs' tests start from Church.Enter; the rest does what the player, the engine or another player does.
 using System;
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 
 public static class Church
@@ -21,7 +23,8 @@ public static class Church
 		Start();
 	}
 
-	static void Start()
+	// The game's start on the example's scenes, until Login has run its first frame.
+	public static void Start()
 	{
 		Scenes.Register();
 		EngineHost.LoadScene("FirstScene");
@@ -60,8 +63,8 @@ public static class Church
 	}
 
 	// From Login: taps login (a fresh data folder registers first), names the sheep at the front, and stands in the
-	// church once its first requests are answered; returns the scene's SceneChurch.
-	public static SceneChurch Play(string nickname)
+	// church once its first requests are answered (frames after it loaded); returns the scene's SceneChurch.
+	public static SceneChurch Play(string nickname, int frames = 5)
 	{
 		Tap("BtnLogin");
 		if (!StepUntilScene("SelectPlayer"))
@@ -70,7 +73,7 @@ public static class Church
 		Name(nickname);
 		if (!StepUntilScene("Church"))
 			throw new InvalidOperationException("Church not reached: " + Message);
-		EngineHost.Step(5);
+		EngineHost.Step(frames);
 		return UnityEngine.Object.FindObjectOfType(typeof(SceneChurch)) as SceneChurch;
 	}
 
@@ -79,5 +82,76 @@ public static class Church
 	{
 		Boot();
 		return Play(nickname);
+	}
+
+	public static T Get<T>(string name) where T : Component
+	{
+		GameObject go = GameObject.Find(name);
+		return go == null ? null : go.GetComponent<T>();
+	}
+
+	// Another registered player (as on another device); HttpCache keeps the church player's token. Returns his token.
+	public static string Other(string nickname)
+	{
+		string mine = HttpCache.Instance.token;
+		TestWorld.NewPlayer(nickname);
+		string token = HttpCache.Instance.token;
+		HttpCache.Instance.token = mine;
+		return token;
+	}
+
+	// What the engine itself calls on a script (a trigger, a message): its method, private ones too.
+	public static void Call(Component script, string method, params object[] args)
+	{
+		script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(script, args);
+	}
+
+	static void SetField(object target, string name, object value)
+	{
+		target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+	}
+
+	// The object of that name that a tap opens (tagged OpenUI; the HUD has a "Spirit" too).
+	public static Transform Tappable(string name)
+	{
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("OpenUI"))
+			if (go.name == name)
+				return go.transform;
+		return null;
+	}
+
+	// The tap's raycast hits nothing on the engine stand-in: this does what Player_Move.OnHitObj does with the hit on
+	// target (tag Floor, OpenUI or Npc) at point; Player_Move.PlayerMove then walks there each frame.
+	public static void Hit(Transform target, Vector3 point)
+	{
+		Player_Move move = UnityEngine.Object.FindObjectOfType(typeof(Player_Move)) as Player_Move;
+		move.Pos = point;
+		if (target.tag == "OpenUI")
+		{
+			SetField(move, "m_Switch", point);
+			Player_Move.UIName = target.name;
+			SetField(move, "isHitObject", true);
+		}
+		else if (target.tag == "Npc")
+		{
+			SetField(move, "m_hitNpcPos", point);
+			Player_Move.UIName = target.name;
+			SetField(move, "isHitNpc", true);
+		}
+		move.isMoving = true;
+	}
+
+	// The active audio sources spawned under an object (the sounds that play).
+	public static List<string> Playing(GameObject under, List<string> names = null)
+	{
+		names = names ?? new List<string>();
+		for (int i = 0; i < under.transform.childCount; i++)
+		{
+			GameObject child = under.transform.GetChild(i).gameObject;
+			if (child.activeSelf && child.GetComponent<AudioSource>() != null)
+				names.Add(child.name);
+			Playing(child, names);
+		}
+		return names;
 	}
 }

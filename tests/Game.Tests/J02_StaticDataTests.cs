@@ -10,12 +10,6 @@ namespace Game.Tests
 {
 	public class J02_StaticDataTests
 	{
-		class BootDone : ILoadPatch
-		{
-			public bool done;
-			public void update() { done = true; }
-		}
-
 		// The tables load once per process (each map, and StaticDataManage's own flag); a test starts as a new process does.
 		static void ForgetTables()
 		{
@@ -35,48 +29,15 @@ namespace Game.Tests
 			VersionStaticData.s_VersionTableMap = null;
 		}
 
-		static GameObject Named(string name)
-		{
-			GameObject go = new GameObject();
-			go.name = name;
-			return go;
-		}
-
-		static GameObject Child(GameObject parent, string name)
-		{
-			GameObject go = Named(name);
-			go.transform.parent = parent.transform;
-			return go;
-		}
-
 		[Fact]
 		public void J02_StaticDataManage_FillsEveryTable_AndAnotherServerVersionAsksForTheUpdate()
 		{
 			TestWorld.Fresh();
 			ForgetTables();
-
-			// The boot (FirstScene's LoadPatch) downloads the bundles of its sceneList; on a player StaticDataManage reads
-			// the StaticData bundle, which the engine stand-in can't open, so the tables come from Resources/Txt.
-			GameObject boot = Named("LoadPatch");
-			boot.SetActive(false);
-			LoadPatch patch = boot.AddComponent<LoadPatch>();
-			patch.sceneList = new string[] { "StaticData" };
-			patch.m_LoadintProcess = Child(boot, "Process").AddComponent<UILabel>();
-			patch.m_LoadingBar = Child(boot, "Bar").AddComponent<UISlider>();
-			boot.SetActive(true);
-			BootDone bootDone = new BootDone();
-			patch.loadPatch(bootDone);
-			Assert.True(EngineHost.StepUntil(() => bootDone.done, 200));
-
-			UIMsgControl box = null;
-			EngineHost.RegisterScene("Login", () =>
-			{
-				box = Scenes.MessageBox(null);
-				Named("Version").AddComponent<UILabel>();
-				Named("StaticData").AddComponent<StaticDataManage>();
-			});
-			EngineHost.LoadScene("Login");
-			EngineHost.Step();
+			// The boot downloads the bundles, then Login's StaticDataManage reads the StaticData bundle, which the engine
+			// stand-in can't open, so the tables come from Resources/Txt.
+			Church.Start();
+			UIMsgControl box = UIMsgControl.s_UIMsgControl;
 
 			Assert.Equal(4, ChurchSettingStaticData.s_ChurchSettingMap.Count);
 			Assert.Equal(3, DropTableStaticData.s_DropTableMap.Count);
@@ -100,7 +61,7 @@ namespace Game.Tests
 			Assert.StartsWith("Teaching 404: ", LocalizationBible.Get("103404"));
 			Assert.Equal("Pastor John Lee", Localization.Get(PastorTableStaticData.s_PastorTableMap[106001].NameID.ToString()));
 			Assert.Equal("2.0.6", VersionStaticData.s_VersionTableMap.Trim());
-			Assert.Equal("2.0.3", GameObject.Find("Version").GetComponent<UILabel>().text);
+			Assert.Equal("2.0.6", GameObject.Find("Version").GetComponent<UILabel>().text);
 			Assert.False(box.m_MsgBox.activeSelf);
 
 			// What the bundle's Version.txt would give when the server has a newer version than the game.

@@ -7,7 +7,7 @@ public class J07_EnterChurchTests
 	[Fact]
 	public void J07_EnterChurch_NewDayResetsRewardsSyncsCharacterShowsHudAndOpensPanels()
 	{
-		ChurchPanels8.Enter("Abel");
+		Church.Enter("Abel");
 		PlayerData player = PlayerData.s_PlayerData;
 		player.FirstTime = DateTime.Now.AddDays(-1).ToString("d");
 		player.GetrewardCount = 3;
@@ -21,9 +21,8 @@ public class J07_EnterChurchTests
 		Church.Tap("BtnLogin");
 		Assert.True(Church.StepUntilScene("Church"));
 		EngineHost.Step(5);
-		ChurchPanels8.Register();
 
-		Assert.Equal("20", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.Equal("20", Church.Get<UILabel>("GetItemCount").text);
 		RoleHeadControl head = UnityEngine.Object.FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
 		Assert.Equal("Avatar-Green Sheep", head.m_PlayerHead.spriteName);
 		Assert.Equal("750", head.NowSpiritText.text);
@@ -45,7 +44,7 @@ public class J07_EnterChurchTests
 	[Fact]
 	public void BlockedPlayer_MailChatAndPrayShowTheirMessageAndOpenNothing()
 	{
-		ChurchPanels8.Enter("Abel");
+		Church.Enter("Abel");
 		PlayerData.s_PlayerData.canSendMail = false;
 		PlayerData.s_PlayerData.canSpeak = false;
 		PlayerData.s_PlayerData.canPray = false;

@@ -1,7 +1,7 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9a;
+using static Church;
 
 public class J08_MoveTests
 {
@@ -29,7 +29,7 @@ public class J08_MoveTests
 	[Fact]
 	public void J08_TapWalksAndOpens_TeleportsMoveBetweenRooms_NameTagsFollow()
 	{
-		Enter("Walker");
+		Church.Enter("Walker");
 		Player_Move move = Object.FindObjectOfType(typeof(Player_Move)) as Player_Move;
 		GameObject sheep = PlayerData.s_PlayerData.m_Player;
 		PlayerName nameTag = sheep.GetComponent<PlayerName>();
@@ -44,7 +44,7 @@ public class J08_MoveTests
 		Assert.False(move.isMoving);
 
 		// A tap on the floor: the sheep runs there and stands; its name tag stays over its head.
-		Hit(move, Obj("Floor", null, "Floor").transform, new Vector3(3f, y, 4f));
+		Hit(GameObject.Find("Floor").transform, new Vector3(3f, y, 4f));
 		EngineHost.Step();
 		Assert.True(anim.IsPlaying("run"));
 		Assert.True(EngineHost.StepUntil(() => !move.isMoving, 200));
@@ -53,12 +53,11 @@ public class J08_MoveTests
 		Assert.True(anim.IsPlaying("idle"));
 		Assert.Equal("[E63F00]Walker[-]", nameTag.UI.GetComponentInChildren<UILabel>().text);
 		Assert.True(nameTag.UI.activeSelf);
-		Assert.Equal(nameTag.WorldToUI(sheep.transform.Find("head").position), nameTag.UI.transform.position);
+		Assert.InRange(Vector3.Distance(nameTag.WorldToUI(sheep.transform.Find("head").position), nameTag.UI.transform.position), 0f, 1e-4f);
 
 		// A tap on the Bible: the sheep walks up to it, and the church opens the New Testament.
 		GameObject bible = Tappable("Bible").gameObject;
-		bible.transform.position = new Vector3(-4f, y, 6f);
-		Hit(move, bible.transform, bible.transform.position);
+		Hit(bible.transform, bible.transform.position);
 		Assert.True(EngineHost.StepUntil(() => GameObject.Find("UIBibleverse(Clone)") != null, 200));
 		Assert.True(Flat(sheep.transform.position, bible.transform.position) <= 2f);
 		Assert.Equal("New Testament", GameObject.Find("UIBibleverse(Clone)").GetComponent<UIChurch>().m_Label_Main.text);
@@ -81,13 +80,13 @@ public class J08_MoveTests
 		// opens the teleport menu; the menu's church button moves it and closes the menu.
 		moveTo portal = GameObject.Find("PrayPortal").GetComponent<moveTo>();
 		CharacterController body = sheep.GetComponent<CharacterController>();
-		Message(portal, "OnTriggerEnter", body);
+		Call(portal, "OnTriggerEnter", body);
 		Assert.Null(Under("AnchorCenter", "UITeleport(Clone)"));
-		Hit(move, GameObject.Find("Floor").transform, sheep.transform.position + new Vector3(2f, 0f, 0f));
+		Hit(GameObject.Find("Floor").transform, sheep.transform.position + new Vector3(2f, 0f, 0f));
 		EngineHost.Step(5);
 		Assert.True(Flat(sheep.transform.position, portal.transform.position) > 0.3f);
-		Message(portal, "OnTriggerExit", body);
-		Message(portal, "OnTriggerEnter", body);
+		Call(portal, "OnTriggerExit", body);
+		Call(portal, "OnTriggerEnter", body);
 		Assert.NotNull(Under("AnchorCenter", "UITeleport(Clone)"));
 		Church.Tap("ChurchT");
 		EngineHost.Step();

@@ -17,15 +17,15 @@ public class J09_MailTests
 	[Fact]
 	public void J09_Mail_InboxReadReplyCooldownDelete()
 	{
-		SceneChurch church = ChurchPanels8.Enter("Abel");
-		string bob = ChurchPanels8.Other("Bob");
+		SceneChurch church = Church.Enter("Abel");
+		string bob = Church.Other("Bob");
 		TestWorld.Send<SendMsg>(HttpRequestInfoTYPE.SendMsg, new PSendMsg { token = bob, receiver_name = "Abel", subject = "Hello", content = "Peace be with you" });
 		TestWorld.Send<SendMsg>(HttpRequestInfoTYPE.SendMsg, new PSendMsg { token = bob, receiver_name = "Abel", subject = "Sunday", content = "See you at church" });
 		EngineHost.StepSeconds(10);
 
 		Church.Tap("BtnMails");
 		EngineHost.Step(2);
-		UIMailControl mail = ChurchPanels8.Get<UIMailControl>("UIMail(Clone)");
+		UIMailControl mail = Church.Get<UIMailControl>("UIMail(Clone)");
 		UIMailItemControl[] rows = Rows(mail);
 		Assert.Equal(new[] { "Sunday", "Hello" }, rows.Select(r => r.m_TitelLabel.text));
 		Assert.Equal("Bob", rows[1].m_SenderLabel.text);
@@ -77,7 +77,7 @@ public class J09_MailTests
 		EngineHost.Step();
 		Church.Tap("BtnMails");
 		EngineHost.Step();
-		Assert.Equal(new[] { "Sunday" }, Rows(ChurchPanels8.Get<UIMailControl>("UIMail(Clone)")).Select(r => r.m_TitelLabel.text));
+		Assert.Equal(new[] { "Sunday" }, Rows(Church.Get<UIMailControl>("UIMail(Clone)")).Select(r => r.m_TitelLabel.text));
 	}
 
 	// Types the mail, taps send and answers yes; returns the message shown then.
@@ -95,11 +95,11 @@ public class J09_MailTests
 	[Fact]
 	public void MailRefused_ToSelfFilteredSubjectUnknownReceiver_StoresNothingAndStartsNoCooldown()
 	{
-		ChurchPanels8.Enter("Abel");
-		ChurchPanels8.Other("Bob");
+		Church.Enter("Abel");
+		Church.Other("Bob");
 		Church.Tap("BtnMails");
 		EngineHost.Step();
-		UIMailSendControl send = ChurchPanels8.Get<UIMailControl>("UIMail(Clone)").m_UIMailSendControl;
+		UIMailSendControl send = Church.Get<UIMailControl>("UIMail(Clone)").m_UIMailSendControl;
 
 		Assert.Equal(Localization.Get("210082"), Send(send, "Abel", "Hi", "Hello"));
 		Assert.Equal(Localization.Get("210071"), Send(send, "Bob", "damn", "Hello"));

@@ -7,15 +7,15 @@ public class J10_FriendsTests
 	[Fact]
 	public void J10_Friends_AddShowProfileStatsPrayersCareEditDelete()
 	{
-		ChurchPanels8.Enter("Abel");
-		string bob = ChurchPanels8.Other("Bob");
+		Church.Enter("Abel");
+		string bob = Church.Other("Bob");
 		TestWorld.Send<SavePersonalInfo>(HttpRequestInfoTYPE.SavePersonalInfo, new PSavePersonalInfo { token = bob, church_name = "Grace", group_name = "Choir", self_introduction = "I sing" });
 		TestWorld.Send<SetCharacter>(HttpRequestInfoTYPE.SetCharacter, new PSetCharacter { token = bob, spirit = 30, total_spirit = 600, medal = 3, prayer = 2, use_model = 2 });
 		TestWorld.Send<Pray>(HttpRequestInfoTYPE.Pray, new PPray { token = bob, content = "Bless our choir", language = "en" });
 
 		Church.Tap("Btnfriend");
 		EngineHost.Step();
-		UIFriendControl friends = ChurchPanels8.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
+		UIFriendControl friends = Church.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
 		Assert.True(friends.m_TipLabel.gameObject.activeSelf);
 		friends.BtnAddFriend();
 		friends.m_InputFriendName.value = "Nobody";
@@ -37,7 +37,7 @@ public class J10_FriendsTests
 		prayer.BtnCareButton();
 		EngineHost.Step(2);
 		Assert.Equal(1, TestWorld.Server.Prayers.Single().CareTimes);
-		Assert.Equal("19", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);
 		prayer.BtnCareButton();
 		Assert.Equal(Localization.Get("202019"), Church.Message);
 		EngineHost.Step(2);
@@ -66,11 +66,11 @@ public class J10_FriendsTests
 	[Fact]
 	public void AddFriendRefused_SelfAndAFriendAlreadyListed()
 	{
-		ChurchPanels8.Enter("Abel");
-		ChurchPanels8.Other("Bob");
+		Church.Enter("Abel");
+		Church.Other("Bob");
 		Church.Tap("Btnfriend");
 		EngineHost.Step();
-		UIFriendControl friends = ChurchPanels8.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
+		UIFriendControl friends = Church.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
 
 		foreach (string name in new[] { "Abel", "Bob", "Bob" })
 		{

@@ -19,17 +19,17 @@ public class J11_ChatTests
 	[Fact]
 	public void J11_Chat_LinesReachTheirChannelOnlyFilterCooldownTicker()
 	{
-		ChurchPanels8.Enter("Abel");
-		string bob = ChurchPanels8.Other("Bob");
+		Church.Enter("Abel");
+		string bob = Church.Other("Bob");
 		TestWorld.Send<Chat>(HttpRequestInfoTYPE.Chat, new PChat { token = bob, channelNo = 1, content = "Bob#Hello church", receive_name = "" });
 		TestWorld.Send<Chat>(HttpRequestInfoTYPE.Chat, new PChat { token = bob, channelNo = 2, content = "Bob#Other room", receive_name = "" });
 		EngineHost.StepSeconds(6);
 
 		Church.Tap("BtnChat");
 		EngineHost.Step();
-		UIChatRoomControl room = ChurchPanels8.Get<UIChatRoomControl>("AnchorCenter/UIChatRoom(Clone)");
+		UIChatRoomControl room = Church.Get<UIChatRoomControl>("AnchorCenter/UIChatRoom(Clone)");
 		Assert.Equal(new[] { "Welcome to the chat room.", "Hello church" }, Lines(room));
-		UILabel ticker = ChurchPanels8.Get<UILabel>("UIChatBar/MiniChatWindow");
+		UILabel ticker = Church.Get<UILabel>("UIChatBar/MiniChatWindow");
 		EngineHost.StepSeconds(4);
 		Assert.Contains("Hello church", ticker.text);
 

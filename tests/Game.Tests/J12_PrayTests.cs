@@ -10,13 +10,13 @@ public class J12_PrayTests
 		Player_Move.OpenUI = true;
 		Player_Move.UIName = "Pray";
 		EngineHost.Step(3);
-		return ChurchPanels8.Get<UIPray>("AnchorCenter/UIPray(Clone)");
+		return Church.Get<UIPray>("AnchorCenter/UIPray(Clone)");
 	}
 
 	[Fact]
 	public void J12_Pray_DefaultPrayerCostsSpiritIsStoredRewardsAndCoolsDown()
 	{
-		ChurchPanels8.Enter("Abel");
+		Church.Enter("Abel");
 		PlayerData.s_PlayerData.Spirit = 25;
 		UIPray pray = Open();
 		Assert.Equal("10", pray.m_ShowNeedCost.text);
@@ -32,7 +32,7 @@ public class J12_PrayTests
 		Assert.Equal(new[] { "Abel", text, "en" }, new[] { stored.Author.Nickname, stored.Content, stored.Language });
 		Assert.Equal(15, (int)PlayerData.s_PlayerData.Spirit);
 		Assert.Equal(1, (int)PlayerData.s_PlayerData.PrayerCount);
-		Assert.Equal("19", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);
 		Assert.NotEmpty(PlayerData.s_PlayerData.ItemList);
 
 		pray = Open();
@@ -49,7 +49,7 @@ public class J12_PrayTests
 	[Fact]
 	public void PrayerRefused_TooLittleSpiritEmptyOrFiltered_CostsAndStoresNothing()
 	{
-		ChurchPanels8.Enter("Abel");
+		Church.Enter("Abel");
 		PlayerData.s_PlayerData.Spirit = 9;
 		UIPray pray = Open();
 		pray.m_Inputpray.value = "Lord, hear us";
@@ -65,7 +65,7 @@ public class J12_PrayTests
 		EngineHost.Step(2);
 		Assert.Empty(TestWorld.Server.Prayers);
 		Assert.Equal(50, (int)PlayerData.s_PlayerData.Spirit);
-		Assert.Equal("20", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.Equal("20", Church.Get<UILabel>("GetItemCount").text);
 		Assert.NotNull(GameObject.Find("AnchorCenter/UIPray(Clone)"));
 	}
 }

@@ -12,15 +12,15 @@ public class J13_PrayerWallTests
 	[Fact]
 	public void J13_PrayerWall_PagesCareOnceAndMailTheAuthor()
 	{
-		ChurchPanels8.Enter("Abel");
-		string bob = ChurchPanels8.Other("Bob");
+		Church.Enter("Abel");
+		string bob = Church.Other("Bob");
 		for (int i = 1; i <= 7; i++)
 			TestWorld.Send<Pray>(HttpRequestInfoTYPE.Pray, new PPray { token = bob, content = "Prayer " + i, language = "en" });
 
 		Player_Move.OpenUI = true;
 		Player_Move.UIName = "PrayList";
 		EngineHost.Step(3);
-		UIPrayList wall = ChurchPanels8.Get<UIPrayList>("AnchorCenter/UIPrayList(Clone)");
+		UIPrayList wall = Church.Get<UIPrayList>("AnchorCenter/UIPrayList(Clone)");
 		UILabel page = wall.transform.Find("Page").GetComponent<UILabel>();
 		Assert.Equal(new[] { "Prayer 7", "Prayer 6", "Prayer 5", "Prayer 4", "Prayer 3" }, Names(wall, "LabelContent"));
 		wall.NextPage(page);
@@ -38,29 +38,29 @@ public class J13_PrayerWallTests
 
 		UICamera.Notify(GameObject.Find("UIPrayList(Clone)/Grid/0"), "OnClick", null);
 		EngineHost.Step();
-		UIPrayLook look = ChurchPanels8.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
+		UIPrayLook look = Church.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
 		Assert.Equal(new[] { "Bob", "Prayer 7" }, new[] { look.nickName.text, look.Content.text });
 		look.BtnCare();
 		EngineHost.Step(2);
 		GameServer.Prayer seventh = TestWorld.Server.Prayers.Single(p => p.Content == "Prayer 7");
 		Assert.Equal(1, seventh.CareTimes);
 		Assert.Equal("1", Names(wall, "LabelTimes")[0]);
-		Assert.Equal("19", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);
 		EngineHost.StepSeconds(0.5f);
 		Assert.Null(GameObject.Find("AnchorCenter/UIPrayLook(Clone)"));
 
 		UICamera.Notify(GameObject.Find("UIPrayList(Clone)/Grid/0"), "OnClick", null);
 		EngineHost.Step();
-		look = ChurchPanels8.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
+		look = Church.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
 		look.BtnCare();
 		EngineHost.Step(2);
 		Assert.Equal(Localization.Get("202019"), Church.Message);
 		Assert.Equal(1, seventh.CareTimes);
-		Assert.Equal("19", ChurchPanels8.Get<UILabel>("GetItemCount").text);
+		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);
 
 		look.OnClick();
 		EngineHost.Step(2);
-		UIMailControl mail = ChurchPanels8.Get<UIMailControl>("AnchorCenter/UIMail(Clone)");
+		UIMailControl mail = Church.Get<UIMailControl>("AnchorCenter/UIMail(Clone)");
 		Assert.True(mail.m_UIMailSendControl.gameObject.activeSelf);
 		Assert.Equal("Bob", mail.m_UIMailSendControl.Name_Input.value);
 	}

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9a;
 
 public class J14_StoreTests
 {
@@ -29,8 +28,10 @@ public class J14_StoreTests
 	[Fact]
 	public void J14_EachCategoryListsItsItemsFromTheStoreTable()
 	{
-		TestWorld.Fresh();
-		UIStore store = Store();
+		Church.Enter("Shopper");
+		// The store window stands hidden in the church; no script opens it.
+		UIStore store = GameObject.Find("AnchorCenter").transform.Find("UIStore").GetComponent<UIStore>();
+		store.gameObject.SetActive(true);
 		EngineHost.Step();
 		Assert.False(store.BtnReturn.activeSelf);
 

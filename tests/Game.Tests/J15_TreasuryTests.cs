@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9a;
+using static Church;
 
 public class J15_TreasuryTests
 {
@@ -27,13 +27,12 @@ public class J15_TreasuryTests
 	[Fact]
 	public void J15_TreasuryListsItemsByType_CountIsPicked_DedicatingGivesSpirit()
 	{
-		Enter("Giver");
+		Church.Enter("Giver");
 		PlayerData.s_PlayerData.AddItem("1001", 5);
 		PlayerData.s_PlayerData.AddItem("1005", 3);
 		PlayerData.s_PlayerData.AddItem("1002", 2);
-		Player_Move move = Object.FindObjectOfType(typeof(Player_Move)) as Player_Move;
 		GameObject treasure = GameObject.Find("OpenTreasuryUI");
-		Hit(move, treasure.transform, treasure.transform.position);
+		Hit(treasure.transform, treasure.transform.position);
 		EngineHost.Step(3);
 
 		UITreasuryGetItem window = Object.FindObjectOfType(typeof(UITreasuryGetItem)) as UITreasuryGetItem;
@@ -79,7 +78,7 @@ public class J15_TreasuryTests
 		Assert.Null(GameObject.Find("GetEffectControl(Clone)"));
 
 		// Dedicating the whole stock takes the row away.
-		Hit(move, treasure.transform, treasure.transform.position);
+		Hit(treasure.transform, treasure.transform.position);
 		EngineHost.Step(3);
 		row = GameObject.Find("ItemlLsit").transform.GetChild(1).GetComponent<UITreasuryItem>();
 		row.BtnMaxItem("1002");

@@ -3,7 +3,7 @@ using System.Linq;
 using Game;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9a;
+using static Church;
 
 public class J16_PastorTests
 {
@@ -26,7 +26,7 @@ public class J16_PastorTests
 	[Fact]
 	public void J16_ChurchPlacesFourPastors_StaffPanelChangesOne_HudStillAnswers()
 	{
-		Enter("Elder");
+		Church.Enter("Elder");
 		GameObject sheep = PlayerData.s_PlayerData.m_Player;
 
 		// Four pastors, one under each anchor NPC0..3 in a random order, walking their anchor's box; the layout is kept.
@@ -42,8 +42,7 @@ public class J16_PastorTests
 		Assert.Equal(new Vector3(125f, -0.2071223f, 7f), GameObject.Find("NPC2").transform.GetChild(0).GetComponent<AINavigation>().rightTop);
 
 		// The staff room's "Pastor" object opens the panel: four employed pastors from the table, then a hire slot.
-		Player_Move move = Object.FindObjectOfType(typeof(Player_Move)) as Player_Move;
-		Hit(move, GameObject.Find("Pastor").transform, GameObject.Find("Pastor").transform.position);
+		Hit(GameObject.Find("Pastor").transform, GameObject.Find("Pastor").transform.position);
 		EngineHost.Step(3);
 		UIPastor panel = Object.FindObjectOfType(typeof(UIPastor)) as UIPastor;
 		Assert.Equal(Row(PastorTableStaticData.s_PastorTableMap[106151]), Shows(panel.Pastor[1], "Main/"));
@@ -86,7 +85,7 @@ public class J16_PastorTests
 		Assert.Null(GameObject.Find("PastorInfo"));
 
 		// Closing hides the panel; the HUD's buttons still do their own work.
-		Church.Tap("BtnClose");
+		Church.Tap("UIPastor(Clone)/BtnClose");
 		Assert.False(panel.gameObject.activeSelf);
 		Church.Tap("BtnStaffT");
 		Assert.Equal(GameObject.Find("StaffPortal").transform.position, sheep.transform.position);
@@ -95,10 +94,10 @@ public class J16_PastorTests
 	[Fact]
 	public void UIPastorNew_StartsWithEmptySlots_HiringRecordsTheCandidate()
 	{
-		TestWorld.Fresh();
-		Tables();
-		UIPastorNew.PastorList.Clear();
-		UIPastorNew staff = (UIPastorNew)Staff(true);
+		Church.Enter("Elder");
+		// The newer staff window stands hidden in the church; no script opens it.
+		UIPastorNew staff = GameObject.Find("AnchorCenter").transform.Find("UIPastorNew").GetComponent<UIPastorNew>();
+		staff.gameObject.SetActive(true);
 		EngineHost.Step();
 		Assert.All(staff.Pastor, slot => Assert.False(slot.transform.Find("Main").gameObject.activeSelf));
 
@@ -116,7 +115,7 @@ public class J16_PastorTests
 	[Fact]
 	public void PastorControl_NextEntryPlacesTheSavedLayout_LessTheTaughtPastor()
 	{
-		Enter("Deacon");
+		Church.Enter("Deacon");
 		Dictionary<string, string> layout = new Dictionary<string, string>(PlayerData.s_PlayerData.PastorList);
 		string taught = layout.Keys.First();
 		Dictionary<string, string> left = PlayerData.s_PlayerData.PastorList;

@@ -1,14 +1,14 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9a;
+using static Church;
 
 public class J17_BibleTests
 {
 	// Walks to the object and waits for the Bible window it opens.
 	static UIChurch Open(Transform target)
 	{
-		Hit(Object.FindObjectOfType(typeof(Player_Move)) as Player_Move, target, target.position);
+		Hit(target, target.position);
 		Assert.True(EngineHost.StepUntil(() => Object.FindObjectOfType(typeof(UIChurch)) != null, 200));
 		EngineHost.Step(2);
 		return Object.FindObjectOfType(typeof(UIChurch)) as UIChurch;
@@ -22,7 +22,7 @@ public class J17_BibleTests
 	[Fact]
 	public void J17_TestamentsShowTheSavedPassage_ReadingPaysOnce_PastorsTeach()
 	{
-		Enter("Reader");
+		Church.Enter("Reader");
 
 		// The Old Testament: a random volume's first passage; the reward shows once scrolled to the end.
 		UIChurch window = Open(Tappable("Spirit"));
@@ -50,7 +50,7 @@ public class J17_BibleTests
 		window = Open(Tappable("Spirit"));
 		Assert.StartsWith(title + " 2: ", window.m_Label_Bible.text);
 		Assert.Equal(0, (int)PlayerData.s_PlayerData.OldBibleVolume);
-		Church.Tap("BtnClose");
+		Church.Tap("UIBibleverse(Clone)/BtnClose");
 		EngineHost.Step();
 
 		// The New Testament.
@@ -58,7 +58,7 @@ public class J17_BibleTests
 		Assert.Equal("New Testament", window.m_Label_Main.text);
 		Assert.InRange((int)PlayerData.s_PlayerData.NewBibleVolume, 1, 27);
 		Assert.StartsWith(window.m_TitleLabel.text + " 1: ", window.m_Label_Bible.text);
-		Church.Tap("BtnClose");
+		Church.Tap("UIBibleverse(Clone)/BtnClose");
 		EngineHost.Step();
 
 		// A pastor stops, turns to the sheep and teaches; his reward is offered at once and turns no testament's page;

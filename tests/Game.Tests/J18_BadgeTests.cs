@@ -1,13 +1,13 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9a;
+using static Church;
 
 public class J18_BadgeTests
 {
 	static BadgeControl Open()
 	{
-		Hit(Object.FindObjectOfType(typeof(Player_Move)) as Player_Move, Tappable("Member"), Tappable("Member").position);
+		Hit(Tappable("Member"), Tappable("Member").position);
 		EngineHost.Step(3);
 		return Object.FindObjectOfType(typeof(BadgeControl)) as BadgeControl;
 	}
@@ -27,7 +27,7 @@ public class J18_BadgeTests
 	[Fact]
 	public void J18_BadgesShowPlayersPerLevel_TheNextBadgeIsClaimedWhenTheSpiritSuffices()
 	{
-		Enter("Climber");
+		Church.Enter("Climber");
 		PlayerData.s_PlayerData.Spirit = 300;
 		PlayerData.s_PlayerData.TotalSpirit = 1600;
 		Player("Anna", 2);

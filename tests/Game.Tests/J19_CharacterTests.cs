@@ -1,7 +1,5 @@
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9b;
-using static ChurchPanels9a;
 
 public class J19_CharacterTests
 {
@@ -15,8 +13,7 @@ public class J19_CharacterTests
 	[Fact]
 	public void J19_CharacterPanelShowsStats_AnOutfitChangeTakesItsSpiritAndTheNextEntryStoresTheModel()
 	{
-		ChurchPanels9a.Enter("Joseph");
-		Register();
+		Church.Enter("Joseph");
 		PlayerData player = PlayerData.s_PlayerData;
 		player.Spirit = 800;
 		player.TotalSpirit = 1200;
@@ -58,8 +55,7 @@ public class J19_CharacterTests
 	[Fact]
 	public void CharacterPanelAtMedal10_BadgeEffectSwitchesTheSheepsEffect_TooLittleSpiritHidesTheChange_DragTurnsTheSheep()
 	{
-		ChurchPanels9a.Enter("Miriam");
-		Register();
+		Church.Enter("Miriam");
 		PlayerData.s_PlayerData.Medal = 10;
 		PlayerData.s_PlayerData.Spirit = 499;
 		GameObject effect = GameObject.Find("Player").transform.GetChild(0).Find("Owen_07").gameObject;
@@ -80,7 +76,7 @@ public class J19_CharacterTests
 
 		UICamera.Notify(Find("Models"), "OnDrag", new Vector2(-4f, 0f));
 		Assert.Equal(25f, Find("Models").transform.eulerAngles.y, 3);
-		Church.Tap("BtnClose");
+		Church.Tap("UIRole(Clone)/BtnClose");
 		EngineHost.Step();
 		Assert.True(role == null);
 	}
@@ -88,23 +84,18 @@ public class J19_CharacterTests
 	[Fact]
 	public void HeadIconFlipsEvery10s_ItsTwoIconsCrossFadeOneWayThenBack()
 	{
-		TestWorld.Fresh();
-		GameObject head = Obj("RoleHead");
-		head.SetActive(false);
-		head.AddComponent<TweenRotation>().duration = 2f;
-		RoleRotation flip = head.AddComponent<RoleRotation>();
-		flip.m_FirstIcon = Obj("Avatar", head).AddComponent<UISprite>().gameObject.AddComponent<TweenAlpha>();
-		flip.m_NotFirstIcon = Obj("Badge", head).AddComponent<UISprite>().gameObject.AddComponent<TweenAlpha>();
-		head.SetActive(true);
-		UIWidget avatar = flip.m_FirstIcon.GetComponent<UIWidget>(), badge = flip.m_NotFirstIcon.GetComponent<UIWidget>();
+		Church.Enter("Martha");
+		TweenRotation turn = GameObject.Find("RoleHead").GetComponent<TweenRotation>();
+		UIWidget avatar = GameObject.Find("HeadIcon").GetComponent<UIWidget>(), badge = GameObject.Find("Badge").GetComponent<UIWidget>();
 
-		EngineHost.StepSeconds(9.9f);
-		Assert.False(head.GetComponent<TweenRotation>().enabled);
-		EngineHost.StepSeconds(0.6f);
-		Assert.True(head.GetComponent<TweenRotation>().enabled);
-		EngineHost.StepSeconds(1.1f);
+		// Ten seconds after the church opened the head turns (2 s); a quarter in, the icons cross-fade.
+		float entered = Time.time;
+		Assert.False(turn.enabled);
+		Assert.True(EngineHost.StepUntil(() => turn.enabled, 201));
+		Assert.InRange(Time.time - entered, 9.5f, 10f);
+		EngineHost.StepSeconds(1.6f);
 		Assert.Equal(new[] { 0f, 1f }, new[] { avatar.color.a, badge.color.a });
-		EngineHost.StepSeconds(10.6f);
+		EngineHost.StepSeconds(10.5f);
 		Assert.Equal(new[] { 1f, 0f }, new[] { avatar.color.a, badge.color.a });
 	}
 }

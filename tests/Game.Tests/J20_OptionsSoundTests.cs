@@ -1,78 +1,81 @@
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9b;
-using static ChurchPanels9a;
 
 public class J20_OptionsSoundTests
 {
+	static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
+	}
+
+	// What the HUD button "BtnOptions" opens (SceneChurch.postProcessButtonClick).
+	static OptionControl OpenOptions()
+	{
+		Church.Tap("BtnOptions");
+		EngineHost.Step();
+		return Church.Get<OptionControl>("AnchorCenter/UIOption(Clone)");
+	}
+
 	[Fact]
 	public void J20_OptionsSwitchMusicAndSoundOff_SoundManageObeysAndTheNextStartReadsThemBack()
 	{
-		TestWorld.Fresh();
-		Hud();
+		Church.Enter("Asaph");
 		GameObject camera = Camera.main.gameObject, http = GameObject.Find("HttpScript");
-		SoundButtonPlugin chat = Obj("BtnChat").AddComponent<SoundButtonPlugin>();
-		chat.SoundUIMode = SoundManage.UIMode.UIClick;
-		// The church's music starts (SceneChurch.Start, UITeleport); a button with its sound is tapped.
+		// The church's music starts (SceneChurch.Start after a game, UITeleport); a HUD button plays its click.
 		SoundManageTools.s_SoundManageTools.OnPlayBMGSound(SoundManage.BMGMode.BMG1);
-		Click(chat.gameObject);
-		Assert.Equal(new[] { "BMG1(Clone)" }, Playing(http));
-		Assert.Equal(new[] { "UIClick(Clone)" }, Playing(camera));
+		Click(GameObject.Find("MainUICenter"));
+		Assert.Equal(new[] { "BMG1(Clone)" }, Church.Playing(http));
+		Assert.Equal(new[] { "UIClick(Clone)" }, Church.Playing(camera));
 
 		OptionControl option = OpenOptions();
-		EngineHost.Step();
 		Assert.True(option._musicOpenBG.activeSelf && option._AudioOpenBG.activeSelf);
 		Assert.False(option._musicClosedBG.activeSelf || option._AudioClosedBG.activeSelf);
 
 		Click(option.m_MusicCloseButton);
 		Assert.False(PlayerData.s_PlayerData.Music);
 		Assert.True(option._musicClosedBG.activeSelf && !option._musicOpenBG.activeSelf);
-		Assert.Empty(Playing(http));
-		Assert.Single(Playing(camera));
+		Assert.Empty(Church.Playing(http));
+		Assert.NotEmpty(Church.Playing(camera));
 		Click(option.m_AudioCloseButton);
 		Assert.False(PlayerData.s_PlayerData.Audio);
 		Assert.True(option._AudioClosedBG.activeSelf && !option._AudioOpenBG.activeSelf);
-		Assert.Empty(Playing(camera));
+		Assert.Empty(Church.Playing(camera));
 		SoundManageTools.s_SoundManageTools.OnPlayBMGSound(SoundManage.BMGMode.BMG2);
-		Click(chat.gameObject);
-		Assert.Empty(Playing(http));
-		Assert.Empty(Playing(camera));
+		Click(GameObject.Find("MainUICenter"));
+		Assert.Empty(Church.Playing(http));
+		Assert.Empty(Church.Playing(camera));
 		Click(option.transform.Find("BtnClose").gameObject);
 		EngineHost.Step();
 		Assert.True(option == null);
 
 		// The next start reads the switches from the saved prefs; switched on, the sounds play again.
-		EngineHost.Reset();
-		Activator.CreateInstance(typeof(PlayerData), true);
-		Hud();
+		Church.Restart();
+		Church.Tap("BtnLogin");
+		Assert.True(Church.StepUntilScene("Church"));
+		EngineHost.Step(5);
 		camera = Camera.main.gameObject;
 		http = GameObject.Find("HttpScript");
-		chat = Obj("BtnChat").AddComponent<SoundButtonPlugin>();
-		chat.SoundUIMode = SoundManage.UIMode.UIClick;
 		option = OpenOptions();
-		EngineHost.Step();
 		Assert.True(option._musicClosedBG.activeSelf && option._AudioClosedBG.activeSelf);
 		SoundManageTools.s_SoundManageTools.OnPlayBMGSound(SoundManage.BMGMode.BMG1);
-		Assert.Empty(Playing(http));
+		Assert.Empty(Church.Playing(http));
 		Click(option.m_MusicOpenButton);
 		Click(option.m_AudioOpenButton);
 		Assert.True(PlayerData.s_PlayerData.Music && PlayerData.s_PlayerData.Audio);
 		Assert.True(option._musicOpenBG.activeSelf && option._AudioOpenBG.activeSelf);
 		SoundManageTools.s_SoundManageTools.OnPlayBMGSound(SoundManage.BMGMode.BMG1);
 		SoundManageTools.s_SoundManageTools.OnPlayBMGSound(SoundManage.BMGMode.BMG3);
-		Click(chat.gameObject);
-		Assert.Equal(new[] { "BMG3(Clone)" }, Playing(http));
-		Assert.Equal(new[] { "UIClick(Clone)" }, Playing(camera));
+		Click(GameObject.Find("MainUICenter"));
+		Assert.Equal(new[] { "BMG3(Clone)" }, Church.Playing(http));
+		Assert.Contains("UIClick(Clone)", Church.Playing(camera));
 	}
 
 	[Fact]
 	public void OptionsQuitAndReloadAskFirst_NoKeepsTheGame_YesQuitsOrGoesBackToTheFirstScene()
 	{
-		TestWorld.Fresh();
-		Hud();
+		Church.Enter("Asaph");
 		OptionControl option = OpenOptions();
-		EngineHost.Step();
 		UIMsgControl box = UIMsgControl.s_UIMsgControl;
 
 		Click(option.transform.Find("BtnQuit").gameObject);

@@ -2,8 +2,6 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9b;
-using static ChurchPanels9a;
 
 public class J21_NewsTests
 {
@@ -16,36 +14,20 @@ public class J21_NewsTests
 		HttpCache.Instance.token = token;
 	}
 
-	// The HUD's two tickers (clipped 800 wide, a label each) under a UI root scaled as NGUI scales it for a 720-high
-	// screen, and ADControl, which SceneChurch adds to itself.
-	static ADControl News()
-	{
-		GameObject root = GameObject.Find("UI Root");
-		Ticker<ADMarquee>("Panel_AD", "Label_AD", root);
-		Ticker<PrayListMarquee>("Panel_prayList", "Label_pray", root);
-		root.transform.localScale = Vector3.one * (2f / 720f);
-		return Obj("SceneChurch").AddComponent<ADControl>();
-	}
-
-	static void Ticker<T>(string panel, string label, GameObject parent) where T : Component
-	{
-		GameObject go = Obj(panel, parent);
-		go.SetActive(false);
-		go.AddComponent<UIPanel>().clipRange = new Vector4(0f, 0f, 800f, 40f);
-		Label(label, go);
-		go.AddComponent<T>();
-		go.SetActive(true);
-	}
-
 	static string Text(string label)
 	{
 		return GameObject.Find(label).GetComponent<UILabel>().text;
 	}
 
+	static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
+	}
+
 	[Fact]
 	public void J21_TickersShowTheServersNewsAndWhoPraysNow_TheNoticePicturesPopUpOnceADay()
 	{
-		TestWorld.Fresh();
+		Church.Boot();
 		string patches = TestWorld.Server.PatchesFolder;
 		TestWorld.Server.PatchesFolder = Path.Combine(TestWorld.DataPath, "server");
 		try
@@ -58,12 +40,10 @@ public class J21_NewsTests
 			}
 			TestWorld.Server.Marquee["en"] = "Sunday service at ten.|Bring a friend.";
 			TestWorld.Server.Broadcast["en"] = "Choir practice tonight.";
-			TestWorld.NewPlayer("Lydia");
 			Pray("Paul", "For the sick.");
-			Hud();
-			ADControl news = News();
-			Assert.True(EngineHost.StepUntil(() => news.WebTexturList.Count == 2 && news.getMarqueebool, 20));
-			EngineHost.Step();
+			Church.Play("Lydia");
+			ADControl news = UnityEngine.Object.FindObjectOfType(typeof(ADControl)) as ADControl;
+			Assert.Equal(2, news.WebTexturList.Count);
 
 			Assert.Equal(new[] { "Sunday service at ten.", "Bring a friend.", "Choir practice tonight." }, news.MarqueeList);
 			Assert.Equal("Sunday service at ten.", Text("Label_AD"));
@@ -90,12 +70,12 @@ public class J21_NewsTests
 			Assert.Equal(news.PrayList[0], Text("Label_pray"));
 
 			// The next start the same day: the pictures come, the notice does not pop up.
-			EngineHost.Reset();
-			Activator.CreateInstance(typeof(PlayerData), true);
-			Hud();
-			news = News();
-			Assert.True(EngineHost.StepUntil(() => news.WebTexturList.Count == 2, 20));
-			EngineHost.Step();
+			Church.Restart();
+			Church.Tap("BtnLogin");
+			Assert.True(Church.StepUntilScene("Church"));
+			EngineHost.Step(5);
+			news = UnityEngine.Object.FindObjectOfType(typeof(ADControl)) as ADControl;
+			Assert.Equal(2, news.WebTexturList.Count);
 			Assert.Null(GameObject.Find("AnchorCenter/UISystemNotice(Clone)"));
 		}
 		finally
@@ -107,17 +87,10 @@ public class J21_NewsTests
 	[Fact]
 	public void SlidingTickerShowsEachLineFiveSecondsComingFromBelowAndLeavingUpwards()
 	{
-		TestWorld.Fresh();
-		TestWorld.NewPlayer("Dorcas");
-		Hud();
-		ADControl news = News();
-		GameObject line = Obj("Label_Slide", GameObject.Find("UI Root"));
-		line.transform.localPosition = new Vector3(0f, 100f, 0f);
-		line.AddComponent<UILabel>();
-		line.AddComponent<TweenPosition>().duration = 0.5f;
-		ADChange slide = Obj("ADChange").AddComponent<ADChange>();
-		slide.m_MarqueeLabel = line.GetComponent<UILabel>();
-		slide.m_ADControl = news;
+		Church.Boot();
+		Church.Play("Dorcas", 0);
+		ADChange slide = UnityEngine.Object.FindObjectOfType(typeof(ADChange)) as ADChange;
+		GameObject line = slide.m_MarqueeLabel.gameObject;
 
 		Assert.True(EngineHost.StepUntil(() => slide.m_MarqueeLabel.text != string.Empty, 20));
 		Assert.Equal("Welcome to the church!", slide.m_MarqueeLabel.text);

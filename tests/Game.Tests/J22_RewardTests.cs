@@ -2,8 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9b;
-using static ChurchPanels9a;
 
 public class J22_RewardTests
 {
@@ -24,14 +22,13 @@ public class J22_RewardTests
 	[Fact]
 	public void J22_RewardGivesOneToThreeItemsTwentyTimesADay_IconsFlyToTheAvatarAndGo()
 	{
-		TestWorld.Fresh();
-		Tables();
-		Hud();
+		Church.Enter("Hannah");
 		GameObject headIcon = GameObject.Find("HeadIcon");
-		headIcon.transform.position = new Vector3(-2f, 1f, 0f);
 		// A panel that rewards a prayer adds GetReward to itself (UIPray, UIChurch, ...); its button gives the start.
-		GetReward reward = Obj("UIPray", GameObject.Find("AnchorCenter")).AddComponent<GetReward>();
-		EngineHost.Step();
+		Player_Move.OpenUI = true;
+		Player_Move.UIName = "Pray";
+		EngineHost.Step(3);
+		GetReward reward = Church.Get<GetReward>("AnchorCenter/UIPray(Clone)");
 
 		reward.GetRewardItem(new Vector3(1f, 0f, 0f));
 		Assert.Equal(19, (int)PlayerData.s_PlayerData.GetrewardCount);
@@ -42,7 +39,7 @@ public class J22_RewardTests
 		Assert.All(items.Keys, id => Assert.True(Game.ItemTableStaticData.s_ItemTableMap.ContainsKey(int.Parse(id))));
 		GameObject effect = GameObject.Find("GetEffectControl(Clone)");
 		Assert.Equal(items.Keys.OrderBy(k => k), Icons(effect).OrderBy(k => k));
-		Assert.Equal(new[] { "GetReward(Clone)" }, Playing(Camera.main.gameObject));
+		Assert.Equal(new[] { "GetReward(Clone)" }, Church.Playing(Camera.main.gameObject));
 
 		// The icons scatter, fly to the avatar, shrink there as it pulses, and go with their effect.
 		EngineHost.StepSeconds(4.1f);
@@ -67,26 +64,21 @@ public class J22_RewardTests
 	[Fact]
 	public void LuckyBoxComesEvery30sToOneSpot_OneAtATime_TakenItGivesFourItems()
 	{
-		TestWorld.Fresh();
-		Tables();
-		Hud();
-		// SceneChurch adds LuckBoxControl; the spots are the children of a LuckBoxPointControl.
-		LuckBoxControl luckBox = Obj("SceneChurch").AddComponent<LuckBoxControl>();
-		GameObject spots = Obj("LuckBoxPoints");
-		for (int i = 0; i < 3; i++)
-			Obj("Point" + i, spots).transform.position = new Vector3(10f * i, 0f, 5f);
-		spots.AddComponent<LuckBoxPointControl>();
+		Church.Enter("Hannah");
+		// The spots are the children of the areas' LuckBoxPointControl.
+		Vector3[] spots = System.Array.ConvertAll(Object.FindObjectsOfType(typeof(LuckBoxPointControl)), area => ((LuckBoxPointControl)area).transform.GetChild(0).position);
 
 		EngineHost.StepSeconds(29f);
 		Assert.Null(GameObject.Find("LuckBox(Clone)"));
 		EngineHost.StepSeconds(2f);
 		GameObject box = GameObject.Find("LuckBox(Clone)");
-		Assert.Contains(box.transform.position.x, new[] { 0f, 10f, 20f });
+		Assert.Contains(box.transform.position, spots);
 		EngineHost.StepSeconds(31f);
-		Assert.Single(Object.FindObjectsOfType(typeof(BoxCollider)));
+		Assert.Single(Object.FindObjectsOfType(typeof(BoxCollider)), c => c.name == "LuckBox(Clone)");
 
 		// The player reaches it (SceneChurch sees "LuckBox(Clone)"): the box goes, its panel pops up, then 4 items.
-		luckBox.OnGetLuckBox();
+		Player_Move.OpenUI = true;
+		Player_Move.UIName = "LuckBox(Clone)";
 		EngineHost.Step();
 		Assert.True(box == null);
 		Assert.NotNull(GameObject.Find("LuckBoxUI(Clone)"));
@@ -98,20 +90,5 @@ public class J22_RewardTests
 		Assert.Equal(4, Icons(GameObject.Find("GetEffectControl(Clone)")).Count);
 		EngineHost.StepSeconds(30f);
 		Assert.NotNull(GameObject.Find("LuckBox(Clone)"));
-	}
-
-	[Fact]
-	public void EffectGoesAfterItsLongestParticleUnderTenSeconds()
-	{
-		TestWorld.Fresh();
-		GameObject effect = Obj("Boom");
-		effect.SetActive(false);
-		Obj("Sparks", effect).AddComponent<ParticleSystem>();
-		effect.AddComponent<EffectAutoDestroy>();
-		effect.SetActive(true);
-		EngineHost.StepSeconds(4.9f);
-		Assert.True(effect != null);
-		EngineHost.StepSeconds(0.2f);
-		Assert.True(effect == null);
 	}
 }

@@ -3,36 +3,19 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using static ChurchPanels9b;
-using static ChurchPanels9a;
 
 public class J23_TutorialTests
 {
-	// The church's tutorial as a scene holds it: three steps of key "Church", each shown by its item and left with its
-	// "next" button; the last one's button also hands out the gift icon; and the "?" button that shows it again.
+	// The church's tutorial: the three steps of key "Church".
 	static List<GameObject> Tutorial()
 	{
-		GameObject tutorial = Obj("Tutorial", GameObject.Find("AnchorCenter"));
-		tutorial.SetActive(false);
-		AddRewardObject gift = tutorial.AddComponent<AddRewardObject>();
-		List<GameObject> steps = new List<GameObject>();
-		for (int i = 1; i <= 3; i++)
-		{
-			TeachingItem item = Obj("Item" + i, tutorial).AddComponent<TeachingItem>();
-			item.m_UIKey = "Church";
-			item.m_Step = i;
-			item.m_StepObj = Obj("Step" + i, tutorial);
-			item.m_StepObj.SetActive(false);
-			UIButton next = Button("BtnNext", item.m_StepObj, item.OnNextStep).GetComponent<UIButton>();
-			if (i == 3)
-				next.onClick.Add(new EventDelegate(gift.TeachingEndCanGetReward));
-			steps.Add(item.m_StepObj);
-		}
-		TeachingButton help = tutorial.AddComponent<TeachingButton>();
-		help.m_UIKey = "Church";
-		Button("BtnHelp", tutorial, help.OnShowTeachingUI);
-		tutorial.SetActive(true);
-		return steps;
+		Transform tutorial = GameObject.Find("AnchorCenter/Tutorial").transform;
+		return new List<GameObject> { tutorial.Find("Step1").gameObject, tutorial.Find("Step2").gameObject, tutorial.Find("Step3").gameObject };
+	}
+
+	static void Click(GameObject go)
+	{
+		UICamera.Notify(go, "OnClick", null);
 	}
 
 	static int Shown(List<GameObject> steps)
@@ -54,12 +37,8 @@ public class J23_TutorialTests
 	[Fact]
 	public void J23_TutorialStepsInOrder_ReplayedWithTheHelpButton_ItsGiftGives1000SpiritAndTenItems()
 	{
-		TestWorld.Fresh();
-		Tables();
-		TestWorld.NewPlayer("Timothy");
-		Hud(true);
+		Church.Enter("Timothy");
 		List<GameObject> steps = Tutorial();
-		EngineHost.Step();
 		Assert.Equal(1, Shown(steps));
 		for (int i = 0; i < 2; i++)
 		{
@@ -75,7 +54,7 @@ public class J23_TutorialTests
 		Assert.Equal(1, (int)PlayerData.s_PlayerData.IsGiveTeachingReward);
 
 		// The help button shows it again from step 1; going through it again gives no second gift.
-		Click(GameObject.Find("Tutorial/BtnHelp"));
+		Click(GameObject.Find("AnchorCenter/Tutorial/BtnHelp"));
 		Assert.Equal(1, Shown(steps));
 		foreach (GameObject step in steps)
 			Click(step.transform.Find("BtnNext").gameObject);
@@ -98,26 +77,21 @@ public class J23_TutorialTests
 		Assert.True(gift == null && effects[0] == null && effects[1] == null);
 
 		// The next start: the finished tutorial does not show by itself.
-		EngineHost.Reset();
-		Activator.CreateInstance(typeof(PlayerData), true);
-		Hud();
-		steps = Tutorial();
-		EngineHost.Step();
-		Assert.Equal(0, Shown(steps));
+		Church.Restart();
+		Church.Tap("BtnLogin");
+		Assert.True(Church.StepUntilScene("Church"));
+		EngineHost.Step(5);
+		Assert.Equal(0, Shown(Tutorial()));
 	}
 
 	[Fact]
 	public void BeginnerPagesTurnOnEachTap_AfterTheLastTheOverlayHidesAndStartsAgainFromTheFirst()
 	{
-		TestWorld.Fresh();
-		GameObject overlay = Obj("NewTeaching");
-		overlay.SetActive(false);
-		Newheadtecth pages = overlay.AddComponent<Newheadtecth>();
-		pages.TeachingStepList = new List<GameObject>();
-		for (int i = 0; i < 3; i++)
-			pages.TeachingStepList.Add(Obj("Page" + i, overlay));
-		pages.m_BgBtn = Listened("BgBtn", overlay);
-		overlay.SetActive(true);
+		SceneChurch church = Church.Enter("Lois");
+		// The church opens the beginner's pages for a player back the same day from no game (InGame 0).
+		church.CheckInGame();
+		Newheadtecth pages = Church.Get<Newheadtecth>("AnchorCenter/NewTeaching03(Clone)");
+		GameObject overlay = pages.gameObject;
 		EngineHost.Step();
 		Assert.Equal(0, pages.TeachingStepList.FindIndex(p => p.activeSelf));
 		Assert.Single(pages.TeachingStepList, p => p.activeSelf);

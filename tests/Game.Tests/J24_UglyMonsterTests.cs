@@ -5,8 +5,6 @@ using Xunit;
 
 public class J24_UglyMonsterTests
 {
-	static readonly string[] Areas = { "ChurchLuckBoxPoint", "StaffLuckBoxPoint", "PrayLuckBoxPoint", "TreasuryLuckBoxPoint" };
-
 	// What Player_Move hands the church once the player has walked up to the monster tapped.
 	static void Strike(AIUglyEvil ugly)
 	{
@@ -32,7 +30,7 @@ public class J24_UglyMonsterTests
 	{
 		Church.Enter("Ruth");
 		PlayerData.s_PlayerData.Spirit = 1500;
-		UglyNpcControl invasion = Panels10.UglyInvasion(Areas);
+		UglyNpcControl invasion = Object.FindObjectOfType(typeof(UglyNpcControl)) as UglyNpcControl;
 		EngineHost.StepSeconds(179f);
 		Assert.Empty(invasion.m_UglyNpc);
 		Assert.Equal(0, Markers());
@@ -61,6 +59,7 @@ public class J24_UglyMonsterTests
 			Assert.Equal(2, ugly.HitCoount);
 			Strike(ugly);
 			Assert.Equal("Die", ugly.stateName);
+			Assert.NotNull(GameObject.Find("Ugly_NPC_dead(Clone)"));
 			EngineHost.StepSeconds(1.5f);
 			Assert.True(monster == null, ugly.stateName);
 			items += 4;
@@ -68,9 +67,12 @@ public class J24_UglyMonsterTests
 			Assert.Equal(--count, Markers());
 			Assert.Equal(count, PlayerData.s_PlayerData.UglyNPC.Count);
 		}
-		// The last one gone, the blood stops; the next invasion comes three minutes later.
+		// The death's effect goes once its particles have played (5 s); the last one gone, the blood stops; the next
+		// invasion comes three minutes later.
+		EngineHost.StepSeconds(3.6f);
+		Assert.Null(GameObject.Find("Ugly_NPC_dead(Clone)"));
 		int blood = Blood();
-		EngineHost.StepSeconds(170f);
+		EngineHost.StepSeconds(166.4f);
 		Assert.Equal(blood, Blood());
 		Assert.Empty(invasion.m_UglyNpc);
 		EngineHost.StepSeconds(15f);
@@ -80,24 +82,24 @@ public class J24_UglyMonsterTests
 	[Fact]
 	public void UglyMonster_SavedOnesComeBackOnEachEntry_AtAnyLuckBoxPoint_WithoutANewLossAfterAGame()
 	{
-		TestWorld.Fresh();
-		ChurchPanels9a.Tables();
+		Church.Enter("Naomi");
+		UnityEngine.Random.seed = 24;
 		PlayerData.s_PlayerData.UglyNPC = new List<string> { "Ugly_NPC0", "Ugly_NPC1" };
 		PlayerData.s_PlayerData.Spirit = 1500;
 		// Back from the card game or the space scene (login sets 0).
 		PlayerData.s_PlayerData.InGame = 1;
-		HashSet<float> spots = new HashSet<float>();
+		HashSet<Vector3> areas = new HashSet<Vector3>();
 		for (int entry = 0; entry < 12; entry++)
 		{
-			EngineHost.LoadScene("Church");
-			ChurchPanels9a.Obj("AnchorCenter", ChurchPanels9a.Obj("UI Root"));
-			UglyNpcControl invasion = Panels10.UglyInvasion("ChurchLuckBoxPoint", "TreasuryLuckBoxPoint");
+			LoadSceneTool.s_LoadSceneTool.OnLoadScene(LoadSceneTool.SceneList.Church);
+			Assert.True(Church.StepUntilScene("Church", 20));
 			EngineHost.Step();
+			UglyNpcControl invasion = Object.FindObjectOfType(typeof(UglyNpcControl)) as UglyNpcControl;
 			Assert.Equal(new string[] { "Ugly_NPC0", "Ugly_NPC1" }, invasion.m_UglyNpc.Select(m => m.name));
 			Assert.Equal(2, Markers());
-			spots.Add(invasion.m_UglyNpc[0].transform.position.z);
+			areas.Add(invasion.m_UglyNpc[0].GetComponent<AINavigation>().rightTop);
 		}
-		Assert.Equal(2, spots.Count);
+		Assert.Equal(4, areas.Count);
 		Assert.Equal(1500, (int)PlayerData.s_PlayerData.Spirit);
 		Assert.Null(GameObject.Find("AnchorCenter/UglyNpcShowText(Clone)"));
 	}

@@ -15,54 +15,8 @@ namespace Game.Tests
 			public AINPC npc;
 			public string previous, state, next;
 			public float start, end;
-			public Vector3 at;
 			public bool running, standing;
-			public float nearestOther;
-		}
-
-		const string Place = "Church1F";
-
-		static GameObject Child(GameObject parent, string name, Vector3 position)
-		{
-			GameObject go = new GameObject();
-			go.name = name;
-			if (parent != null)
-				go.transform.parent = parent.transform;
-			go.transform.position = position;
-			return go;
-		}
-
-		// The church floor as the scene holds it: "<NowPlace>/PanelGroup/Panel1..4" with their "WatchPoint1..4",
-		// and "<NowPlace>/NPCGroup" with the believers (NavMeshAgent, Animation, AINavigation, AINPC).
-		static List<AINPC> BuildChurchFloor(int believers)
-		{
-			GameObject place = Child(null, Place, Vector3.zero);
-			GameObject panels = Child(place, "PanelGroup", Vector3.zero);
-			for (int i = 1; i <= 4; i++)
-			{
-				Child(panels, "Panel" + i, WatchPoint(i) * 1.2f);
-				Child(panels, "WatchPoint" + i, WatchPoint(i));
-			}
-			GameObject group = Child(place, "NPCGroup", Vector3.zero);
-			List<AINPC> npcs = new List<AINPC>();
-			for (int i = 0; i < believers; i++)
-			{
-				GameObject go = Child(group, "NPC" + i, new Vector3(i * 2f - 2f, 0f, 0f));
-				go.SetActive(false);
-				go.AddComponent<NavMeshAgent>();
-				go.AddComponent<Animation>();
-				go.AddComponent<AINavigation>();
-				AINPC npc = go.AddComponent<AINPC>();
-				npc.NowPlace = Place;
-				go.SetActive(true);
-				npcs.Add(npc);
-			}
-			return npcs;
-		}
-
-		static Vector3 WatchPoint(int i)
-		{
-			return new Vector3(i % 2 == 0 ? 6f : -6f, 0f, i > 2 ? 6f : -6f);
+			public float nearestOther, nearestBoard;
 		}
 
 		// Steps the floor frame by frame and writes down every state each believer enters.
@@ -83,8 +37,9 @@ namespace Game.Tests
 					Stint stint = new Stint
 					{
 						npc = npc, previous = last == null ? null : last.state, state = npc.stateName, start = Time.time,
-						at = npc.transform.position, running = animation.IsPlaying("run"), standing = animation.IsPlaying("idle"),
-						nearestOther = npcs.Where(o => o != npc).Min(o => Vector3.Distance(o.transform.position, npc.transform.position))
+						running = animation.IsPlaying("run"), standing = animation.IsPlaying("idle"),
+						nearestOther = npcs.Where(o => o != npc).Min(o => Vector3.Distance(o.transform.position, npc.transform.position)),
+						nearestBoard = Enumerable.Range(1, 4).Min(i => Vector3.Distance(GameObject.Find("Church1F/PanelGroup/WatchPoint" + i).transform.position, npc.transform.position))
 					};
 					if (last != null)
 					{
@@ -98,12 +53,13 @@ namespace Game.Tests
 			return stints;
 		}
 
-		// Three believers on the floor for ten minutes, watched once for the tests below.
+		// The three believers of the church's first floor for its first ten minutes, watched once for the tests below.
 		static readonly Lazy<List<Stint>> Run = new Lazy<List<Stint>>(() =>
 		{
-			TestWorld.Fresh();
+			Church.Boot();
+			Church.Play("Watcher", 0);
 			UnityEngine.Random.seed = 25;
-			return Watch(BuildChurchFloor(3), 600f);
+			return Watch(UnityEngine.Object.FindObjectsOfType(typeof(AINPC)).Cast<AINPC>().ToList(), 600f);
 		});
 
 		[Fact]
@@ -119,7 +75,7 @@ namespace Game.Tests
 			Assert.All(run.Where(s => s.state == "WatchPanel"), s =>
 			{
 				Assert.True(s.standing);
-				Assert.InRange(Enumerable.Range(1, 4).Min(i => Vector3.Distance(WatchPoint(i), s.at)), 0f, 1.6f);
+				Assert.InRange(s.nearestBoard, 0f, 1.6f);
 			});
 			// A believer waiting idle chats once the one who came to it stands beside it chatting.
 			List<Stint> answered = run.Where(s => s.previous == "Idle" && s.state == "Chat").ToList();

@@ -13,50 +13,31 @@ public class J25_FlockTests
 		return new Vector3(i == 2 || i == 3 ? 6f : 0f, 0f, i >= 3 ? 6f : 0f);
 	}
 
-	// A floor of the church as the scene holds it: "Church1F/flock1..4" and three groups, each led by its first
-	// member (AIFlockLeader): FlockGroup4 with followers only, FlockGroup with AIFlock boids, FlockGroup2 with AIFlock2.
-	static Dictionary<string, Transform[]> Floor()
+	// The church's first floor: three flocks, each led by its first member (AIFlockLeader): FlockGroup4 with followers
+	// only, FlockGroup with AIFlock boids, FlockGroup2 with AIFlock2.
+	static Dictionary<string, Transform[]> Flocks()
 	{
-		GameObject place = ChurchPanels9a.Obj("Church1F");
-		place.SetActive(false);
-		for (int i = 1; i <= 4; i++)
-			ChurchPanels9a.Obj("flock" + i, place).transform.localPosition = Corner(i);
 		Dictionary<string, Transform[]> flocks = new Dictionary<string, Transform[]>();
 		foreach (string name in new string[] { "FlockGroup4", "FlockGroup", "FlockGroup2" })
 		{
-			GameObject group = ChurchPanels9a.Obj(name, place);
-			flocks[name] = new Transform[3];
-			for (int i = 0; i < 3; i++)
-			{
-				GameObject member = ChurchPanels9a.Obj(name + "Member" + i, group);
-				member.transform.localPosition = new Vector3(i - 1f, 0f, -1f);
-				member.AddComponent<Animation>();
-				if (i == 0)
-				{
-					AIFlockLeader leader = member.AddComponent<AIFlockLeader>();
-					leader.nowPlace = "Church1F";
-					leader.flockGroupName = name;
-				}
-				else if (name == "FlockGroup")
-					member.AddComponent<AIFlock>();
-				else if (name == "FlockGroup2")
-					member.AddComponent<AIFlock2>();
-				flocks[name][i] = member.transform;
-			}
+			Transform group = GameObject.Find("Church1F/" + name).transform;
+			flocks[name] = new Transform[] { group.GetChild(0), group.GetChild(1), group.GetChild(2) };
 		}
-		place.SetActive(true);
 		return flocks;
 	}
 
 	[Fact]
 	public void J25_Flocks_FollowTheirLeaderRoundTheWaypoints_AlsoWhenTheChurchIsEnteredAgain()
 	{
-		TestWorld.Fresh();
-		Floor();
+		Church.Enter("Shepherd");
 		EngineHost.StepSeconds(5f);
-		// The player leaves the church (another scene) and comes back.
-		EngineHost.LoadScene("Space");
-		Dictionary<string, Transform[]> flocks = Floor();
+		// The player leaves the church for the card game and comes back.
+		Church.Tap("Btngame");
+		Assert.True(Church.StepUntilScene("FlopGame"));
+		EngineHost.Step(2);
+		Church.Tap("BtnLeave");
+		Assert.True(Church.StepUntilScene("Church"));
+		Dictionary<string, Transform[]> flocks = Flocks();
 
 		List<int> corners = new List<int>();
 		float farthest = 0f, offFormation = 0f, boidSwing = 0f;
@@ -93,26 +74,13 @@ public class J25_FlockTests
 	[Fact]
 	public void J25_Decor_TheBoidWatcherFacesTheFlock_AndTheLightRunsAlongItsPoints()
 	{
-		TestWorld.Fresh();
-		GameObject boids = ChurchPanels9a.Obj("Boids");
-		boids.transform.position = new Vector3(10f, 0f, 0f);
-		boids.AddComponent<BoidController>();
-		foreach (Vector3 at in new Vector3[] { new Vector3(1f, 0f, 1f), new Vector3(3f, 0f, 1f), new Vector3(2f, 0f, 4f) })
-			ChurchPanels9a.Obj("Boid", boids).transform.localPosition = at;
-		GameObject eye = ChurchPanels9a.Obj("Watcher");
-		eye.transform.position = new Vector3(0f, 5f, 0f);
-		eye.AddComponent<BoidWatcher>().boidController = boids.transform;
-
-		GameObject light = ChurchPanels9a.Obj("Light");
-		light.SetActive(false);
-		GameObject points = ChurchPanels9a.Obj("LightPointParent", light);
-		Vector3[] path = { Vector3.zero, new Vector3(4f, 0f, 0f), new Vector3(4f, 0f, 4f) };
-		foreach (Vector3 at in path)
-			ChurchPanels9a.Obj("Point", points).transform.position = at;
-		FollowPointLight follow = light.AddComponent<FollowPointLight>();
-		follow.m_FX = ChurchPanels9a.Obj("FX", light);
-		follow.m_IsResetActive = true;
-		light.SetActive(true);
+		Church.Boot();
+		Church.Play("Shepherd", 0);
+		GameObject eye = GameObject.Find("BoidWatcher");
+		FollowPointLight follow = Object.FindObjectOfType(typeof(FollowPointLight)) as FollowPointLight;
+		Vector3[] path = new Vector3[3];
+		for (int i = 0; i < 3; i++)
+			path[i] = follow.transform.Find("LightPointParent").GetChild(i).position;
 
 		// The flock's center is (12, 0, 2): the watcher, at (0, 5, 0), looks down at it.
 		EngineHost.Step();

@@ -8,19 +8,14 @@ public class J26_CardGameTests
 	// A registered player in the church taps "Btngame": the church hands the card game to LoadSceneTool.
 	static string[] Enter(int spirit, int best = 0)
 	{
-		TestWorld.Fresh();
-		ChurchPanels9a.Tables();
-		Scenes.Register();
-		EngineHost.RegisterScene("FlopGame", Panels10.FlopGame);
-		string[] account = TestWorld.NewPlayer("Ruth");
+		Church.Enter("Ruth");
 		if (best > 0)
 			SendScore(best);
-		PlayerData.s_PlayerData.Name = "Ruth";
 		PlayerData.s_PlayerData.Spirit = spirit;
-		LoadSceneTool.s_LoadSceneTool.OnLoadScene(LoadSceneTool.SceneList.FlopGame, 0.2f);
-		Assert.True(EngineHost.StepUntil(() => Application.loadedLevelName == "FlopGame", 100));
+		Church.Tap("Btngame");
+		Assert.True(Church.StepUntilScene("FlopGame", 100));
 		EngineHost.Step(2);
-		return account;
+		return new string[] { PlayerData.s_PlayerData.Account, PlayerData.s_PlayerData.Password };
 	}
 
 	// A score sent as the game sends it, with a key from MtGetKey.

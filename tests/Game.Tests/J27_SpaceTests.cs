@@ -7,14 +7,10 @@ public class J27_SpaceTests
 	[Fact]
 	public void J27_Space_TheSpriteCyclesOnceASecond_HoldingTheLastForTwo()
 	{
-		TestWorld.Fresh();
-		ChurchPanels9a.Tables();
-		Scenes.Register();
-		EngineHost.RegisterScene("Space", Panels10.Space);
+		Church.Enter("Stargazer");
 
-		// What the church's BtnSpace calls.
-		LoadSceneTool.s_LoadSceneTool.OnLoadScene(LoadSceneTool.SceneList.Space, 2);
-		Assert.True(EngineHost.StepUntil(() => Application.loadedLevelName == "Space", 100));
+		Church.Tap("BtnSpace");
+		Assert.True(Church.StepUntilScene("Space", 100));
 		UISprite sprite = GameObject.Find("Space").GetComponent<UISprite>();
 		List<string> seen = new List<string>();
 		EngineHost.StepSeconds(0.5f);

@@ -10,11 +10,9 @@ public class HttpToolsTests
 	public void J28_SceneBot_BotsRegisterThenLogIn()
 	{
 		TestWorld.Fresh();
-		GameObject script = new GameObject();
-		script.name = "HttpScript";
-		SceneBot bots = script.AddComponent<SceneBot>();
-		bots.botNum = 3;
-		bots.loginAfterRegister = true;
+		Scenes.Register(3);
+		EngineHost.LoadScene("Bot");
+		SceneBot bots = Object.FindObjectOfType(typeof(SceneBot)) as SceneBot;
 
 		Assert.True(EngineHost.StepUntil(() => bots.loginSuccessCount == 3, 100));
 		EngineHost.Step(10);
@@ -40,10 +38,8 @@ public class HttpToolsTests
 		Dictionary<HttpRequestInfoTYPE, HttpRequestData> data = (Dictionary<HttpRequestInfoTYPE, HttpRequestData>)typeof(HttpCache)
 			.GetField("data", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(HttpCache.Instance);
 		Dictionary<HttpRequestInfoTYPE, IDynamicData> before = data.ToDictionary(item => item.Key, item => item.Value.responseData);
-		GameObject script = new GameObject();
-		script.name = "HttpScript";
-		script.AddComponent<SceneCommon>();
-		script.AddComponent<HttpUnitTest>();
+		Scenes.Register();
+		EngineHost.LoadScene("ApiTest");
 
 		EngineHost.StepUntil(() => data.All(item => item.Value.responseData != before[item.Key]), 50);
 

@@ -74,15 +74,15 @@ public class J30_LocalStorageTests
 		Assert.Contains("null", Printed(() => LocalHostDB.load("nothing")));
 		LocalHostDB.enableLog = false;
 
-		// The developers' tools: K forgets the items, D (or Deleplayeralldata's button) every saved value.
-		PlayerPrefsDeleteAll keys = ChurchPanels9a.Obj("Cheats").AddComponent<PlayerPrefsDeleteAll>();
-		keys.showItmeKey = true;
+		// The developers' tools on the login screen: K forgets the items, the delete button every saved value.
+		Church.Start();
 		EngineHost.PressKey(KeyCode.K);
 		EngineHost.Step();
 		Restart();
 		Assert.Empty(PlayerData.s_PlayerData.ItemList);
 		Assert.Equal(1500, (int)PlayerData.s_PlayerData.Spirit);
-		ChurchPanels9a.Obj("Tools").AddComponent<Deleplayeralldata>().deletealldata();
+		Church.Start();
+		Church.Tap("BtnDeleteData");
 		Restart();
 		Assert.Equal(string.Empty, PlayerData.s_PlayerData.Name);
 		Assert.Equal(0, (int)PlayerData.s_PlayerData.Spirit);

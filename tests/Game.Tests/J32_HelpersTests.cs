@@ -25,14 +25,10 @@ public class J32_HelpersTests
 		{
 			foreach (string bot in new string[] { "bot9", "bot10" })
 				TestWorld.Send<RegisterAccount>(HttpRequestInfoTYPE.RegisterAccount, new PRegisterAccount { account = bot, password = "pw" + bot.Substring(3) });
-			// The load-test scene: SceneBot on its "HttpScript" (the one the registrations went through is gone).
-			UnityEngine.Object.Destroy(GameObject.Find("HttpScript"));
-			EngineHost.Step();
-			GameObject script = ChurchPanels9a.Obj("HttpScript");
-			script.SetActive(false);
-			SceneBot bots = script.AddComponent<SceneBot>();
-			bots.botNum = 2;
-			script.SetActive(true);
+			// The load-test scene (the "HttpScript" the registrations went through is gone).
+			Scenes.Register(2);
+			EngineHost.LoadScene("Bot");
+			SceneBot bots = UnityEngine.Object.FindObjectOfType(typeof(SceneBot)) as SceneBot;
 
 			HttpAccount nine = StaticDataContainer<HttpAccount>.get(9);
 			Assert.Equal(new object[] { "bot9", "pw9", 1, "2015-06-01" }, new object[] { nine.leap_leaf, nine.password, nine.lang, nine.create_time });
@@ -53,28 +49,23 @@ public class J32_HelpersTests
 	[Fact]
 	public void InitAllButton_WiresEveryTaggedButtonToTheLatestHandler_WithOneColliderAndSound()
 	{
-		TestWorld.Fresh();
-		GameObject plain = ChurchPanels9a.Obj("BtnPlain");
-		plain.transform.tag = "btn";
-		GameObject ready = ChurchPanels9a.Obj("BtnReady");
-		ready.transform.tag = "btn";
-		ready.AddComponent<BoxCollider>();
-		GameObject other = ChurchPanels9a.Obj("Other");
-		List<string> clicks = new List<string>();
+		Church.Enter("Tester");
+		GameObject[] buttons = GameObject.FindGameObjectsWithTag("btn");
 
-		// A scene wires its buttons as it wakes; a panel opened later (the store, the pastors) wires them again.
-		Utility.initAllButton(go => clicks.Add("scene " + go.name));
-		Utility.initAllButton(go => clicks.Add("panel " + go.name));
-		foreach (GameObject go in new GameObject[] { plain, ready, other })
-			UICamera.Notify(go, "OnClick", null);
+		// The church wired its buttons as it woke; the store, opened later, wires them again to its own handler.
+		GameObject.Find("AnchorCenter").transform.Find("UIStore").gameObject.SetActive(true);
+		EngineHost.Step();
+		Church.Tap("BtnOptions");
+		EngineHost.Step();
 
-		Assert.Equal(new string[] { "panel BtnPlain", "panel BtnReady" }, clicks);
-		Assert.All(new GameObject[] { plain, ready }, go =>
+		Assert.Null(GameObject.Find("AnchorCenter/UIOption(Clone)"));
+		Assert.All(buttons, go =>
 		{
-			Assert.NotNull(go.GetComponent<BoxCollider>());
+			Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)), c => ((BoxCollider)c).gameObject == go);
 			Assert.NotNull(go.GetComponent<UIPlaySound>());
+			Assert.NotNull(go.GetComponent<UIEventListener>());
 		});
-		Assert.Null(other.GetComponent<UIEventListener>());
+		Assert.Null(GameObject.Find("Floor").GetComponent<UIEventListener>());
 	}
 
 	[Fact]

@@ -18,7 +18,7 @@ public static class TestWorld
 
 	// Starts the server once per run and points GAME_SERVER_URL at it; then, for each test: the server forgets
 	// everything, a new empty data folder (the previous one is deleted), EngineHost.Reset(), a new PlayerData (it
-	// caches the prefs it read) and HttpCache without a token, as at a first start of the game.
+	// caches the prefs it read), HttpCache without a token and no sound cached, as at a first start of the game.
 	public static void Fresh()
 	{
 		if (s_Server == null)
@@ -44,6 +44,7 @@ public static class TestWorld
 		HttpCache.Instance.token = string.Empty;
 		HttpCache.Instance.account = string.Empty;
 		SelectPlayerControl.m_ShowPlayerindex = 0;
+		SoundManageTools.s_SoundManageTools.OnClearAll();
 	}
 
 	// Sends one request through HttpCache.request (as the game's callers do) and steps frames until its callback ran;

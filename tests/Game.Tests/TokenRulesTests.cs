@@ -5,27 +5,11 @@ using Xunit;
 
 public class TokenRulesTests
 {
-	static GameObject Child(GameObject parent, string name)
-	{
-		GameObject go = new GameObject();
-		go.name = name;
-		go.transform.parent = parent.transform;
-		return go;
-	}
-
 	[Fact]
 	public void UnknownTokenIsRefused_TokenOfAnOlderLoginShows210139AndGoesBackToFirstScene()
 	{
-		TestWorld.Fresh();
-		GameObject root = new GameObject();
-		root.SetActive(false);
-		UIMsgControl msg = root.AddComponent<UIMsgControl>();
-		msg.m_MsgBox = Child(root, "MsgBox");
-		msg.m_MsgLabel = Child(msg.m_MsgBox, "Label").AddComponent<UILabel>();
-		msg.m_BtnOK = Child(msg.m_MsgBox, "BtnOK");
-		msg.m_BtnYes = Child(msg.m_MsgBox, "BtnYes");
-		msg.m_BtnNo = Child(msg.m_MsgBox, "BtnNo");
-		root.SetActive(true);
+		Church.Boot();
+		UIMsgControl msg = UIMsgControl.s_UIMsgControl;
 		string[] player = TestWorld.NewPlayer("Ruth");
 		string token = HttpCache.Instance.token;
 
