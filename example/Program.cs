@@ -1,8 +1,11 @@
 // The host's part of a start, on the engine stand-in: registers the scenes, loads "FirstScene" and steps frames, taps
-// where the player would, prints each scene it enters, what the labels and the message box show, and stops in the
-// church. With --bots N it starts the bot scene instead and prints each bot's login.
+// where the player would, prints each scene it enters, what the labels and the message box show; in the church it taps
+// each HUD button and walks up to each object that opens a panel, printing what opens, then plays the card game's
+// scene and the space scene. With --bots N it starts the bot scene instead and prints each bot's login; with --api the
+// API smoke run (HttpUnitTest), printing each answer.
 //   dotnet run --project example -- NICKNAME        (GAME_SERVER_URL and GAME_DATA_PATH set)
 //   dotnet run --project example -- --bots N
+//   dotnet run --project example -- --api
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -12,17 +15,52 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		int bots = 0;
+		bool api = false;
 		string nickname = string.Empty;
 		for (int i = 0; i < args.Length; i++)
 		{
 			if (args[i] == "--bots" && i + 1 < args.Length)
 				bots = int.Parse(args[++i]);
+			else if (args[i] == "--api")
+				api = true;
 			else
 				nickname = args[i];
 		}
 		Scenes.Register(bots);
 		EngineHost.SceneLoaded += name => Console.WriteLine("== scene " + name);
-		return bots > 0 ? Bots(bots) : Start(nickname);
+		return api ? Api() : bots > 0 ? Bots(bots) : Start(nickname);
+	}
+
+	// One request through the game's HttpCache; the answer as the game parsed it, or null.
+	static IDynamicData Ask(HttpRequestInfoTYPE type, Param param)
+	{
+		IDynamicData answer = null;
+		HttpCache.Instance.request(type, param, (t, data) => answer = data, false);
+		EngineHost.StepUntil(() => answer != null, 100);
+		return answer;
+	}
+
+	// HttpUnitTest logs in with the account that AccountLogin.test names, and the requests' test() methods name its
+	// character "tester". The server stand-in starts empty, so the host first registers that account and names it (a
+	// second run finds it there); then the smoke run starts logged out and prints each answer (HttpConfig's log).
+	static int Api()
+	{
+		HttpCache.Instance.init();
+		GameObject host = new GameObject();
+		host.name = "HttpScript";
+		host.AddComponent<HttpRequestUtil>();
+		RegisterAccount registered = (RegisterAccount)Ask(HttpRequestInfoTYPE.RegisterAccount, new PRegisterAccount { account = "testuser1", password = "YOUR_PASSWORD" });
+		if (registered != null && registered.err_code == "0")
+		{
+			Ask(HttpRequestInfoTYPE.AccountLogin, new PAccountLogin { account = "testuser1", password = "YOUR_PASSWORD", platform = Utility.getPlatform() });
+			Ask(HttpRequestInfoTYPE.SetCharacterName, new PSetCharacterName { nickname = "tester" });
+			Console.WriteLine("registered testuser1, named tester");
+		}
+		HttpCache.Instance.token = string.Empty;
+		HttpConfig.enableProcessResponse = true;
+		EngineHost.LoadScene("ApiTest");
+		EngineHost.Step(100);
+		return HttpCache.Instance.token != string.Empty ? 0 : 1;
 	}
 
 	static int Bots(int count)
@@ -90,10 +128,108 @@ public static class Program
 			if (framesInScene == 40 && scene == "Church")
 			{
 				Console.WriteLine("in the church: " + PlayerData.s_PlayerData.Name + " (" + PlayerData.s_PlayerData.Modelfile + ")");
-				return 0;
+				return Tour();
 			}
 		}
 		Console.WriteLine("the church was not reached");
 		return 1;
+	}
+
+	// The labels under an object that its scripts filled.
+	static void Print(GameObject under, string indent)
+	{
+		foreach (UILabel label in UnityEngine.Object.FindObjectsOfType(typeof(UILabel)))
+		{
+			for (Transform t = label.transform; t != null; t = t.parent)
+			{
+				if (t.gameObject == under)
+				{
+					if (label.gameObject.activeInHierarchy && label.text != string.Empty)
+						Console.WriteLine(indent + label.name + ": " + label.text);
+					break;
+				}
+			}
+		}
+	}
+
+	// Answers the message shown, if any: OK, or No where it asks.
+	static void Answer()
+	{
+		UIMsgControl box = UIMsgControl.s_UIMsgControl;
+		if (box.m_MsgBox.activeInHierarchy)
+		{
+			Console.WriteLine("  message: " + box.m_MsgLabel.text);
+			UICamera.Notify(box.m_BtnOK.activeSelf ? box.m_BtnOK : box.m_BtnNo, "OnClick", null);
+		}
+	}
+
+	// Does what the player does, then prints what opened under AnchorCenter (and closes it with its close button, where
+	// it has one) and answers the message shown.
+	static void Opens(Action act)
+	{
+		Transform center = GameObject.Find("AnchorCenter").transform;
+		HashSet<Transform> before = new HashSet<Transform>();
+		for (int i = 0; i < center.childCount; i++)
+			before.Add(center.GetChild(i));
+		act();
+		EngineHost.Step(5);
+		for (int i = 0; i < center.childCount; i++)
+		{
+			Transform panel = center.GetChild(i);
+			if (!before.Contains(panel) && panel.gameObject.activeSelf)
+			{
+				Console.WriteLine("  opens " + panel.name);
+				Print(panel.gameObject, "    ");
+				if (panel.Find("BtnClose") != null)
+					UICamera.Notify(panel.Find("BtnClose").gameObject, "OnClick", null);
+			}
+		}
+		Answer();
+		EngineHost.Step();
+	}
+
+	// The church's HUD buttons and the objects a tap walks the player up to (Player_Move sets what a hit on one sets;
+	// the stand-in's raycast hits nothing); then the card game (its first round declined, then left) and space.
+	static int Tour()
+	{
+		// The day's notice pops up on entering; the player pages through it to close it.
+		for (GameObject notice; (notice = GameObject.Find("AnchorCenter/UISystemNotice(Clone)")) != null; EngineHost.Step())
+		{
+			Console.WriteLine("close UISystemNotice");
+			UICamera.Notify(notice.transform.Find("BtnClose").gameObject, "OnClick", null);
+		}
+		foreach (string button in new[] { "BtnMails", "Btnfriend", "BtnChat", "BtnOptions", "HeadIcon", "MainUICenter", "BtnPrayT", "BtnStaffT", "BtnTreasuryT", "BtnChurchT" })
+		{
+			Console.WriteLine("tap " + button);
+			Opens(() => UICamera.Notify(GameObject.Find(button), "OnClick", null));
+		}
+		foreach (string tappable in new[] { "Bible", "Spirit", "Pastor", "Member", "OpenTreasuryUI", "Pray", "PrayList" })
+		{
+			Console.WriteLine("walk up to " + tappable);
+			Opens(() =>
+			{
+				Player_Move.UIName = tappable;
+				Player_Move.OpenUI = true;
+			});
+		}
+		Console.WriteLine("tap Btngame");
+		UICamera.Notify(GameObject.Find("Btngame"), "OnClick", null);
+		if (!EngineHost.StepUntil(() => Application.loadedLevelName == "FlopGame", 200))
+			return 1;
+		EngineHost.Step(5);
+		Print(GameObject.Find("FlopGame"), "  ");
+		Answer();
+		Console.WriteLine("tap BtnLeave");
+		UICamera.Notify(GameObject.Find("BtnLeave"), "OnClick", null);
+		if (!EngineHost.StepUntil(() => Application.loadedLevelName == "Church", 200))
+			return 1;
+		EngineHost.Step(5);
+		Console.WriteLine("tap BtnSpace");
+		UICamera.Notify(GameObject.Find("BtnSpace"), "OnClick", null);
+		if (!EngineHost.StepUntil(() => Application.loadedLevelName == "Space", 200))
+			return 1;
+		EngineHost.StepSeconds(2.5f);
+		Console.WriteLine("  Space: " + GameObject.Find("Space").GetComponent<UISprite>().spriteName);
+		return 0;
 	}
 }
