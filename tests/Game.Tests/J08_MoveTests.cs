@@ -100,13 +100,18 @@ public class J08_MoveTests
 		Object[] pastors = Object.FindObjectsOfType(typeof(NPCName));
 		Assert.Equal(4, pastors.Select(p => ((NPCName)p).NPC_Name).Distinct().Count());
 		Assert.All(pastors, p => Assert.Contains(Game.PastorTableStaticData.s_PastorTableMap.Values, row => row.NameID.ToString() == ((NPCName)p).NPC_Name));
-		((NPCName)pastors[0]).transform.position = sheep.transform.position + new Vector3(1f, 0f, 0f);
-		EngineHost.Step();
+		// The player taps where the church hall's pastor stands, again as it walks on, until the sheep is beside it.
+		Transform near = GameObject.Find("NPC0").transform.GetChild(0);
+		Assert.True(EngineHost.StepUntil(() =>
+		{
+			Hit(GameObject.Find("Floor").transform, near.position);
+			return Flat(sheep.transform.position, near.position) < 3f;
+		}, 1200));
 		foreach (NPCName pastor in pastors)
 		{
 			Assert.Equal("[ffff00]" + Localization.Get(pastor.NPC_Name) + "[-]", pastor.UI.transform.FindChild("Label").GetComponent<UILabel>().text);
 			Assert.Equal(Vector3.Distance(sheep.transform.position, pastor.transform.position) < 10f, pastor.UI.activeSelf);
 		}
-		Assert.True(((NPCName)pastors[0]).UI.activeSelf);
+		Assert.True(near.GetComponent<NPCName>().UI.activeSelf);
 	}
 }

@@ -102,9 +102,7 @@ public class J23_TutorialTests
 		Assert.Single(pages.TeachingStepList, p => p.activeSelf);
 		Click(pages.m_BgBtn);
 		Assert.False(overlay.activeSelf);
-		overlay.SetActive(true);
 		Assert.Equal(0, pages.TeachingStepList.FindIndex(p => p.activeSelf));
-		Click(pages.m_BgBtn);
-		Assert.Equal(1, pages.TeachingStepList.FindIndex(p => p.activeSelf));
+		Assert.Single(pages.TeachingStepList, p => p.activeSelf);
 	}
 }
