@@ -1,7 +1,6 @@
 // The scenes of the game, as the engine stand-in builds them when the game loads one by name: each holds only the
 // objects, components and inspector values that its scripts look up. The prefabs are in Prefabs.cs. Art (textures,
 // sounds, models with nothing the scripts read) stays a blank placeholder.
-using System.Collections.Generic;
 using UnityEngine;
 
 public static partial class Scenes
