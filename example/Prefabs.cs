@@ -264,15 +264,21 @@ public static partial class Scenes
 		return root;
 	}
 
-	// The prayer window: ten default prayers "Test001".."Test0010" (the names its script looks up), the input and send.
+	// The prayer window: ten default prayers "Test001".."Test0010" (the names its script looks up; a tap puts one in the
+	// input), the input, send and close.
 	static GameObject Pray()
 	{
 		GameObject root = Obj("UIPray");
-		for (int i = 1; i <= 10; i++)
-			Label("Label_DefaultPray", Obj("Test00" + i, root)).gameObject.AddComponent<UILocalize>();
 		UIPray pray = root.AddComponent<UIPray>();
+		for (int i = 1; i <= 10; i++)
+		{
+			GameObject preset = Obj("Test00" + i, root);
+			Label("Label_DefaultPray", preset).gameObject.AddComponent<UILocalize>();
+			Wire(preset, Call(pray, "BtnDefault", Arg(preset)));
+		}
 		pray.m_Inputpray = Input("Input_Content", root);
-		pray.m_BtnSend = Obj("BtnSend", root);
+		pray.m_BtnSend = Button("BtnSend", root, pray.BtnSend);
+		Button("BtnClose", root, pray.BtnClose);
 		pray.m_SendNeedCost = 10;
 		pray.m_ShowNeedCost = Label("Cost", root);
 		return root;

@@ -41,10 +41,33 @@ public static partial class Scenes
 	// A button wired in the inspector: its UIButton.onClick calls the handler.
 	static GameObject Button(string name, GameObject parent, EventDelegate.Callback handler)
 	{
-		GameObject go = Obj(name, parent);
+		return Button(name, parent, new EventDelegate(handler));
+	}
+
+	static GameObject Button(string name, GameObject parent, EventDelegate handler)
+	{
+		return Wire(Obj(name, parent), handler);
+	}
+
+	// Makes go a button whose UIButton.onClick calls the handler.
+	static GameObject Wire(GameObject go, EventDelegate handler)
+	{
 		go.AddComponent<BoxCollider>();
-		go.AddComponent<UIButton>().onClick.Add(new EventDelegate(handler));
+		go.AddComponent<UIButton>().onClick.Add(handler);
 		return go;
+	}
+
+	// A handler the inspector names on target, with its arguments: an object, or a member of it (see Arg).
+	static EventDelegate Call(MonoBehaviour target, string method, params EventDelegate.Parameter[] args)
+	{
+		EventDelegate del = new EventDelegate(target, method);
+		args.CopyTo(del.parameters, 0);
+		return del;
+	}
+
+	static EventDelegate.Parameter Arg(Object obj, string member = null)
+	{
+		return new EventDelegate.Parameter(obj, member);
 	}
 
 	// The camera that renders the world; the effect sounds follow it.

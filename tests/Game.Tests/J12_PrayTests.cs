@@ -20,12 +20,12 @@ public class J12_PrayTests
 		PlayerData.s_PlayerData.Spirit = 25;
 		UIPray pray = Open();
 		Assert.Equal("10", pray.m_ShowNeedCost.text);
-		pray.BtnDefault(GameObject.Find("Test003"));
+		Church.Tap("Test003");
 		string text = pray.m_Inputpray.value;
 		Assert.Equal(Localization.Get(GameObject.Find("Test003/Label_DefaultPray").GetComponent<UILocalize>().key), text);
 		Assert.Contains("Lord", text);
 
-		pray.BtnSend();
+		Church.Tap("BtnSend");
 		EngineHost.Step(2);
 		Assert.Null(GameObject.Find("AnchorCenter/UIPray(Clone)"));
 		GameServer.Prayer stored = Assert.Single(TestWorld.Server.Prayers);
@@ -37,10 +37,10 @@ public class J12_PrayTests
 
 		pray = Open();
 		pray.m_Inputpray.value = "Lord, keep my friends safe";
-		pray.BtnSend();
+		Church.Tap("BtnSend");
 		Assert.Equal(Localization.Get("210084"), Church.Message);
 		EngineHost.StepSeconds(60);
-		pray.BtnSend();
+		Church.Tap("BtnSend");
 		EngineHost.Step(2);
 		Assert.Equal("Lord, keep my friends safe", TestWorld.Server.Prayers.Last().Content);
 		Assert.Equal(5, (int)PlayerData.s_PlayerData.Spirit);
@@ -53,14 +53,14 @@ public class J12_PrayTests
 		PlayerData.s_PlayerData.Spirit = 9;
 		UIPray pray = Open();
 		pray.m_Inputpray.value = "Lord, hear us";
-		pray.BtnSend();
+		Church.Tap("BtnSend");
 		Assert.Equal(Localization.Get("210088"), Church.Message);
 		PlayerData.s_PlayerData.Spirit = 50;
 		pray.m_Inputpray.value = "  ";
-		pray.BtnSend();
+		Church.Tap("BtnSend");
 		Assert.Equal(Localization.Get("210075"), Church.Message);
 		pray.m_Inputpray.value = "You idiot";
-		pray.BtnSend();
+		Church.Tap("BtnSend");
 		Assert.Equal(Localization.Get("210072"), Church.Message);
 		EngineHost.Step(2);
 		Assert.Empty(TestWorld.Server.Prayers);

@@ -74,12 +74,21 @@ public class UIButton : UIButtonColor
 
 public class UIToggle : UIWidgetContainer
 {
+    // Run when the value changes (wired in the scene).
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
     bool mValue;
 
     public bool value
     {
         get { return mValue; }
-        set { mValue = value; }
+        set
+        {
+            if (mValue == value)
+                return;
+            mValue = value;
+            EventDelegate.Execute(onChange);
+        }
     }
 
     // A click checks or unchecks it.
@@ -92,13 +101,22 @@ public class UIToggle : UIWidgetContainer
 
 public class UIProgressBar : UIWidgetContainer
 {
+    // Run when the value changes (wired in the scene; the player drags the bar).
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+
     float mValue = 1f;
 
     // From 0 to 1.
     public float value
     {
         get { return mValue; }
-        set { mValue = value < 0f ? 0f : (value > 1f ? 1f : value); }
+        set
+        {
+            float old = mValue;
+            mValue = value < 0f ? 0f : (value > 1f ? 1f : value);
+            if (mValue != old)
+                EventDelegate.Execute(onChange);
+        }
     }
 }
 
@@ -123,13 +141,30 @@ public class UIPopupList : UIWidgetContainer
 
 public class UIInput : MonoBehaviour
 {
+    // Run when the text changes, and when the player submits it (Enter); wired in the scene.
+    public List<EventDelegate> onChange = new List<EventDelegate>();
+    public List<EventDelegate> onSubmit = new List<EventDelegate>();
+
     string mValue = "";
 
     // The text typed in (a host or test sets it as the player would type it).
     public string value
     {
         get { return mValue; }
-        set { mValue = value ?? ""; }
+        set
+        {
+            string old = mValue;
+            mValue = value ?? "";
+            if (mValue != old)
+                EventDelegate.Execute(onChange);
+        }
+    }
+
+    // The player presses Enter in the input.
+    public void Submit()
+    {
+        if (gameObject.activeInHierarchy)
+            EventDelegate.Execute(onSubmit);
     }
 }
 
