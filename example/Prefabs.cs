@@ -246,14 +246,20 @@ public static partial class Scenes
 		return row;
 	}
 
+	// The chat room: the lines' table, the chat input (a key click as it is typed) and send, the channel input (Enter
+	// changes channel) and its label, close; the line prefab (a tap mails its sender).
 	static GameObject ChatRoom()
 	{
 		GameObject root = Obj("UIChatRoom");
 		UIChatRoomControl room = root.AddComponent<UIChatRoomControl>();
 		room.m_table = Obj("Table", root).AddComponent<UITable>();
 		room.m_ChatInput = Input("ChatInput", root);
+		room.m_ChatInput.onChange.Add(new EventDelegate(room.OnChangeInput));
+		Button("BtnSend", root, room.OnSendMessage);
 		room.m_ChannelNo = Input("ChannelNo", root);
+		room.m_ChannelNo.onSubmit.Add(new EventDelegate(room.OnChangeChannel));
 		room.m_MainLebelNo = Label("Channel", root);
+		Button("BtnClose", root, room.OnClose);
 		GameObject line = Hidden("ChatLine", null);
 		line.AddComponent<BoxCollider>();
 		UIChatRoomItemControl item = line.AddComponent<UIChatRoomItemControl>();
@@ -284,14 +290,19 @@ public static partial class Scenes
 		return root;
 	}
 
-	// The prayer wall: five rows a page, the page number, and the row each prayer is shown in.
+	// The prayer wall: five rows a page, the page number with next and back (they pass its label), close, and the row
+	// each prayer is shown in (a tap opens it).
 	static GameObject PrayList()
 	{
 		GameObject root = Obj("UIPrayList");
 		UIPrayList list = root.AddComponent<UIPrayList>();
 		list.ItemCount = 5;
 		list.m_prayGrid = Obj("Grid", root).AddComponent<UIGrid>();
-		Label("Page", root).text = "1";
+		UILabel page = Label("Page", root);
+		page.text = "1";
+		Button("BtnNext", root, Call(list, "NextPage", Arg(page)));
+		Button("BtnBack", root, Call(list, "BackPage", Arg(page)));
+		Button("BtnClose", root, list.BtnClose);
 		GameObject row = Obj("PrayItem");
 		row.AddComponent<BoxCollider>();
 		foreach (string name in new[] { "LabelDate", "LabelName", "LabelContent", "LabelTimes" })
@@ -301,14 +312,17 @@ public static partial class Scenes
 		return root;
 	}
 
+	// A prayer opened from the wall: author, date and text (a tap on it mails the author), care and close.
 	static GameObject PrayLook()
 	{
 		GameObject root = Obj("UIPrayLook");
+		root.AddComponent<BoxCollider>();
 		UIPrayLook look = root.AddComponent<UIPrayLook>();
 		look.nickName = Label("Name", root);
 		look.Date = Label("Date", root);
 		look.Content = Label("Content", root);
-		look.m_BtnReceive = Obj("BtnCare", root);
+		look.m_BtnReceive = Button("BtnCare", root, look.BtnCare);
+		Button("BtnClose", root, look.BtnClose);
 		return root;
 	}
 
@@ -341,7 +355,8 @@ public static partial class Scenes
 		return tip;
 	}
 
-	// The Bible window: title, heading and passage labels, the scroll bar, the reward ("love") button.
+	// The Bible window: title, heading and passage labels, the scroll bar (at the top; dragged to the end it shows the
+	// reward), the reward ("love") button, close.
 	static GameObject Bibleverse()
 	{
 		GameObject window = Obj("UIBibleverse");
@@ -350,6 +365,8 @@ public static partial class Scenes
 		church.m_Label_Main = Label("Main", window);
 		church.m_Label_Bible = Label("Passage", window);
 		church.m_ScrollBible = Obj("ScrollBar", window).AddComponent<UIScrollBar>();
+		church.m_ScrollBible.value = 0f;
+		church.m_ScrollBible.onChange.Add(new EventDelegate(church.OnValueChagne));
 		church.m_BtnLove = Button("BtnLove", window, church.BtnReward);
 		Button("BtnClose", window, church.BtnClose);
 		return window;
@@ -488,11 +505,20 @@ public static partial class Scenes
 		return window;
 	}
 
-	// The music and sound switches with their on/off backgrounds, reload, quit and close.
+	// The music and sound switches with their on/off backgrounds, reload, quit and close; the main view ("MainLevel",
+	// "UIMain") and the four sub pages "UI01".."UI04" (hidden), each with its return to the main view.
 	static GameObject OptionPanel()
 	{
 		GameObject panel = Obj("UIOption");
 		OptionControl option = panel.AddComponent<OptionControl>();
+		option.m_MainLevel = Obj("MainLevel", panel);
+		option.m_UIMain = Obj("UIMain", panel);
+		option.m_UI01 = Hidden("UI01", panel);
+		option.m_UI02 = Hidden("UI02", panel);
+		option.m_UI03 = Hidden("UI03", panel);
+		option.m_UI04 = Hidden("UI04", panel);
+		foreach (GameObject page in new[] { option.m_UI01, option.m_UI02, option.m_UI03, option.m_UI04 })
+			Button("BtnReturn", page, option.ShowMain);
 		option.m_MusicOpenButton = Listened("BtnMusicOpen", panel);
 		option.m_MusicCloseButton = Listened("BtnMusicClose", panel);
 		option.m_AudioOpenButton = Listened("BtnAudioOpen", panel);
@@ -508,7 +534,8 @@ public static partial class Scenes
 	}
 
 	// The stats, the five sheep ("1".."5", animated; a drag turns them), the outfit page (its tab shows the price) with a
-	// label per outfit and the change button, the badge-effect switch and the players per rank.
+	// label per outfit and the change button, the badge-effect switch and the players per rank with the level and the
+	// spirit it needs (its tab shows them). Each tab marks its own label (the rank tab's at first) and unmarks the other's.
 	static GameObject RolePanel()
 	{
 		GameObject panel = Obj("UIRole");
@@ -535,7 +562,14 @@ public static partial class Scenes
 		role.m_ModelInfo = Label("ModelInfo", role.ChangeModelUI);
 		role.m_PriceLabel = Label("Price", role.ChangeModelUI);
 		role.m_ChangeModelBtn = Listened("BtnChangeModel", role.ChangeModelUI);
-		Button("BtnOutfit", panel, role.InitPlayerModelInfo);
+		role.m_BadgePCLevel = Label("BadgeLevel", panel);
+		role.m_BadgeNeedSpirit = Label("NeedSpirit", panel);
+		GameObject badgeTab = Button("BtnBadge", panel, role.InitBadgeUI);
+		GameObject outfitTab = Button("BtnOutfit", panel, role.InitPlayerModelInfo);
+		UILabel badgeLabel = Label("Label", badgeTab), outfitLabel = Label("Label", outfitTab);
+		badgeLabel.color = new Color32(255, 85, 0, 255);
+		badgeTab.GetComponent<UIButton>().onClick.AddRange(new[] { Call(role, "setColorWhite", Arg(outfitLabel)), Call(role, "setColorLabel", Arg(badgeLabel)) });
+		outfitTab.GetComponent<UIButton>().onClick.AddRange(new[] { Call(role, "setColorWhite", Arg(badgeLabel)), Call(role, "setColorLabel", Arg(outfitLabel)) });
 		role.BadgeEffectButton = Obj("BadgeEffect", panel);
 		role.BadgeEffectButtonOpen = Listened("BtnEffectOpen", role.BadgeEffectButton);
 		role.BadgeEffectButtonOpen.AddComponent<UIToggle>();

@@ -34,7 +34,8 @@ public class J11_ChatTests
 		Assert.Contains("Hello church", ticker.text);
 
 		room.m_ChatInput.value = "Amen";
-		room.OnSendMessage();
+		Assert.Contains("Keyin(Clone)", Church.Playing(Camera.main.gameObject));
+		Church.Tap("UIChatRoom(Clone)/BtnSend");
 		EngineHost.Step(2);
 		Assert.Equal("", room.m_ChatInput.value);
 		Assert.Equal("Amen", Lines(room).Last());
@@ -42,19 +43,23 @@ public class J11_ChatTests
 		Assert.Empty(Poll(bob, 2));
 
 		room.m_ChatInput.value = "Again";
-		room.OnSendMessage();
+		Church.Tap("UIChatRoom(Clone)/BtnSend");
 		Assert.Equal(Localization.Get("210084"), Church.Message);
 		EngineHost.StepSeconds(5);
 		room.m_ChatInput.value = "you idiot";
-		room.OnSendMessage();
+		Church.Tap("UIChatRoom(Clone)/BtnSend");
 		Assert.Equal(Localization.Get("210072"), Church.Message);
 		EngineHost.Step(2);
 		Assert.Single(TestWorld.Server.ChatLines, c => c.Sender.Nickname == "Abel");
 
 		room.m_ChannelNo.value = "2";
-		room.OnChangeChannel();
+		room.m_ChannelNo.Submit();
 		EngineHost.StepSeconds(6);
 		Assert.Equal(new[] { "Other room" }, Lines(room));
 		Assert.Equal(2, (int)PlayerData.s_PlayerData.ChatNo);
+
+		Church.Tap("UIChatRoom(Clone)/BtnClose");
+		EngineHost.Step();
+		Assert.True(room == null);
 	}
 }

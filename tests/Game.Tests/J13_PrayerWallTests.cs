@@ -23,15 +23,15 @@ public class J13_PrayerWallTests
 		UIPrayList wall = Church.Get<UIPrayList>("AnchorCenter/UIPrayList(Clone)");
 		UILabel page = wall.transform.Find("Page").GetComponent<UILabel>();
 		Assert.Equal(new[] { "Prayer 7", "Prayer 6", "Prayer 5", "Prayer 4", "Prayer 3" }, Names(wall, "LabelContent"));
-		wall.NextPage(page);
+		Church.Tap("UIPrayList(Clone)/BtnNext");
 		EngineHost.Step(2);
 		Assert.Equal("2", page.text);
 		Assert.Equal(new[] { "Prayer 2", "Prayer 1" }, Names(wall, "LabelContent"));
-		wall.NextPage(page);
+		Church.Tap("UIPrayList(Clone)/BtnNext");
 		EngineHost.Step(2);
 		Assert.Equal(Localization.Get("210092"), Church.Message);
 		Assert.Equal("2", page.text);
-		wall.BackPage(page);
+		Church.Tap("UIPrayList(Clone)/BtnBack");
 		EngineHost.Step(2);
 		Assert.Equal("1", page.text);
 		Assert.Equal("Prayer 7", Names(wall, "LabelContent")[0]);
@@ -40,7 +40,7 @@ public class J13_PrayerWallTests
 		EngineHost.Step();
 		UIPrayLook look = Church.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
 		Assert.Equal(new[] { "Bob", "Prayer 7" }, new[] { look.nickName.text, look.Content.text });
-		look.BtnCare();
+		Church.Tap("UIPrayLook(Clone)/BtnCare");
 		EngineHost.Step(2);
 		GameServer.Prayer seventh = TestWorld.Server.Prayers.Single(p => p.Content == "Prayer 7");
 		Assert.Equal(1, seventh.CareTimes);
@@ -52,16 +52,21 @@ public class J13_PrayerWallTests
 		UICamera.Notify(GameObject.Find("UIPrayList(Clone)/Grid/0"), "OnClick", null);
 		EngineHost.Step();
 		look = Church.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
-		look.BtnCare();
+		Church.Tap("UIPrayLook(Clone)/BtnCare");
 		EngineHost.Step(2);
 		Assert.Equal(Localization.Get("202019"), Church.Message);
 		Assert.Equal(1, seventh.CareTimes);
 		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);
 
-		look.OnClick();
+		Church.Tap("UIPrayLook(Clone)");
 		EngineHost.Step(2);
 		UIMailControl mail = Church.Get<UIMailControl>("AnchorCenter/UIMail(Clone)");
 		Assert.True(mail.m_UIMailSendControl.gameObject.activeSelf);
 		Assert.Equal("Bob", mail.m_UIMailSendControl.Name_Input.value);
+
+		Church.Tap("UIPrayLook(Clone)/BtnClose");
+		Church.Tap("UIPrayList(Clone)/BtnClose");
+		EngineHost.Step();
+		Assert.True(look == null && wall == null);
 	}
 }

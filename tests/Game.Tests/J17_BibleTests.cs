@@ -31,7 +31,6 @@ public class J17_BibleTests
 		Assert.StartsWith(window.m_TitleLabel.text + " 1: ", window.m_Label_Bible.text);
 		Assert.False(window.m_BtnLove.activeSelf);
 		window.m_ScrollBible.value = 1f;
-		window.OnValueChagne();
 		Assert.True(window.m_BtnLove.activeSelf);
 
 		// Reading pays once, however often the button is tapped: items, one of the day's 20 rewards, the next page.

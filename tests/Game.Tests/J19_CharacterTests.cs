@@ -26,8 +26,12 @@ public class J19_CharacterTests
 		Assert.True(Find("Models/1").activeSelf && !Find("Models/3").activeSelf);
 		Assert.Equal("1", role.BadgePeople[0].text);
 
-		// The outfit page: the next change costs 500 (ChangeModelTable); the player picks the red sheep and pays.
+		// The rank tab shows the level; the outfit page (its tab marked): the next change costs 500 (ChangeModelTable);
+		// the player picks the red sheep and pays.
+		Church.Tap("BtnBadge");
+		Assert.Equal("1", role.m_BadgePCLevel.text);
 		Church.Tap("BtnOutfit");
+		Assert.Equal((Color)new Color32(255, 85, 0, 255), Find("BtnOutfit/Label").GetComponent<UILabel>().color);
 		Assert.Equal("500", role.m_PriceLabel.text);
 		Assert.Equal(Localization.Get("201064"), role.m_BadgeName.text);
 		Assert.True(Find("ChangeModelUI/Model1/Checkmark").activeSelf);
