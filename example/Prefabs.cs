@@ -157,6 +157,8 @@ public static partial class Scenes
 		return notice;
 	}
 
+	// The mail window: the inbox grid, the look pane (reply, add the sender as a friend), the send pane (its three
+	// inputs and send), write and close.
 	static GameObject Mail()
 	{
 		GameObject root = Obj("UIMail");
@@ -168,15 +170,21 @@ public static partial class Scenes
 		look.m_SenderLabel = Label("Sender", look.gameObject);
 		look.m_TitelLabel = Label("Subject", look.gameObject);
 		look.m_ContentLabel = Label("Content", look.gameObject);
+		Button("BtnReply", look.gameObject, look.OnReSend);
+		Button("BtnAddFriend", look.gameObject, mail.OnAddFriend);
 		mail.m_UIMailLookControl = look;
 		UIMailSendControl send = Hidden("MailSend", root).AddComponent<UIMailSendControl>();
 		send.Name_Input = Input("Name_Input", send.gameObject);
 		send.Title_Input = Input("Title_Input", send.gameObject);
 		send.Content_Input = Input("Content_Input", send.gameObject);
+		Button("BtnSend", send.gameObject, send.OnSendMail);
 		mail.m_UIMailSendControl = send;
+		Button("BtnWrite", root, mail.OnShowMailSend);
+		Button("BtnClose", root, mail.OnClose);
 		return root;
 	}
 
+	// A mail in the inbox: tapped, it shows in the look pane; sender, subject, date, read or not, and delete.
 	static GameObject MailItem()
 	{
 		GameObject row = Obj("MailItem");
@@ -187,9 +195,13 @@ public static partial class Scenes
 		item.m_DateLabel = Label("Date", row);
 		item.m_IsReadLabel = Hidden("Read", row).AddComponent<UILabel>();
 		item.m_NoReadLabel = Hidden("Unread", row).AddComponent<UILabel>();
+		Button("BtnDelete", row, item.OnDeleteMail);
 		return row;
 	}
 
+	// The friends window: the count, the friend and prayer lists with their scroll bars, the player's own info (edit),
+	// the edit pane (ok, cancel), the add pane (the name, ok, cancel), the tabs self, friend's info and friend's prayers
+	// (a change whitens the tab's title, a tap then tints it), the friend's info (delete, send a mail), add and close.
 	static GameObject Friend()
 	{
 		GameObject root = Obj("UIFriend");
@@ -206,15 +218,28 @@ public static partial class Scenes
 		friend.m_SelfchurchLabel = Label("SelfChurch", self);
 		friend.m_SelfteamLabel = Label("SelfTeam", self);
 		friend.m_SelfinfoLabel = Label("SelfInfo", self);
+		Button("BtnEditinfo", self, friend.BtnEditinfo);
 		friend.m_Editinfo = Hidden("EditInfo", root);
 		friend.m_churchLabel = Label("Church", friend.m_Editinfo);
 		friend.m_teamLabel = Label("Team", friend.m_Editinfo);
 		friend.m_infoLabel = Label("Info", friend.m_Editinfo);
+		Button("BtnOK", friend.m_Editinfo, friend.OnReturnEditinfo);
+		Button("BtnCancel", friend.m_Editinfo, friend.BtnCancel);
 		friend.m_AddFriend = Hidden("AddFriend", root);
 		friend.m_InputFriendName = Input("FriendName", friend.m_AddFriend);
-		GameObject title = Obj("FriendInfoTitle", root);
-		title.AddComponent<UIToggle>();
-		Label("Title", title);
+		Button("BtnOK", friend.m_AddFriend, friend.OnReturnAddFriend);
+		Button("BtnCancel", friend.m_AddFriend, friend.BtnCancel);
+		UIToggle Tab(string name)
+		{
+			UIToggle toggle = Obj(name, root).AddComponent<UIToggle>();
+			UILabel title = Label("Title", toggle.gameObject);
+			toggle.onChange.Add(Call(friend, "setColorWhite", Arg(title)));
+			Wire(toggle.gameObject, Call(friend, "setColorLabel", Arg(title)));
+			return toggle;
+		}
+		Tab("SelfTitle").onChange.Add(new EventDelegate(friend.OnToggleSelf));
+		Tab("FriendInfoTitle");
+		Tab("FriendPrayTitle").onChange.Add(new EventDelegate(friend.OnToggleFriendPray));
 		friend.FriendInfos = Obj("FriendInfos", root);
 		friend.m_FriendunionLabel = Label("Church", friend.FriendInfos);
 		friend.m_FriendteamLabel = Label("Team", friend.FriendInfos);
@@ -224,6 +249,10 @@ public static partial class Scenes
 		friend.m_FriendPrayCount = Label("Prayers", friend.FriendInfos);
 		friend.m_BadgeLv = Label("Badge", friend.FriendInfos);
 		friend.m_FriendUseModel = Obj("Avatar", friend.FriendInfos).AddComponent<UISprite>();
+		Button("BtnDelete", friend.FriendInfos, friend.BtnDelete);
+		Button("BtnSendMail", friend.FriendInfos, friend.BtnSendMail);
+		Button("BtnAddFriend", root, friend.BtnAddFriend);
+		Button("BtnClose", root, friend.BtnClose);
 		return root;
 	}
 
@@ -236,13 +265,14 @@ public static partial class Scenes
 		return row;
 	}
 
+	// A friend's prayer: its time and content, and care.
 	static GameObject FriendPrayer()
 	{
 		GameObject row = Obj("Pray01");
 		FriendPrayListClick prayer = row.AddComponent<FriendPrayListClick>();
 		prayer.m_FriendTime = Label("Time", row);
 		prayer.m_FriendContent = Label("Content", row);
-		prayer.m_BtnCare = Obj("BtnCare", row);
+		prayer.m_BtnCare = Button("BtnCare", row, prayer.BtnCareButton);
 		return row;
 	}
 

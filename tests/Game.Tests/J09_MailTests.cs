@@ -39,13 +39,13 @@ public class J09_MailTests
 		int helloId = TestWorld.Server.Mails.Single(m => m.Subject == "Hello").Id;
 		Assert.Contains(helloId.ToString(), PlayerData.s_PlayerData.ReadMailList);
 
-		mail.m_UIMailLookControl.OnReSend();
+		Church.Tap("MailLook/BtnReply");
 		UIMailSendControl send = mail.m_UIMailSendControl;
 		Assert.True(send.gameObject.activeSelf);
 		Assert.Equal("Bob", send.Name_Input.value);
 		send.Title_Input.value = "Re: Hello";
 		send.Content_Input.value = "And also with you";
-		send.OnSendMail();
+		Church.Tap("MailSend/BtnSend");
 		Assert.Equal(Localization.Get("210070"), Church.Message);
 		Yes();
 		EngineHost.Step(2);
@@ -58,11 +58,11 @@ public class J09_MailTests
 		send.Name_Input.value = "Bob";
 		send.Title_Input.value = "Again";
 		send.Content_Input.value = "Too soon";
-		send.OnSendMail();
+		Church.Tap("MailSend/BtnSend");
 		Assert.Equal(Localization.Get("210084"), Church.Message);
 		Assert.Equal(3, TestWorld.Server.Mails.Count);
 
-		rows[1].OnDeleteMail();
+		UICamera.Notify(rows[1].transform.Find("BtnDelete").gameObject, "OnClick", null);
 		Yes();
 		EngineHost.Step(2);
 		Assert.DoesNotContain(TestWorld.Server.Mails, m => m.Id == helloId);
@@ -73,7 +73,7 @@ public class J09_MailTests
 		Assert.False(church.m_UIMailTipControl.m_MailTipObj.activeSelf);
 
 		// Opened again at once, the window shows the inbox the net control holds, without the deleted mail.
-		mail.OnClose();
+		Church.Tap("UIMail(Clone)/BtnClose");
 		EngineHost.Step();
 		Church.Tap("BtnMails");
 		EngineHost.Step();
@@ -86,7 +86,7 @@ public class J09_MailTests
 		send.Name_Input.value = to;
 		send.Title_Input.value = subject;
 		send.Content_Input.value = content;
-		send.OnSendMail();
+		Church.Tap("MailSend/BtnSend");
 		Yes();
 		EngineHost.Step(2);
 		return Church.Message;
@@ -99,6 +99,7 @@ public class J09_MailTests
 		Church.Other("Bob");
 		Church.Tap("BtnMails");
 		EngineHost.Step();
+		Church.Tap("UIMail(Clone)/BtnWrite");
 		UIMailSendControl send = Church.Get<UIMailControl>("UIMail(Clone)").m_UIMailSendControl;
 
 		Assert.Equal(Localization.Get("210082"), Send(send, "Abel", "Hi", "Hello"));

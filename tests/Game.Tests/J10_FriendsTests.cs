@@ -17,13 +17,14 @@ public class J10_FriendsTests
 		EngineHost.Step();
 		UIFriendControl friends = Church.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
 		Assert.True(friends.m_TipLabel.gameObject.activeSelf);
-		friends.BtnAddFriend();
+		Church.Tap("UIFriend(Clone)/BtnAddFriend");
 		friends.m_InputFriendName.value = "Nobody";
-		friends.OnReturnAddFriend();
+		Church.Tap("AddFriend/BtnOK");
 		EngineHost.Step(2);
 		Assert.Equal(Localization.Get("210119"), Church.Message);
+		Church.Tap("UIFriend(Clone)/BtnAddFriend");
 		friends.m_InputFriendName.value = "Bob";
-		friends.OnReturnAddFriend();
+		Church.Tap("AddFriend/BtnOK");
 		EngineHost.Step(8);
 		Assert.Equal("Bob", TestWorld.Server.FindNickname("Abel").Friends.Single().Nickname);
 		Assert.Equal("1", friends.m_NowCount.text);
@@ -34,27 +35,30 @@ public class J10_FriendsTests
 		FriendPrayListClick prayer = friends.m_PrayGrid.GetComponentInChildren<FriendPrayListClick>();
 		Assert.Equal("Bless our choir", prayer.m_FriendContent.text);
 
-		prayer.BtnCareButton();
+		Church.Tap("FriendPrayTitle");
+		UICamera.Notify(prayer.m_BtnCare, "OnClick", null);
 		EngineHost.Step(2);
 		Assert.Equal(1, TestWorld.Server.Prayers.Single().CareTimes);
 		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);
-		prayer.BtnCareButton();
+		UICamera.Notify(prayer.m_BtnCare, "OnClick", null);
 		Assert.Equal(Localization.Get("202019"), Church.Message);
 		EngineHost.Step(2);
 		Assert.Equal(1, TestWorld.Server.Prayers.Single().CareTimes);
 
-		friends.BtnEditinfo();
+		Church.Tap("SelfTitle");
+		Assert.False(friends.m_FriendClickList.Single().GetComponent<UIToggle>().value);
+		Church.Tap("Self/BtnEditinfo");
 		friends.m_churchLabel.text = "Hope";
 		friends.m_teamLabel.text = "Youth";
 		friends.m_infoLabel.text = "I pray";
-		friends.OnReturnEditinfo();
+		Church.Tap("EditInfo/BtnOK");
 		EngineHost.Step(2);
 		Assert.Equal(Localization.Get("210131"), Church.Message);
 		GameServer.Account abel = TestWorld.Server.FindNickname("Abel");
 		Assert.Equal(new[] { "Hope", "Youth", "I pray" }, new[] { abel.ChurchName, abel.GroupName, abel.SelfIntroduction });
 		Assert.Equal("I pray", friends.m_SelfinfoLabel.text);
 
-		friends.BtnDelete();
+		Church.Tap("FriendInfos/BtnDelete");
 		UICamera.Notify(UIMsgControl.s_UIMsgControl.m_BtnYes, "OnClick", null);
 		EngineHost.Step(3);
 		Assert.Equal(Localization.Get("210132"), Church.Message);
@@ -74,8 +78,9 @@ public class J10_FriendsTests
 
 		foreach (string name in new[] { "Abel", "Bob", "Bob" })
 		{
+			Church.Tap("UIFriend(Clone)/BtnAddFriend");
 			friends.m_InputFriendName.value = name;
-			friends.OnReturnAddFriend();
+			Church.Tap("AddFriend/BtnOK");
 			EngineHost.Step(4);
 		}
 		Assert.Equal(Localization.Get("210144"), Church.Message);
