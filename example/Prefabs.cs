@@ -97,6 +97,21 @@ public static partial class Scenes
 		return tween;
 	}
 
+	// A tab of a panel that tints the chosen tab's title: a toggle of the group whose change whitens its title (the
+	// panel's setColorWhite) and whose tap then tints it (setColorLabel); the tab shown first has its title tinted.
+	static UIToggle Tab(string name, GameObject parent, MonoBehaviour panel, int group, bool first)
+	{
+		UIToggle toggle = Obj(name, parent).AddComponent<UIToggle>();
+		toggle.group = group;
+		toggle.startsActive = first;
+		UILabel title = Label("Title", toggle.gameObject);
+		if (first)
+			title.color = new Color32(255, 85, 0, 255);
+		toggle.onChange.Add(Call(panel, "setColorWhite", Arg(title)));
+		Wire(toggle.gameObject, Call(panel, "setColorLabel", Arg(title)));
+		return toggle;
+	}
+
 	// A sheep model: tagged Player, moved by its CharacterController, its name tag over "head", the medal-10 effect.
 	static GameObject SheepModel(string name)
 	{
@@ -200,8 +215,8 @@ public static partial class Scenes
 	}
 
 	// The friends window: the count, the friend and prayer lists with their scroll bars, the player's own info (edit),
-	// the edit pane (ok, cancel), the add pane (the name, ok, cancel), the tabs self, friend's info and friend's prayers
-	// (a change whitens the tab's title, a tap then tints it), the friend's info (delete, send a mail), add and close.
+	// the edit pane (ok, cancel), the add pane (the name, ok, cancel), the tabs self, friend's info (shown first) and
+	// friend's prayers, the friend's info (delete, send a mail), add and close.
 	static GameObject Friend()
 	{
 		GameObject root = Obj("UIFriend");
@@ -229,17 +244,9 @@ public static partial class Scenes
 		friend.m_InputFriendName = Input("FriendName", friend.m_AddFriend);
 		Button("BtnOK", friend.m_AddFriend, friend.OnReturnAddFriend);
 		Button("BtnCancel", friend.m_AddFriend, friend.BtnCancel);
-		UIToggle Tab(string name)
-		{
-			UIToggle toggle = Obj(name, root).AddComponent<UIToggle>();
-			UILabel title = Label("Title", toggle.gameObject);
-			toggle.onChange.Add(Call(friend, "setColorWhite", Arg(title)));
-			Wire(toggle.gameObject, Call(friend, "setColorLabel", Arg(title)));
-			return toggle;
-		}
-		Tab("SelfTitle").onChange.Add(new EventDelegate(friend.OnToggleSelf));
-		Tab("FriendInfoTitle");
-		Tab("FriendPrayTitle").onChange.Add(new EventDelegate(friend.OnToggleFriendPray));
+		Tab("SelfTitle", root, friend, 1, false).onChange.Add(new EventDelegate(friend.OnToggleSelf));
+		Tab("FriendInfoTitle", root, friend, 1, true);
+		Tab("FriendPrayTitle", root, friend, 1, false).onChange.Add(new EventDelegate(friend.OnToggleFriendPray));
 		friend.FriendInfos = Obj("FriendInfos", root);
 		friend.m_FriendunionLabel = Label("Church", friend.FriendInfos);
 		friend.m_FriendteamLabel = Label("Team", friend.FriendInfos);
@@ -536,7 +543,8 @@ public static partial class Scenes
 	}
 
 	// The music and sound switches with their on/off backgrounds, reload, quit and close; the main view ("MainLevel",
-	// "UIMain") and the four sub pages "UI01".."UI04" (hidden), each with its return to the main view.
+	// "UIMain", whose buttons "BtnUI01".."BtnUI04" show the sub pages in its place) and the four sub pages "UI01".."UI04"
+	// (hidden), each with its return to the main view.
 	static GameObject OptionPanel()
 	{
 		GameObject panel = Obj("UIOption");
@@ -548,7 +556,15 @@ public static partial class Scenes
 		option.m_UI03 = Hidden("UI03", panel);
 		option.m_UI04 = Hidden("UI04", panel);
 		foreach (GameObject page in new[] { option.m_UI01, option.m_UI02, option.m_UI03, option.m_UI04 })
+		{
 			Button("BtnReturn", page, option.ShowMain);
+			GameObject open = Obj("Btn" + page.name, option.m_UIMain);
+			open.AddComponent<BoxCollider>();
+			open.AddComponent<UIButtonActivate>().target = page;
+			UIButtonActivate hide = open.AddComponent<UIButtonActivate>();
+			hide.target = option.m_UIMain;
+			hide.state = false;
+		}
 		option.m_MusicOpenButton = Listened("BtnMusicOpen", panel);
 		option.m_MusicCloseButton = Listened("BtnMusicClose", panel);
 		option.m_AudioOpenButton = Listened("BtnAudioOpen", panel);
@@ -565,7 +581,7 @@ public static partial class Scenes
 
 	// The stats, the five sheep ("1".."5", animated; a drag turns them), the outfit page (its tab shows the price) with a
 	// label per outfit and the change button, the badge-effect switch and the players per rank with the level and the
-	// spirit it needs (its tab shows them). Each tab marks its own label (the rank tab's at first) and unmarks the other's.
+	// spirit it needs; the rank tab (shown first) and the outfit tab show their pages.
 	static GameObject RolePanel()
 	{
 		GameObject panel = Obj("UIRole");
@@ -594,12 +610,8 @@ public static partial class Scenes
 		role.m_ChangeModelBtn = Listened("BtnChangeModel", role.ChangeModelUI);
 		role.m_BadgePCLevel = Label("BadgeLevel", panel);
 		role.m_BadgeNeedSpirit = Label("NeedSpirit", panel);
-		GameObject badgeTab = Button("BtnBadge", panel, role.InitBadgeUI);
-		GameObject outfitTab = Button("BtnOutfit", panel, role.InitPlayerModelInfo);
-		UILabel badgeLabel = Label("Label", badgeTab), outfitLabel = Label("Label", outfitTab);
-		badgeLabel.color = new Color32(255, 85, 0, 255);
-		badgeTab.GetComponent<UIButton>().onClick.AddRange(new[] { Call(role, "setColorWhite", Arg(outfitLabel)), Call(role, "setColorLabel", Arg(badgeLabel)) });
-		outfitTab.GetComponent<UIButton>().onClick.AddRange(new[] { Call(role, "setColorWhite", Arg(badgeLabel)), Call(role, "setColorLabel", Arg(outfitLabel)) });
+		Tab("BtnBadge", panel, role, 2, true).GetComponent<UIButton>().onClick.Add(new EventDelegate(role.InitBadgeUI));
+		Tab("BtnOutfit", panel, role, 2, false).GetComponent<UIButton>().onClick.Add(new EventDelegate(role.InitPlayerModelInfo));
 		role.BadgeEffectButton = Obj("BadgeEffect", panel);
 		role.BadgeEffectButtonOpen = Listened("BtnEffectOpen", role.BadgeEffectButton);
 		role.BadgeEffectButtonOpen.AddComponent<UIToggle>();

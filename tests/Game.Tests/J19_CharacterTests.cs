@@ -31,7 +31,7 @@ public class J19_CharacterTests
 		Church.Tap("BtnBadge");
 		Assert.Equal("1", role.m_BadgePCLevel.text);
 		Church.Tap("BtnOutfit");
-		Assert.Equal((Color)new Color32(255, 85, 0, 255), Find("BtnOutfit/Label").GetComponent<UILabel>().color);
+		Assert.Equal((Color)new Color32(255, 85, 0, 255), Find("BtnOutfit/Title").GetComponent<UILabel>().color);
 		Assert.Equal("500", role.m_PriceLabel.text);
 		Assert.Equal(Localization.Get("201064"), role.m_BadgeName.text);
 		Assert.True(Find("ChangeModelUI/Model1/Checkmark").activeSelf);

@@ -30,8 +30,9 @@ public class J20_OptionsSoundTests
 		OptionControl option = OpenOptions();
 		Assert.True(option._musicOpenBG.activeSelf && option._AudioOpenBG.activeSelf);
 		Assert.False(option._musicClosedBG.activeSelf || option._AudioClosedBG.activeSelf);
-		// A sub page (shown from the main view by NGUI) returns to it.
-		option.m_UI02.SetActive(true);
+		// A sub page shown from the main view returns to it.
+		Click(option.m_UIMain.transform.Find("BtnUI02").gameObject);
+		Assert.True(option.m_UI02.activeSelf && !option.m_UIMain.activeSelf);
 		Click(option.m_UI02.transform.Find("BtnReturn").gameObject);
 		Assert.True(option.m_UIMain.activeSelf && !option.m_UI02.activeSelf);
 

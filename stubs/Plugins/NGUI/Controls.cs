@@ -1,5 +1,5 @@
 // Stands in for NGUI 3.x: the controls UIWidgetContainer, UIButtonColor, UIButton, UIToggle, UIProgressBar, UISlider,
-// UIScrollBar, UIPopupList, UIInput, UILocalize, UIPlaySound; they keep the value the scripts set and answer a click.
+// UIScrollBar, UIPopupList, UIInput, UILocalize, UIPlaySound, UIButtonActivate; they keep the value the scripts set and answer a click.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -74,21 +74,50 @@ public class UIButton : UIButtonColor
 
 public class UIToggle : UIWidgetContainer
 {
-    // Run when the value changes (wired in the scene).
+    // Run when the value changes (wired in the scene); at Start each toggle announces its starting value.
     public List<EventDelegate> onChange = new List<EventDelegate>();
 
+    // Tabs: checking one toggle of a group (not 0) unchecks the others, and a checked one stays checked on a click.
+    public int group = 0;
+
+    public bool startsActive = false;
+
     bool mValue;
+    bool mStarted = false;
 
     public bool value
     {
-        get { return mValue; }
+        get { return mStarted ? mValue : startsActive; }
         set
         {
-            if (mValue == value)
-                return;
-            mValue = value;
-            EventDelegate.Execute(onChange);
+            if (!mStarted)
+                startsActive = value;
+            else if (group == 0 || value)
+                Set(value);
         }
+    }
+
+    void Start()
+    {
+        mStarted = true;
+        mValue = !startsActive;
+        Set(startsActive);
+    }
+
+    void Set(bool state)
+    {
+        if (mValue == state)
+            return;
+        if (state && group != 0)
+        {
+            foreach (UIToggle other in FindObjectsOfType(typeof(UIToggle)))
+            {
+                if (other != this && other.group == group && other.mStarted)
+                    other.Set(false);
+            }
+        }
+        mValue = state;
+        EventDelegate.Execute(onChange);
     }
 
     // A click checks or unchecks it.
@@ -96,6 +125,19 @@ public class UIToggle : UIWidgetContainer
     {
         if (enabled)
             value = !value;
+    }
+}
+
+// Shows or hides its target on a click (NGUI's UIButtonActivate).
+public class UIButtonActivate : MonoBehaviour
+{
+    public GameObject target;
+    public bool state = true;
+
+    void OnClick()
+    {
+        if (target != null)
+            target.SetActive(state);
     }
 }
 
