@@ -75,10 +75,10 @@ public class UIPastor : MonoBehaviour
     void AddItemContent(int seq)
     {
         UILabel Name = Pastor[seq].transform.FindChild("Main/Label_Name").GetComponent<UILabel>();
-        Name.text = PastorItem[seq].NameID.ToString();
+        Name.text = Localization.Get(PastorItem[seq].NameID.ToString());
 
         UILabel Type = Pastor[seq].transform.FindChild("Main/Label_Type").GetComponent<UILabel>();
-        Type.text = PastorItem[seq].TypeNameID.ToString();
+        Type.text = Localization.Get(PastorItem[seq].TypeNameID.ToString());
 
         UILabel Spirit = Pastor[seq].transform.FindChild("Main/Label_Spirit").GetComponent<UILabel>();
         Spirit.text = PastorItem[seq].Spirit.ToString();
@@ -100,10 +100,10 @@ public class UIPastor : MonoBehaviour
             PastorList.Add(PastorEmploy[cc[i]]);
 
             UILabel Name = ChangePastor[i].transform.FindChild("Label_Name").GetComponent<UILabel>();
-            Name.text = PastorEmploy[cc[i]].NameID.ToString();
+            Name.text = Localization.Get(PastorEmploy[cc[i]].NameID.ToString());
 
             UILabel Type = ChangePastor[i].transform.FindChild("Label_Type").GetComponent<UILabel>();
-            Type.text = PastorEmploy[cc[i]].TypeNameID.ToString();
+            Type.text = Localization.Get(PastorEmploy[cc[i]].TypeNameID.ToString());
 
             UILabel Spirit = ChangePastor[i].transform.FindChild("Label_Spirit").GetComponent<UILabel>();
             Spirit.text = PastorEmploy[cc[i]].Spirit.ToString();

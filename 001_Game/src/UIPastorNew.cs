@@ -77,10 +77,10 @@ public class UIPastorNew : MonoBehaviour
             PastorList.Add(PastorEmploy[cc[i]]);
 
             UILabel Name = ChangePastor[i].transform.FindChild("Label_Name").GetComponent<UILabel>();
-            Name.text = PastorEmploy[cc[i]].NameID.ToString();
+            Name.text = Localization.Get(PastorEmploy[cc[i]].NameID.ToString());
 
             UILabel Type = ChangePastor[i].transform.FindChild("Label_Type").GetComponent<UILabel>();
-            Type.text = PastorEmploy[cc[i]].TypeNameID.ToString();
+            Type.text = Localization.Get(PastorEmploy[cc[i]].TypeNameID.ToString());
 
             UILabel Spirit = ChangePastor[i].transform.FindChild("Label_Spirit").GetComponent<UILabel>();
             Spirit.text = PastorEmploy[cc[i]].Spirit.ToString();

@@ -199,7 +199,7 @@ public class UITreasuryGetItem : MonoBehaviour
 		}
 
 		UILabel NameLabel =	go.transform.FindChild("NameLabel").GetComponent<UILabel>();
-		NameLabel.text = ItemName[seq].ToString();
+		NameLabel.text = Localization.Get(ItemName[seq].ToString());
 
 		UILabel ItemNum = go.transform.FindChild("Value").GetComponent<UILabel>();
 		ItemNum.text = ItemValue[seq].ToString();

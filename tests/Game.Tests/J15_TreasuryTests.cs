@@ -36,10 +36,10 @@ public class J15_TreasuryTests
 		EngineHost.Step(3);
 
 		UITreasuryGetItem window = Object.FindObjectOfType(typeof(UITreasuryGetItem)) as UITreasuryGetItem;
-		Assert.Equal(new[] { "1001 104001 5", "1002 104002 2" }, Rows());
+		Assert.Equal(new[] { "1001 Gold Leaf Cup 5", "1002 Gold Leaf Candlestick 2" }, Rows());
 		Assert.False(window.m_ItemTip.gameObject.activeSelf);
 		Tap("BtnType2");
-		Assert.Equal(new[] { "1005 104005 3" }, Rows());
+		Assert.Equal(new[] { "1005 Olive Oil 3" }, Rows());
 		Tap("BtnType3");
 		Assert.Empty(Rows());
 		Assert.True(window.m_ItemTip.gameObject.activeSelf);

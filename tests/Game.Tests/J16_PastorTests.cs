@@ -12,7 +12,7 @@ public class J16_PastorTests
 		return card.transform.Find(label).GetComponent<UILabel>().text;
 	}
 
-	// What a card shows of a table row: name, type and spirit ids.
+	// What a card shows of a table row: name, type and spirit.
 	static string[] Shows(GameObject card, string main)
 	{
 		return new[] { Text(card, main + "Label_Name"), Text(card, main + "Label_Type"), Text(card, main + "Label_Spirit") };
@@ -20,7 +20,7 @@ public class J16_PastorTests
 
 	static string[] Row(PastorTableStaticData row)
 	{
-		return new[] { row.NameID.ToString(), row.TypeNameID.ToString(), row.Spirit.ToString() };
+		return new[] { Localization.Get(row.NameID.ToString()), Localization.Get(row.TypeNameID.ToString()), row.Spirit.ToString() };
 	}
 
 	[Fact]
@@ -63,7 +63,7 @@ public class J16_PastorTests
 		UICamera.Notify(pick, "OnClick", null);
 		Assert.True(panel.UIPastorList.activeSelf);
 		Assert.Equal(Row(picked), Shows(panel.Pastor[3], "Main/"));
-		Assert.Equal(Row(PastorTableStaticData.s_PastorTableMap[106001]), Shows(panel.Pastor[0], "Main/"));
+		Assert.Equal(new[] { "Pastor John Lee", "Preacher", "100" }, Shows(panel.Pastor[0], "Main/"));
 		Assert.False(pick.GetComponent<UIButton>().isEnabled);
 		Assert.Equal("Over", Text(pick, "Label"));
 
@@ -105,6 +105,7 @@ public class J16_PastorTests
 		Assert.True(staff.UIHire.activeSelf);
 		Assert.Equal(6, UIPastorNew.PastorList.Select(p => p.PastorID).Distinct().Count());
 		Assert.Equal(UIPastorNew.PastorList[4].PastorPrice.ToString(), Text(staff.ChangePastor[4], "Label_PastorPrice"));
+		Assert.Equal(Row(UIPastorNew.PastorList[4]), Shows(staff.ChangePastor[4], ""));
 		GameObject pick = staff.ChangePastor[4].transform.Find("BtnChangePastor").gameObject;
 		staff.ChangePastorList(staff.ChangePastor[4], pick);
 		Assert.Equal(new[] { UIPastorNew.PastorList[4].PastorID.ToString() }, staff.pastorid);
