@@ -1,7 +1,9 @@
-// Stands in for the game's server: listens on 127.0.0.1, answers the game's API (api/...) and serves its patch files (patches/...).
+// Stands in for the game's server: listens on 127.0.0.1, answers the game's API (api/...) and serves its patch files (patches/...), with
+// the static-data bundle it makes at start.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Text;
@@ -53,6 +55,8 @@ namespace GameServer
 		private int lastId;
 		private HttpListener listener;
 		private Thread thread;
+		// patches/StaticData.assetBundle, made at start.
+		private byte[] staticData;
 
 		public Server(int port, string patchesFolder = null)
 		{
@@ -64,6 +68,7 @@ namespace GameServer
 
 		public void Start()
 		{
+			staticData = StaticData();
 			listener = new HttpListener();
 			listener.Prefixes.Add(Url);
 			listener.Start();
@@ -89,6 +94,20 @@ namespace GameServer
 				Broadcast["en"] = "Notice from the church server.";
 				lastId = 0;
 			}
+		}
+
+		// The static-data bundle the game reads its tables and texts from: a zip archive of the game's tables (copied
+		// beside the server into StaticData/) and of patches/Version.txt.
+		private byte[] StaticData()
+		{
+			MemoryStream bundle = new MemoryStream();
+			using (ZipArchive archive = new ZipArchive(bundle, ZipArchiveMode.Create))
+			{
+				string[] tables = Directory.GetFiles(Path.Combine(AppContext.BaseDirectory, "StaticData"));
+				foreach (string file in tables.Append(Path.Combine(PatchesFolder, "Version.txt")))
+					archive.CreateEntryFromFile(file, Path.GetFileName(file));
+			}
+			return bundle.ToArray();
 		}
 
 		public Account FindNickname(string nickname)
@@ -140,7 +159,9 @@ namespace GameServer
 			else
 			{
 				string file = path.StartsWith("patches/") ? Path.GetFullPath(Path.Combine(PatchesFolder, path.Substring(8))) : null;
-				if (file != null && file.StartsWith(Path.GetFullPath(PatchesFolder) + Path.DirectorySeparatorChar) && File.Exists(file))
+				if (path == "patches/StaticData.assetBundle")
+					answer = staticData;
+				else if (file != null && file.StartsWith(Path.GetFullPath(PatchesFolder) + Path.DirectorySeparatorChar) && File.Exists(file))
 					answer = File.ReadAllBytes(file);
 				else
 					context.Response.StatusCode = 404;

@@ -1,15 +1,20 @@
 // Stand-in for the Unity engine: the asset types UnityEngine.AssetBundle, AudioClip, Material, TextAsset, Texture, Texture2D.
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Text;
 
 namespace UnityEngine
 {
-	// The engine's bundle format is not read here: no bundle is ever made (WWW.assetBundle is null).
+	// The engine's bundle format is not read here: a bundle is a zip archive of text files (WWW.assetBundle), and each
+	// entry is a TextAsset asked for by its entry name.
 	public class AssetBundle : Object
 	{
-		internal AssetBundle()
+		readonly ZipArchive m_Archive;
+
+		internal AssetBundle(ZipArchive archive)
 		{
+			m_Archive = archive;
 		}
 
 		public Object mainAsset
@@ -17,9 +22,16 @@ namespace UnityEngine
 			get { return null; }
 		}
 
+		// The entry of that name as a TextAsset; null when there is none.
 		public Object LoadAsset(string name)
 		{
-			return null;
+			ZipArchiveEntry entry = m_Archive.GetEntry(name);
+			if (entry == null)
+				return null;
+			MemoryStream bytes = new MemoryStream();
+			using (Stream stream = entry.Open())
+				stream.CopyTo(bytes);
+			return new TextAsset { m_Bytes = bytes.ToArray() };
 		}
 
 		public Object LoadAsset(string name, Type type)

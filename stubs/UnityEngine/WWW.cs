@@ -1,6 +1,8 @@
-// Stand-in for the Unity engine: UnityEngine.WWW (real HTTP GET/POST, file:// read; done once the answer has come).
+// Stand-in for the Unity engine: UnityEngine.WWW (real HTTP GET/POST, file:// read; done once the answer has come; the
+// asset bundle of a zip archive).
 using System;
 using System.IO;
+using System.IO.Compression;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Threading.Tasks;
@@ -18,6 +20,7 @@ namespace UnityEngine
 		byte[] m_Bytes = new byte[0];
 		string m_Error;
 		Texture2D m_Texture;
+		AssetBundle m_Bundle;
 
 		public WWW(string url)
 			: this(url, null)
@@ -77,9 +80,24 @@ namespace UnityEngine
 			return m_Done;
 		}
 
+		// The downloaded bytes as a bundle when they form a zip archive, else null (an empty scene bundle).
 		public AssetBundle assetBundle
 		{
-			get { return null; }
+			get
+			{
+				if ((object)m_Bundle == null && m_Done)
+				{
+					try
+					{
+						m_Bundle = new AssetBundle(new ZipArchive(new MemoryStream(m_Bytes)));
+					}
+					catch (InvalidDataException)
+					{
+						return null;
+					}
+				}
+				return m_Bundle;
+			}
 		}
 
 		public byte[] bytes

@@ -1,5 +1,6 @@
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Assets.Project.Script.Util;
@@ -10,10 +11,12 @@ namespace Game.Tests
 {
 	public class J02_StaticDataTests
 	{
-		// The tables load once per process (each map, and StaticDataManage's own flag); a test starts as a new process does.
+		// The tables load once per process (each map, and StaticDataManage's own flag), and DownloadManager keeps the
+		// bundles it downloaded; a test starts as a new process does.
 		static void ForgetTables()
 		{
 			typeof(StaticDataManage).GetField("IsInitAllStaticData", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+			typeof(DownloadManager).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			ChurchSettingStaticData.s_ChurchSettingMap.Clear();
 			DropTableStaticData.s_DropTableMap.Clear();
 			ExperienceTableStaticData.s_ExperienceTableMap.Clear();
@@ -34,10 +37,9 @@ namespace Game.Tests
 		{
 			TestWorld.Fresh();
 			ForgetTables();
-			// The boot downloads the bundles, then Login's StaticDataManage reads the StaticData bundle, which the engine
-			// stand-in can't open, so the tables come from Resources/Txt.
+			// The boot downloads the bundles, then Login's StaticDataManage reads every table and text from the StaticData
+			// bundle, which the server makes of the game's tables and its own patches/Version.txt.
 			Church.Start();
-			UIMsgControl box = UIMsgControl.s_UIMsgControl;
 
 			Assert.Equal(4, ChurchSettingStaticData.s_ChurchSettingMap.Count);
 			Assert.Equal(3, DropTableStaticData.s_DropTableMap.Count);
@@ -62,18 +64,36 @@ namespace Game.Tests
 			Assert.Equal("Pastor John Lee", Localization.Get(PastorTableStaticData.s_PastorTableMap[106001].NameID.ToString()));
 			Assert.Equal("2.0.6", VersionStaticData.s_VersionTableMap.Trim());
 			Assert.Equal("2.0.6", GameObject.Find("Version").GetComponent<UILabel>().text);
-			Assert.False(box.m_MsgBox.activeSelf);
+			Assert.Null(Church.Message);
 
-			// What the bundle's Version.txt would give when the server has a newer version than the game.
-			GameObject.Find("StaticData").GetComponent<StaticDataManage>().SetVersionNum("2.0.7\n");
+			// A server started with a newer patches/Version.txt than the game's: the version comes to the table from its
+			// bundle (the game's own Resources say 2.0.6), and the game asks for the update.
+			string patches = TestWorld.Server.PatchesFolder;
+			TestWorld.Server.PatchesFolder = Path.Combine(TestWorld.DataPath, "server");
+			Directory.CreateDirectory(TestWorld.Server.PatchesFolder);
+			File.WriteAllText(Path.Combine(TestWorld.Server.PatchesFolder, "Version.txt"), "2.0.7\n");
+			TestWorld.Server.Stop();
+			TestWorld.Server.Start();
+			try
+			{
+				ForgetTables();
+				Church.Restart();
 
-			Assert.True(box.m_MsgBox.activeSelf);
-			Assert.Equal("A new version is available. Please update the game.", box.m_MsgLabel.text);
-			Assert.False(box.m_BtnYes.activeSelf);
-			UICamera.Notify(box.m_BtnOK, "OnClick", null);
-			Assert.Equal(new[] { HttpConfig.apiURL + "system/store_location_android.php" }, EngineHost.OpenedUrls);
-			Assert.True(EngineHost.QuitRequested);
-			Assert.False(box.m_MsgBox.activeSelf);
+				Assert.Equal("2.0.7", VersionStaticData.s_VersionTableMap.Trim());
+				Assert.Equal("A new version is available. Please update the game.", Church.Message);
+				UIMsgControl box = UIMsgControl.s_UIMsgControl;
+				Assert.False(box.m_BtnYes.activeSelf);
+				UICamera.Notify(box.m_BtnOK, "OnClick", null);
+				Assert.Equal(new[] { HttpConfig.apiURL + "system/store_location_android.php" }, EngineHost.OpenedUrls);
+				Assert.True(EngineHost.QuitRequested);
+				Assert.Null(Church.Message);
+			}
+			finally
+			{
+				TestWorld.Server.PatchesFolder = patches;
+				TestWorld.Server.Stop();
+				TestWorld.Server.Start();
+			}
 		}
 
 		// The tables' numbers read alike on a device whose culture writes "1,5"; an empty cell (a store item with no
