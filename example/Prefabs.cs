@@ -355,8 +355,10 @@ public static partial class Scenes
 		return window;
 	}
 
-	// The treasury window: the type tabs, the list "ItemlLsit", the empty-list tip, the scroll bar, the row prefab
-	// (name, stock, icon and the count to dedicate; its parameter buttons pass the icon's name, which is the item id).
+	// The treasury window: the type tabs (a toggle, whose change whitens the tab's label, then a button that shows that
+	// type and colours the label), the list "ItemlLsit", the empty-list tip, the scroll bar, the row prefab (name, stock,
+	// icon and the count to dedicate, with plus (up to the stock), minus, max and dedicate; max and dedicate pass the
+	// icon's name, which is the item id, and dedicate its own position).
 	static GameObject Treasury()
 	{
 		GameObject window = Obj("UITreasury");
@@ -364,18 +366,29 @@ public static partial class Scenes
 		Obj("ItemlLsit", window).AddComponent<UIGrid>();
 		treasury.m_ItemTip = Label("ItemTip", window);
 		treasury.m_UIScrollBar = Obj("ScrollBar", window).AddComponent<UIScrollBar>();
-		Button("BtnType1", window, treasury.BtnType1);
-		Button("BtnType2", window, treasury.BtnType2);
-		Button("BtnType3", window, treasury.BtnType3);
+		EventDelegate.Callback[] types = { treasury.BtnType1, treasury.BtnType2, treasury.BtnType3 };
+		for (int i = 0; i < types.Length; i++)
+		{
+			GameObject tab = Obj("BtnType" + (i + 1), window);
+			UILabel label = Label("Label", tab);
+			tab.AddComponent<UIToggle>().onChange.Add(Call(treasury, "setColorWhite", Arg(label)));
+			Wire(tab, new EventDelegate(types[i]));
+			tab.GetComponent<UIButton>().onClick.Add(Call(treasury, "setColorLabel", Arg(label)));
+		}
 		Button("BtnClose", window, treasury.BtnClose);
 		GameObject row = Obj("TreasuryItem");
 		UITreasuryItem item = row.AddComponent<UITreasuryItem>();
 		Label("NameLabel", row);
 		item.m_ItemValue = Label("Value", row);
-		Obj("ItemICon", row).AddComponent<UITexture>();
+		GameObject icon = Obj("ItemICon", row);
+		icon.AddComponent<UITexture>();
 		item.m_ItemNum = Label("Num", row);
 		item.m_ItemNum.text = "0";
+		Button("BtnAdd", row, Call(item, "BtnAddItem", Arg(item.m_ItemValue, "text")));
 		Button("BtnReduce", row, item.BtnReduceItem);
+		Button("BtnMax", row, Call(item, "BtnMaxItem", Arg(icon, "name")));
+		GameObject dedicate = Obj("BtnDedicate", row);
+		Wire(dedicate, Call(item, "BtnDedicate", Arg(icon, "name"), Arg(dedicate.transform, "position")));
 		treasury.TreasuryItem = row;
 		return window;
 	}

@@ -40,28 +40,28 @@ public class J15_TreasuryTests
 		Assert.False(window.m_ItemTip.gameObject.activeSelf);
 		Tap("BtnType2");
 		Assert.Equal(new[] { "1005 Olive Oil 3" }, Rows());
+		Assert.Equal((Color)new Color32(255, 85, 0, 255), GameObject.Find("BtnType2/Label").GetComponent<UILabel>().color);
 		Tap("BtnType3");
 		Assert.Empty(Rows());
 		Assert.True(window.m_ItemTip.gameObject.activeSelf);
 		Tap("BtnType1");
 
 		// Plus, plus, minus, max, plus (stays at the stock), minus twice: 3 of the 5 gold leaf cups.
-		UITreasuryItem row = GameObject.Find("ItemlLsit").transform.GetChild(0).GetComponent<UITreasuryItem>();
-		string stock = row.m_ItemValue.text;
-		row.BtnAddItem(stock);
-		row.BtnAddItem(stock);
-		UICamera.Notify(row.transform.FindChild("BtnReduce").gameObject, "OnClick", null);
+		UITreasuryItem row = GameObject.Find("ItemlLsit/0").GetComponent<UITreasuryItem>();
+		Tap("ItemlLsit/0/BtnAdd");
+		Tap("ItemlLsit/0/BtnAdd");
+		Tap("ItemlLsit/0/BtnReduce");
 		Assert.Equal("1", row.m_ItemNum.text);
-		row.BtnMaxItem("1001");
-		row.BtnAddItem(stock);
+		Tap("ItemlLsit/0/BtnMax");
+		Tap("ItemlLsit/0/BtnAdd");
 		Assert.Equal("5", row.m_ItemNum.text);
-		row.BtnReduceItem();
-		row.BtnReduceItem();
+		Tap("ItemlLsit/0/BtnReduce");
+		Tap("ItemlLsit/0/BtnReduce");
 
 		// Dedicating them: 3 x 10 spirit, shown as the digits "3" "0" flying to the head icon; the stock goes down,
 		// the HUD shows the total, the window closes and the treasure glows.
 		int spirit = PlayerData.s_PlayerData.Spirit, total = PlayerData.s_PlayerData.TotalSpirit;
-		row.BtnDedicate("1001", row.transform.position);
+		Church.Tap("ItemlLsit/0/BtnDedicate");
 		Assert.Equal(spirit + 30, (int)PlayerData.s_PlayerData.Spirit);
 		Assert.Equal(total + 30, (int)PlayerData.s_PlayerData.TotalSpirit);
 		Assert.Equal(2, PlayerData.s_PlayerData.ItemList["1001"]);
@@ -80,9 +80,8 @@ public class J15_TreasuryTests
 		// Dedicating the whole stock takes the row away.
 		Hit(treasure.transform, treasure.transform.position);
 		EngineHost.Step(3);
-		row = GameObject.Find("ItemlLsit").transform.GetChild(1).GetComponent<UITreasuryItem>();
-		row.BtnMaxItem("1002");
-		row.BtnDedicate("1002", row.transform.position);
+		Tap("ItemlLsit/1/BtnMax");
+		Church.Tap("ItemlLsit/1/BtnDedicate");
 		Assert.False(PlayerData.s_PlayerData.ItemList.ContainsKey("1002"));
 		Assert.Equal(spirit + 70, (int)PlayerData.s_PlayerData.Spirit);
 
