@@ -409,8 +409,7 @@ public static partial class Scenes
 		return window;
 	}
 
-	// The treasury window: the type tabs (a toggle, whose change whitens the tab's label, then a button that shows that
-	// type and colours the label), the list "ItemlLsit", the empty-list tip, the scroll bar, the row prefab (name, stock,
+	// The treasury window: the type tabs (the first shown first), the list "ItemlLsit", the empty-list tip, the scroll bar, the row prefab (name, stock,
 	// icon and the count to dedicate, with plus (up to the stock), minus, max and dedicate; max and dedicate pass the
 	// icon's name, which is the item id, and dedicate its own position).
 	static GameObject Treasury()
@@ -422,13 +421,7 @@ public static partial class Scenes
 		treasury.m_UIScrollBar = Obj("ScrollBar", window).AddComponent<UIScrollBar>();
 		EventDelegate.Callback[] types = { treasury.BtnType1, treasury.BtnType2, treasury.BtnType3 };
 		for (int i = 0; i < types.Length; i++)
-		{
-			GameObject tab = Obj("BtnType" + (i + 1), window);
-			UILabel label = Label("Label", tab);
-			tab.AddComponent<UIToggle>().onChange.Add(Call(treasury, "setColorWhite", Arg(label)));
-			Wire(tab, new EventDelegate(types[i]));
-			tab.GetComponent<UIButton>().onClick.Add(Call(treasury, "setColorLabel", Arg(label)));
-		}
+			Tab("BtnType" + (i + 1), window, treasury, 3, i == 0).GetComponent<UIButton>().onClick.Add(new EventDelegate(types[i]));
 		Button("BtnClose", window, treasury.BtnClose);
 		GameObject row = Obj("TreasuryItem");
 		UITreasuryItem item = row.AddComponent<UITreasuryItem>();
@@ -503,8 +496,8 @@ public static partial class Scenes
 		return window;
 	}
 
-	// The newer staff window (UIPastorNew), which no script opens: eight empty slots, six candidates, the buttons wired in
-	// the inspector; it stands in the church scene, hidden.
+	// The newer staff window (UIPastorNew), which no script opens: eight empty slots, six candidates (a pick passes the
+	// card and its button), the buttons wired in the inspector; it stands in the church scene, hidden.
 	static void StaffNew(GameObject parent)
 	{
 		GameObject window = Hidden("UIPastorNew", parent);
@@ -515,7 +508,11 @@ public static partial class Scenes
 			staff.Pastor[i] = Slot("Pastor" + i, list, null, staff.HirePastor);
 		staff.ChangePastor = new GameObject[6];
 		for (int i = 0; i < staff.ChangePastor.Length; i++)
+		{
 			staff.ChangePastor[i] = Candidate(i, hire, null);
+			GameObject pick = staff.ChangePastor[i].transform.Find("BtnChangePastor").gameObject;
+			pick.GetComponent<UIButton>().onClick.Add(Call(staff, "ChangePastorList", Arg(staff.ChangePastor[i]), Arg(pick)));
+		}
 		Button("BtnNew", hire, staff.newPastor);
 		Button("BtnReturn", hire, staff.BtnReturn);
 		Button("BtnClose", window, staff.BtnClose);

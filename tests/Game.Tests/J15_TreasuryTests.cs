@@ -40,7 +40,9 @@ public class J15_TreasuryTests
 		Assert.False(window.m_ItemTip.gameObject.activeSelf);
 		Tap("BtnType2");
 		Assert.Equal(new[] { "1005 Olive Oil 3" }, Rows());
-		Assert.Equal((Color)new Color32(255, 85, 0, 255), GameObject.Find("BtnType2/Label").GetComponent<UILabel>().color);
+		// The chosen tab's title is tinted, the first one's whitened.
+		Assert.Equal((Color)new Color32(255, 85, 0, 255), GameObject.Find("BtnType2/Title").GetComponent<UILabel>().color);
+		Assert.Equal(Color.white, GameObject.Find("BtnType1/Title").GetComponent<UILabel>().color);
 		Tap("BtnType3");
 		Assert.Empty(Rows());
 		Assert.True(window.m_ItemTip.gameObject.activeSelf);

@@ -107,7 +107,7 @@ public class J16_PastorTests
 		Assert.Equal(UIPastorNew.PastorList[4].PastorPrice.ToString(), Text(staff.ChangePastor[4], "Label_PastorPrice"));
 		Assert.Equal(Row(UIPastorNew.PastorList[4]), Shows(staff.ChangePastor[4], ""));
 		GameObject pick = staff.ChangePastor[4].transform.Find("BtnChangePastor").gameObject;
-		staff.ChangePastorList(staff.ChangePastor[4], pick);
+		UICamera.Notify(pick, "OnClick", null);
 		Assert.Equal(new[] { UIPastorNew.PastorList[4].PastorID.ToString() }, staff.pastorid);
 		Assert.False(pick.GetComponent<UIButton>().isEnabled);
 		Assert.False(staff.UIHire.activeSelf);
