@@ -65,7 +65,7 @@ public static partial class Scenes
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/GetItemEffect", ItemEffect);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItemEffect", DedicateEffect);
 		EngineHost.RegisterPrefab("UIPrefab/GetItemEffect/DedicateItem", () => Obj("DedicateItem").AddComponent<UISprite>().gameObject.AddComponent<DedicateItem>().gameObject);
-		EngineHost.RegisterPrefab("Object/LuckBox", () => Obj("LuckBox").AddComponent<BoxCollider>().gameObject);
+		EngineHost.RegisterPrefab("Object/LuckBox", () => Obj("LuckBox", null, "OpenUI").AddComponent<BoxCollider>().gameObject);
 		EngineHost.RegisterPrefab("Object/LuckBoxUI", () => Obj("LuckBoxUI").AddComponent<TweenScale>().gameObject);
 	}
 
@@ -109,18 +109,19 @@ public static partial class Scenes
 		return sheep;
 	}
 
-	// A pastor model: tapped like an object, walked by its agent, its name tag over "head".
+	// A pastor model: tapped like an object, walked by its agent, its name tag over "head"; the turn it makes once it
+	// has taught ends with its going.
 	static GameObject Pastor(string name)
 	{
 		GameObject pastor = Obj(name, null, "OpenUI");
 		pastor.AddComponent<NavMeshAgent>();
 		pastor.AddComponent<Animation>();
 		pastor.AddComponent<CapsuleCollider>();
-		Tween<TweenRotation>(pastor);
 		Obj("head", pastor).transform.localPosition = new Vector3(0f, 1.5f, 0f);
 		NPCName tag = pastor.AddComponent<NPCName>();
 		tag.NPC_Name = "101001";
 		tag.LV = "3";
+		Tween<TweenRotation>(pastor).onFinished.Add(new EventDelegate(tag.DestroyGameObject));
 		return pastor;
 	}
 

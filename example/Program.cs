@@ -2,10 +2,12 @@
 // where the player would, prints each scene it enters, what the labels and the message box show; in the church it taps
 // each HUD button and walks up to each object that opens a panel, printing what opens, then plays the card game's
 // scene and the space scene. With --bots N it starts the bot scene instead and prints each bot's login; with --api the
-// API smoke run (HttpUnitTest), printing each answer.
+// API smoke run (HttpUnitTest), printing each answer; with --store the store's scene, tapping each category and
+// printing the items it lists.
 //   dotnet run --project example -- NICKNAME        (GAME_SERVER_URL and GAME_DATA_PATH set)
 //   dotnet run --project example -- --bots N
 //   dotnet run --project example -- --api
+//   dotnet run --project example -- --store
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -15,7 +17,7 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		int bots = 0;
-		bool api = false;
+		bool api = false, store = false;
 		string nickname = string.Empty;
 		for (int i = 0; i < args.Length; i++)
 		{
@@ -23,12 +25,14 @@ public static class Program
 				bots = int.Parse(args[++i]);
 			else if (args[i] == "--api")
 				api = true;
+			else if (args[i] == "--store")
+				store = true;
 			else
 				nickname = args[i];
 		}
 		Scenes.Register(bots);
 		EngineHost.SceneLoaded += name => Console.WriteLine("== scene " + name);
-		return api ? Api() : bots > 0 ? Bots(bots) : Start(nickname);
+		return api ? Api() : store ? Store() : bots > 0 ? Bots(bots) : Start(nickname);
 	}
 
 	// One request through the game's HttpCache; the answer as the game parsed it, or null.
@@ -80,6 +84,33 @@ public static class Program
 			return loggedIn.Count == count;
 		}, 1000);
 		return loggedIn.Count == count ? 0 : 1;
+	}
+
+	// The store's StaticDataManage reads the tables from the StaticData bundle that LoadPatch downloads at the boot: the
+	// host downloads it first. Then it taps each category, prints each cell the list shows (item, name id, price, sale
+	// badge), and returns to the menu.
+	static int Store()
+	{
+		DownloadManager.Instance.StartDownload("StaticData.assetBundle");
+		EngineHost.StepUntil(() => DownloadManager.Instance.GetWWW("StaticData.assetBundle") != null, 100);
+		EngineHost.LoadScene("Store");
+		EngineHost.Step();
+		foreach (string category in new[] { "BtnGoldLeaf", "BtnSpecialMaterial", "BtnTreasureToken", "BtnDecoration", "BtnTool", "BtnEquipment", "BtnThemePackage", "BtnLimitedTimeSpecial" })
+		{
+			Console.WriteLine("tap " + category);
+			UICamera.Notify(GameObject.Find(category), "OnClick", null);
+			EngineHost.Step(2);
+			Transform grid = GameObject.Find("UIContent(Clone)/Grid").transform;
+			for (int i = 0; i < grid.childCount; i++)
+			{
+				Transform cell = grid.GetChild(i);
+				Console.WriteLine("  " + cell.name + ": " + cell.Find("Label_GoldLeafCup").GetComponent<UILabel>().text + ", price "
+					+ cell.Find("Label_Price").GetComponent<UILabel>().text + (cell.Find("Icon_Discount").gameObject.activeSelf ? ", on sale" : ""));
+			}
+			UICamera.Notify(GameObject.Find("BtnReturn"), "OnClick", null);
+			EngineHost.Step();
+		}
+		return 0;
 	}
 
 	static int Start(string nickname)

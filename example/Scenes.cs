@@ -19,6 +19,7 @@ public static partial class Scenes
 		EngineHost.RegisterScene("FlopGame", FlopGame);
 		EngineHost.RegisterScene("Bot", () => Bot(botNum));
 		EngineHost.RegisterScene("ApiTest", ApiTest);
+		EngineHost.RegisterScene("Store", Store);
 		RegisterPrefabs();
 	}
 
@@ -151,13 +152,17 @@ public static partial class Scenes
 		login.m_VersionLabel = version;
 		Button("BtnLogin", root, login.CheckAccAndPasApi);
 
-		// The developers' tools: keys D, I, K and G, and a button that deletes every saved value.
+		// The developers' tools: keys D, I, K and G, a button that deletes every saved value and one that sets the total
+		// spirit to 500000.
 		GameObject tools = Obj("DebugTools");
 		tools.AddComponent<PlayerPrefsDeleteAll>().showItmeKey = true;
-		Button("BtnDeleteData", tools, tools.AddComponent<Deleplayeralldata>().deletealldata);
+		Deleplayeralldata data = tools.AddComponent<Deleplayeralldata>();
+		Button("BtnDeleteData", tools, data.deletealldata);
+		Button("BtnSetSpirit", tools, data.SetPlayerSpirit);
 	}
 
-	// Five sheep on a disc; the one standing at FormPoint when the disc is let go is picked.
+	// Five sheep on a disc; the one standing at FormPoint when the disc is let go is picked. A tap on the disc shows the
+	// picked sheep's info panel, which has its close button.
 	static void SelectPlayer()
 	{
 		GameObject root = Obj("UI Root");
@@ -190,6 +195,7 @@ public static partial class Scenes
 		control.UIPlayerInfo2 = Obj("PlayerInfo2", root);
 		control.m_InfoLabel = Label("InfoLabel", control.UIPlayerInfo2);
 		control.m_InfoLabel.gameObject.AddComponent<UILocalize>().key = "207002";
+		Button("BtnClose", control.UIPlayerInfo2, control.OcCloseinfo);
 
 		SceneSelectPlayer scene = Obj("SceneSelectPlayer").AddComponent<SceneSelectPlayer>();
 		scene.m_InputName = Obj("InputName", control.UIPlayerInfo1).AddComponent<UIInput>();
@@ -202,7 +208,7 @@ public static partial class Scenes
 	// with their notice boards, the flocks and their waypoints, the boids and the running light) and the HUD (anchors,
 	// buttons tagged "btn" with their click sound, the room toggles, the head block that flips between avatar and
 	// badge, the chat bar, the tickers, the sliding notice, the monster markers, the bottom bar that slides in, the
-	// tutorial); the store window and the newer staff window, which no script opens, stand hidden under AnchorCenter.
+	// tutorial); the newer staff window, which no script opens, stands hidden under AnchorCenter.
 	static void Church()
 	{
 		GameObject root = Obj("UI Root");
@@ -281,11 +287,13 @@ public static partial class Scenes
 		bottom.AddComponent<TweenPosition>();
 		bottom.AddComponent<UIChurchMove>();
 		Tutorial(center);
-		Store(center);
 		StaffNew(center);
 
 		GameObject church = Obj("SceneChurch");
-		church.AddComponent<SceneChurch>().GetItemCount = Label("GetItemCount", root);
+		SceneChurch scene = church.AddComponent<SceneChurch>();
+		scene.GetItemCount = Label("GetItemCount", root);
+		// The end of the fly-in also checks whether the beginner's pages open.
+		fly.onFinished.Add(new EventDelegate(scene.CheckInGame));
 		ADChange change = Obj("ADChange", root).AddComponent<ADChange>();
 		change.m_MarqueeLabel = slide;
 		change.m_ADControl = church.AddComponent<ADControl>();
@@ -340,11 +348,16 @@ public static partial class Scenes
 		Button("BtnHelp", tutorial, help.OnShowTeachingUI);
 	}
 
-	// The store window: the category menu and the close and return buttons, tagged "btn" as UIStore's initAllButton
-	// wants them, and its list prefab.
-	static void Store(GameObject parent)
+	// The store, a scene of its own, since UIStore wires every button of its scene to itself and no script opens it: the
+	// static tables it reads (StaticDataManage, which asks for an update in the message box when the versions differ),
+	// and the store window with the category menu and the close and return buttons, tagged "btn" as UIStore's
+	// initAllButton wants them, and its list prefab.
+	static void Store()
 	{
-		GameObject window = Hidden("UIStore", parent);
+		GameObject root = Obj("UI Root");
+		MessageBox(root);
+		Obj("StaticData").AddComponent<Game.StaticDataManage>();
+		GameObject window = Obj("UIStore", root);
 		UIStore store = window.AddComponent<UIStore>();
 		store.UIMenu = Obj("UIMenu", window);
 		foreach (string name in new[] { "BtnGoldLeaf", "BtnSpecialMaterial", "BtnTreasureToken", "BtnDecoration", "BtnTool", "BtnEquipment", "BtnThemePackage", "BtnLimitedTimeSpecial" })

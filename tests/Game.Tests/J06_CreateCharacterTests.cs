@@ -32,6 +32,11 @@ public class J06_CreateCharacterTests
 		Assert.NotEqual(0, front);
 		EngineHost.Step(60);
 		Assert.Equal(Localization.Get(new[] { "207001", "207003", "207005", "207007", "207009" }[front]), disc.m_NameLabel.text);
+		// A tap on the disc shows the sheep's info; its close button hides it.
+		Church.Tap("SelectPlayer");
+		Assert.True(disc.UIPlayerInfo2.activeSelf);
+		Church.Tap("PlayerInfo2/BtnClose");
+		Assert.False(disc.UIPlayerInfo2.activeSelf);
 
 		Church.Name("Frank");
 

@@ -113,5 +113,16 @@ public class J08_MoveTests
 			Assert.Equal(Vector3.Distance(sheep.transform.position, pastor.transform.position) < 10f, pastor.UI.activeSelf);
 		}
 		Assert.True(near.GetComponent<NPCName>().UI.activeSelf);
+
+		// The player closes the Bible and taps the pastor, who teaches; his reward taken, he turns round once and goes,
+		// and his name tag with him.
+		Church.Tap("UIBibleverse(Clone)/BtnClose");
+		GameObject tag = near.GetComponent<NPCName>().UI;
+		Hit(near, near.position);
+		Assert.True(EngineHost.StepUntil(() => GameObject.Find("UIBibleverse(Clone)/BtnLove") != null, 200));
+		EngineHost.Step(2);
+		Church.Tap("UIBibleverse(Clone)/BtnLove");
+		EngineHost.StepSeconds(1.1f);
+		Assert.True(near == null && tag == null);
 	}
 }

@@ -28,11 +28,14 @@ public class J14_StoreTests
 	[Fact]
 	public void J14_EachCategoryListsItsItemsFromTheStoreTable()
 	{
-		Church.Enter("Shopper");
-		// The store window stands hidden in the church; no script opens it.
-		UIStore store = GameObject.Find("AnchorCenter").transform.Find("UIStore").GetComponent<UIStore>();
-		store.gameObject.SetActive(true);
+		// The store's scene reads the tables from the StaticData bundle that the boot downloads.
+		TestWorld.Fresh();
+		Scenes.Register();
+		DownloadManager.Instance.StartDownload("StaticData.assetBundle");
+		EngineHost.StepUntil(() => DownloadManager.Instance.GetWWW("StaticData.assetBundle") != null, 100);
+		EngineHost.LoadScene("Store");
 		EngineHost.Step();
+		UIStore store = Church.Get<UIStore>("UIStore");
 		Assert.False(store.BtnReturn.activeSelf);
 
 		Open("BtnGoldLeaf");

@@ -76,11 +76,14 @@ public class J22_RewardTests
 		EngineHost.StepSeconds(31f);
 		Assert.Single(Object.FindObjectsOfType(typeof(BoxCollider)), c => c.name == "LuckBox(Clone)");
 
-		// The player reaches it (SceneChurch sees "LuckBox(Clone)"): the box goes, its panel pops up, then 4 items.
-		Player_Move.OpenUI = true;
-		Player_Move.UIName = "LuckBox(Clone)";
-		EngineHost.Step();
-		Assert.True(box == null);
+		// The player takes the HUD's button of the box's room, then taps the box and walks up to it: the box goes, its
+		// panel pops up, then 4 items.
+		string room = new[] { "Church", "Pray", "Treasury", "Staff" }
+			.OrderBy(r => Vector3.Distance(GameObject.Find(r + "Portal").transform.position, box.transform.position)).First();
+		Church.Tap("Btn" + room + "T");
+		EngineHost.StepSeconds(3.1f);
+		Church.Hit(box.transform, box.transform.position);
+		Assert.True(EngineHost.StepUntil(() => box == null, 200));
 		Assert.NotNull(GameObject.Find("LuckBoxUI(Clone)"));
 		Assert.Empty(PlayerData.s_PlayerData.ItemList);
 		EngineHost.StepSeconds(1.1f);

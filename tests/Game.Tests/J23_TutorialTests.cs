@@ -86,9 +86,11 @@ public class J23_TutorialTests
 	[Fact]
 	public void BeginnerPagesTurnOnEachTap_AfterTheLastTheOverlayHidesAndStartsAgainFromTheFirst()
 	{
-		SceneChurch church = Church.Enter("Lois");
-		// The church opens the beginner's pages for a player back the same day from no game (InGame 0).
-		church.CheckInGame();
+		Church.Enter("Lois");
+		// At the end of the camera's fly-in into a room, the church opens the beginner's pages for a player back the same
+		// day from no game (InGame 0).
+		Church.Tap("BtnChurchT");
+		EngineHost.StepSeconds(3.1f);
 		Newheadtecth pages = Church.Get<Newheadtecth>("AnchorCenter/NewTeaching03(Clone)");
 		GameObject overlay = pages.gameObject;
 		EngineHost.Step();

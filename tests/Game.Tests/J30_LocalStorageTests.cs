@@ -74,7 +74,8 @@ public class J30_LocalStorageTests
 		Assert.Contains("null", Printed(() => LocalHostDB.load("nothing")));
 		LocalHostDB.enableLog = false;
 
-		// The developers' tools on the login screen: K forgets the items, the delete button every saved value.
+		// The developers' tools on the login screen: K forgets the items, a button sets the total spirit, the delete button
+		// forgets every saved value.
 		Church.Start();
 		EngineHost.PressKey(KeyCode.K);
 		EngineHost.Step();
@@ -82,6 +83,8 @@ public class J30_LocalStorageTests
 		Assert.Empty(PlayerData.s_PlayerData.ItemList);
 		Assert.Equal(1500, (int)PlayerData.s_PlayerData.Spirit);
 		Church.Start();
+		Church.Tap("BtnSetSpirit");
+		Assert.Equal(500000, (int)PlayerData.s_PlayerData.TotalSpirit);
 		Church.Tap("BtnDeleteData");
 		Restart();
 		Assert.Equal(string.Empty, PlayerData.s_PlayerData.Name);

@@ -52,15 +52,15 @@ public class J32_HelpersTests
 		Church.Enter("Tester");
 		GameObject[] buttons = GameObject.FindGameObjectsWithTag("btn");
 
-		// The church wired its buttons as it woke; the store, opened later, wires them again to its own handler.
-		GameObject.Find("AnchorCenter").transform.Find("UIStore").gameObject.SetActive(true);
-		EngineHost.Step();
-		Church.Tap("BtnOptions");
-		EngineHost.Step();
+		// The church wired its buttons as it woke; the staff panel, opened later, wires them again to its own handler.
+		Transform staff = Church.Tappable("Pastor");
+		Church.Hit(staff, staff.position);
+		EngineHost.Step(3);
 
-		Assert.Null(GameObject.Find("AnchorCenter/UIOption(Clone)"));
+		UIPastor panel = (UIPastor)UnityEngine.Object.FindObjectOfType(typeof(UIPastor));
 		Assert.All(buttons, go =>
 		{
+			Assert.Same(panel, go.GetComponent<UIEventListener>().onClick.Target);
 			Assert.Single(UnityEngine.Object.FindObjectsOfType(typeof(BoxCollider)), c => ((BoxCollider)c).gameObject == go);
 			Assert.NotNull(go.GetComponent<UIPlaySound>());
 			Assert.NotNull(go.GetComponent<UIEventListener>());
