@@ -219,8 +219,9 @@ public static class Program
 		EngineHost.Step();
 	}
 
-	// The church's HUD buttons and the objects a tap walks the player up to (Player_Move sets what a hit on one sets;
-	// the stand-in's raycast hits nothing); then the card game (its first round declined, then left) and space.
+	// The tutorial and its gift; the church's HUD buttons and the objects a tap walks the player up to (Player_Move sets
+	// what a hit on one sets; the stand-in's raycast hits nothing), and the staff panel's hire page; then the card game
+	// (its first round declined, then left) and space.
 	static int Tour()
 	{
 		// The day's notice pops up on entering; the player pages through it to close it.
@@ -229,6 +230,16 @@ public static class Program
 			Console.WriteLine("close UISystemNotice");
 			UICamera.Notify(notice.transform.Find("BtnClose").gameObject, "OnClick", null);
 		}
+		// The tutorial's three steps, then its gift (spirit and ten items, which the treasury then lists).
+		for (int i = 1; i <= 3; i++)
+		{
+			Console.WriteLine("tap Tutorial/Step" + i + "/BtnNext");
+			UICamera.Notify(GameObject.Find("AnchorCenter/Tutorial/Step" + i + "/BtnNext"), "OnClick", null);
+		}
+		EngineHost.Step(5);
+		Console.WriteLine("tap the gift's BtnGet");
+		UICamera.Notify(GameObject.Find("TeachingReward(Clone)/BtnGet"), "OnClick", null);
+		EngineHost.Step(5);
 		foreach (string button in new[] { "BtnMails", "Btnfriend", "BtnChat", "BtnOptions", "HeadIcon", "MainUICenter", "BtnPrayT", "BtnStaffT", "BtnTreasuryT", "BtnChurchT" })
 		{
 			Console.WriteLine("tap " + button);
@@ -243,6 +254,14 @@ public static class Program
 				Player_Move.OpenUI = true;
 			});
 		}
+		Console.WriteLine("walk up to Pastor, tap BtnChange");
+		Opens(() =>
+		{
+			Player_Move.UIName = "Pastor";
+			Player_Move.OpenUI = true;
+			EngineHost.Step(5);
+			UICamera.Notify(GameObject.Find("BtnChange"), "OnClick", null);
+		});
 		Console.WriteLine("tap Btngame");
 		UICamera.Notify(GameObject.Find("Btngame"), "OnClick", null);
 		if (!EngineHost.StepUntil(() => Application.loadedLevelName == "FlopGame", 200))
