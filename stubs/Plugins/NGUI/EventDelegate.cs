@@ -79,14 +79,7 @@ public class EventDelegate : UnityEngine.IRemapped
         object[] args = new object[parameters.Length];
         for (int i = 0; i < args.Length; i++)
             args[i] = parameters[i].value;
-        try
-        {
-            mTarget.GetType().GetMethod(mMethodName).Invoke(mTarget, args);
-        }
-        catch (TargetInvocationException e)
-        {
-            System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-        }
+        mTarget.GetType().GetMethod(mMethodName).Invoke(mTarget, BindingFlags.DoNotWrapExceptions, null, args, null);
     }
 
     // Runs each delegate of the list; a copy is walked, so a callback may change the list.
