@@ -100,7 +100,7 @@ public class DietScroller : MonoBehaviour {
         go.name = ("item_" + UIStore.StoreItem[seq].ItemID);
 
         UILabel Name         = go.transform.FindChild("Label_GoldLeafCup").GetComponent<UILabel>();
-        Name.text            = UIStore.StoreItem[seq].NameID.ToString();
+        Name.text            = Localization.Get(UIStore.StoreItem[seq].NameID.ToString());
         UITexture itemTexure = go.transform.FindChild("Icon_GoldLeafCup").GetComponent<UITexture>();                
         itemTexure.mainTexture = (Texture)Resources.Load("Texture/" + UIStore.StoreItem[seq].IconID.ToString());
         UILabel NumText      = go.transform.FindChild("Label_Price").GetComponent<UILabel>();            // Price

@@ -41,7 +41,7 @@ public class J14_StoreTests
 		Open("BtnGoldLeaf");
 		Assert.False(store.UIMenu.activeSelf);
 		Assert.True(store.BtnReturn.activeSelf);
-		Assert.Equal(new[] { "item_2001 104001 300", "item_2002 104002 500 sale", "item_2003 104003 800" }, Cells());
+		Assert.Equal(new[] { "item_2001 Gold Leaf Cup 300", "item_2002 Gold Leaf Candlestick 500 sale", "item_2003 Gold Leaf Lamp 800" }, Cells());
 
 		// A cell's count picker: plus, plus, minus.
 		Transform cell = GameObject.Find("item_2002").transform;
@@ -56,10 +56,10 @@ public class J14_StoreTests
 		Assert.Empty(Cells());
 
 		Open("BtnTreasureToken");
-		Assert.Equal(new[] { "item_2007 104010 0.99", "item_2008 104011 2.99", "item_2009 104012 0" }, Cells());
+		Assert.Equal(new[] { "item_2007 Silver Token 0.99", "item_2008 Gold Token 2.99", "item_2009 Laurel Crown 0" }, Cells());
 		Open("BtnReturn");
 		Open("BtnEquipment");
-		Assert.Equal(new[] { "item_2013 104016 1000", "item_2014 104017 1500 sale", "item_2015 104018 2000" }, Cells());
+		Assert.Equal(new[] { "item_2013 Choir Robe 1000", "item_2014 Pastor Stole 1500 sale", "item_2015 Wooden Cross 2000" }, Cells());
 
 		// A category with no items in the table lists none, not the last one's.
 		Open("BtnReturn");
