@@ -69,9 +69,12 @@ public static partial class Scenes
 		EngineHost.RegisterPrefab("Object/LuckBoxUI", () => Obj("LuckBoxUI").AddComponent<TweenScale>().gameObject);
 	}
 
+	// An input with the label that shows what is typed.
 	static UIInput Input(string name, GameObject parent)
 	{
-		return Obj(name, parent).AddComponent<UIInput>();
+		UIInput input = Obj(name, parent).AddComponent<UIInput>();
+		input.label = Label("Label", input.gameObject);
+		return input;
 	}
 
 	static GameObject Hidden(string name, GameObject parent)
@@ -216,7 +219,7 @@ public static partial class Scenes
 	}
 
 	// The friends window: the count, the friend and prayer lists with their scroll bars, the player's own info (edit),
-	// the edit pane (ok, cancel), the add pane (the name, ok, cancel), the tabs self, friend's info (shown first) and
+	// the edit pane (its church, team and intro inputs, ok, cancel), the add pane (the name, ok, cancel), the tabs self, friend's info (shown first) and
 	// friend's prayers, the friend's info (delete, send a mail), add and close.
 	static GameObject Friend()
 	{
@@ -236,9 +239,9 @@ public static partial class Scenes
 		friend.m_SelfinfoLabel = Label("SelfInfo", self);
 		Button("BtnEditinfo", self, friend.BtnEditinfo);
 		friend.m_Editinfo = Hidden("EditInfo", root);
-		friend.m_churchLabel = Label("Church", friend.m_Editinfo);
-		friend.m_teamLabel = Label("Team", friend.m_Editinfo);
-		friend.m_infoLabel = Label("Info", friend.m_Editinfo);
+		friend.m_churchLabel = Input("Church", friend.m_Editinfo).label;
+		friend.m_teamLabel = Input("Team", friend.m_Editinfo).label;
+		friend.m_infoLabel = Input("Info", friend.m_Editinfo).label;
 		Button("BtnOK", friend.m_Editinfo, friend.OnReturnEditinfo);
 		Button("BtnCancel", friend.m_Editinfo, friend.BtnCancel);
 		friend.m_AddFriend = Hidden("AddFriend", root);
@@ -246,7 +249,7 @@ public static partial class Scenes
 		Button("BtnOK", friend.m_AddFriend, friend.OnReturnAddFriend);
 		Button("BtnCancel", friend.m_AddFriend, friend.BtnCancel);
 		Tab("SelfTitle", root, friend, 1, false).onChange.Add(new EventDelegate(friend.OnToggleSelf));
-		Tab("FriendInfoTitle", root, friend, 1, true);
+		Tab("FriendInfoTitle", root, friend, 1, true).onChange.Add(new EventDelegate(friend.OnToggleFriendInfo));
 		Tab("FriendPrayTitle", root, friend, 1, false).onChange.Add(new EventDelegate(friend.OnToggleFriendPray));
 		friend.FriendInfos = Obj("FriendInfos", root);
 		friend.m_FriendunionLabel = Label("Church", friend.FriendInfos);

@@ -17,6 +17,7 @@ public class J10_FriendsTests
 		EngineHost.Step();
 		UIFriendControl friends = Church.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
 		Assert.True(friends.m_TipLabel.gameObject.activeSelf);
+		Assert.True(friends.NoFriendLabel.gameObject.activeSelf && !friends.FriendInfos.activeSelf);
 		Church.Tap("UIFriend(Clone)/BtnAddFriend");
 		friends.m_InputFriendName.value = "Nobody";
 		Church.Tap("AddFriend/BtnOK");
@@ -48,15 +49,23 @@ public class J10_FriendsTests
 		Church.Tap("SelfTitle");
 		Assert.False(friends.m_FriendClickList.Single().GetComponent<UIToggle>().value);
 		Church.Tap("Self/BtnEditinfo");
-		friends.m_churchLabel.text = "Hope";
-		friends.m_teamLabel.text = "Youth";
-		friends.m_infoLabel.text = "I pray";
+		Church.Get<UIInput>("EditInfo/Church").value = "Hope";
+		Church.Get<UIInput>("EditInfo/Team").value = "Youth";
+		Church.Get<UIInput>("EditInfo/Info").value = "I pray";
 		Church.Tap("EditInfo/BtnOK");
 		EngineHost.Step(2);
 		Assert.Equal(Localization.Get("210131"), Church.Message);
 		GameServer.Account abel = TestWorld.Server.FindNickname("Abel");
 		Assert.Equal(new[] { "Hope", "Youth", "I pray" }, new[] { abel.ChurchName, abel.GroupName, abel.SelfIntroduction });
 		Assert.Equal("I pray", friends.m_SelfinfoLabel.text);
+
+		// Reopened, the friend's-info tab shows the first friend's profile.
+		Church.Tap("UIFriend(Clone)/BtnClose");
+		EngineHost.Step();
+		Church.Tap("Btnfriend");
+		EngineHost.Step(8);
+		friends = Church.Get<UIFriendControl>("AnchorCenter/UIFriend(Clone)");
+		Assert.Equal("Grace", friends.m_FriendunionLabel.text);
 
 		Church.Tap("FriendInfos/BtnDelete");
 		UICamera.Notify(UIMsgControl.s_UIMsgControl.m_BtnYes, "OnClick", null);

@@ -187,6 +187,9 @@ public class UIInput : MonoBehaviour
     public List<EventDelegate> onChange = new List<EventDelegate>();
     public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
+    // Shows what is typed.
+    public UILabel label;
+
     string mValue = "";
 
     // The text typed in (a host or test sets it as the player would type it).
@@ -197,6 +200,8 @@ public class UIInput : MonoBehaviour
         {
             string old = mValue;
             mValue = value ?? "";
+            if (label != null)
+                label.text = mValue;
             if (mValue != old)
                 EventDelegate.Execute(onChange);
         }
