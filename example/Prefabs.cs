@@ -609,7 +609,7 @@ public static partial class Scenes
 		role.BadgeIconList = new List<GameObject>();
 		role.ModelList = new List<GameObject>();
 		role.ModelLabelList = new List<GameObject>();
-		role.ChangeModelUI = Obj("ChangeModelUI", panel);
+		role.ChangeModelUI = Hidden("ChangeModelUI", panel);
 		GameObject models = Obj("Models", panel);
 		models.AddComponent<BoxRotation>().RotationObject = models;
 		for (int i = 1; i <= 5; i++)
@@ -624,8 +624,13 @@ public static partial class Scenes
 		role.m_ChangeModelBtn = Listened("BtnChangeModel", role.ChangeModelUI);
 		role.m_BadgePCLevel = Label("BadgeLevel", panel);
 		role.m_BadgeNeedSpirit = Label("NeedSpirit", panel);
-		Tab("BtnBadge", panel, role, 2, true).GetComponent<UIButton>().onClick.Add(new EventDelegate(role.InitBadgeUI));
-		Tab("BtnOutfit", panel, role, 2, false).GetComponent<UIButton>().onClick.Add(new EventDelegate(role.InitPlayerModelInfo));
+		UIButtonActivate hide = Tab("BtnBadge", panel, role, 2, true).gameObject.AddComponent<UIButtonActivate>();
+		hide.target = role.ChangeModelUI;
+		hide.state = false;
+		hide.GetComponent<UIButton>().onClick.Add(new EventDelegate(role.InitBadgeUI));
+		UIButtonActivate show = Tab("BtnOutfit", panel, role, 2, false).gameObject.AddComponent<UIButtonActivate>();
+		show.target = role.ChangeModelUI;
+		show.GetComponent<UIButton>().onClick.Add(new EventDelegate(role.InitPlayerModelInfo));
 		role.BadgeEffectButton = Obj("BadgeEffect", panel);
 		role.BadgeEffectButtonOpen = Listened("BtnEffectOpen", role.BadgeEffectButton);
 		role.BadgeEffectButtonOpen.AddComponent<UIToggle>();

@@ -26,8 +26,10 @@ public class J19_CharacterTests
 		Assert.True(Find("Models/1").activeSelf && !Find("Models/3").activeSelf);
 		Assert.Equal("1", role.BadgePeople[0].text);
 
-		// The rank tab shows the level; the outfit page (its tab marked): the next change costs 500 (ChangeModelTable);
-		// the player picks the red sheep and pays.
+		// The rank tab shows the level, and no outfit to pick; the outfit page (its tab marked): the next change costs 500
+		// (ChangeModelTable); the player picks the red sheep and pays.
+		Church.Tap("Model3");
+		Assert.True(Find("Models/1").activeSelf && !Find("Models/3").activeSelf);
 		Church.Tap("BtnBadge");
 		Assert.Equal("1", role.m_BadgePCLevel.text);
 		Church.Tap("BtnOutfit");
