@@ -219,8 +219,8 @@ public static partial class Scenes
 	}
 
 	// The friends window: the count, the friend and prayer lists with their scroll bars, the player's own info (edit),
-	// the edit pane (its church, team and intro inputs, ok, cancel), the add pane (the name, ok, cancel), the tabs self, friend's info (shown first) and
-	// friend's prayers, the friend's info (delete, send a mail), add and close.
+	// the edit pane (its church, team and intro inputs, ok, cancel), the add pane (the name, ok, cancel), the tabs self,
+	// friend's info (shown first) and friend's prayers, the friend's info (delete, send a mail), add and close.
 	static GameObject Friend()
 	{
 		GameObject root = Obj("UIFriend");
