@@ -243,6 +243,7 @@ namespace UnityEngine
 
 		internal static void Step()
 		{
+			DestroyPending();
 			foreach (WWW request in s_Requests.ToArray())
 				if (request.Complete())
 					s_Requests.Remove(request);
@@ -304,13 +305,7 @@ namespace UnityEngine
 					if (script != null && b.m_Live && b.m_Started && !b.m_Destroyed)
 						Call(script, "LateUpdate");
 				}
-				while (s_PendingDestroy.Count > 0)
-				{
-					Object[] pending = s_PendingDestroy.ToArray();
-					s_PendingDestroy.Clear();
-					foreach (Object o in pending)
-						DestroyNow(o, true);
-				}
+				DestroyPending();
 				if (s_PendingScene != null)
 				{
 					string scene = s_PendingScene;
@@ -417,12 +412,24 @@ namespace UnityEngine
 		{
 			if (Object.IsNull(obj))
 				return;
-			// As in Unity, always at the end of a frame (of the next one when called outside a frame): the scripts destroy
-			// children in index loops over childCount, which would skip every other child if the first went at once.
+			// As in Unity, always at the end of a frame (before the next one when called outside a frame, as a tap between
+			// frames ends the last one): the scripts destroy children in index loops over childCount, which would skip
+			// every other child if the first went at once.
 			if (t > 0f)
 				s_Timers.Add(new Timer { m_Target = obj, m_Time = Now + t });
 			else if (!s_PendingDestroy.Contains(obj))
 				s_PendingDestroy.Add(obj);
+		}
+
+		static void DestroyPending()
+		{
+			while (s_PendingDestroy.Count > 0)
+			{
+				Object[] pending = s_PendingDestroy.ToArray();
+				s_PendingDestroy.Clear();
+				foreach (Object o in pending)
+					DestroyNow(o, true);
+			}
 		}
 
 		internal static void DestroyNow(Object obj, bool messages)
