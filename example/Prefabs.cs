@@ -413,9 +413,9 @@ public static partial class Scenes
 		return window;
 	}
 
-	// The treasury window: the type tabs (the first shown first), the list "ItemlLsit", the empty-list tip, the scroll bar, the row prefab (name, stock,
-	// icon and the count to dedicate, with plus (up to the stock), minus, max and dedicate; max and dedicate pass the
-	// icon's name, which is the item id, and dedicate its own position).
+	// The treasury window: the type tabs (the first shown first), the list "ItemlLsit", the empty-list tip, the scroll
+	// bar, the row prefab (name, stock, icon and the count to dedicate, with plus (up to the stock), minus, max and
+	// dedicate; max and dedicate pass the icon's name, which is the item id, and dedicate its own position).
 	static GameObject Treasury()
 	{
 		GameObject window = Obj("UITreasury");
