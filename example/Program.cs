@@ -87,7 +87,7 @@ public static class Program
 	}
 
 	// The store's StaticDataManage reads the tables from the StaticData bundle that LoadPatch downloads at the boot: the
-	// host downloads it first. Then it taps each category, prints each cell the list shows (item, name id, price, sale
+	// host downloads it first. Then it taps each category, prints each cell the list shows (item, name, price, sale
 	// badge), and returns to the menu.
 	static int Store()
 	{
