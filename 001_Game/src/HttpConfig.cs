@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class HttpConfig{
-	private static string m_OfficialServer { get { return System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "http://official.example/"; } }
-	private static string m_TestServer = "http://test.example/";
+	private static string m_OfficialServer { get { return System.Environment.GetEnvironmentVariable("GAME_SERVER_URL") ?? "https://official.example/"; } }
+	private static string m_TestServer = "https://test.example/";
 	private static string m_Development_server="http://203.0.113.10/TheChurchSp/";                    //开发端URL
 	private static string m_apiPath = "api/";
 

@@ -35,15 +35,13 @@ public class SceneSelectPlayer : SceneCommon
             return;
 
         SetCharacterNameApi();
-        // SetAvatarApi reads UseModel right away, before the name reply can update it.
+        // SetAvatarApi sends the picked sheep; the name reply stores it in UseModel.
         SetAvatarApi();
         SoundManageTools.s_SoundManageTools.OnPlayUISound(SoundManage.UIMode.SelectPlayer);
     }
 
     private string getSendName()
     {
-        // The reply callback calls this again, so it reads the input field as it is when the reply
-        // arrives.
         return m_InputName.value.Trim();
     }
 
@@ -90,7 +88,7 @@ public class SceneSelectPlayer : SceneCommon
             if (_SetCharacterName.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 Debug.Log("Success");
-                PlayerData.s_PlayerData.Name = getSendName();
+                PlayerData.s_PlayerData.Name = obj.nickname;
                 // The stage index is 0-based while UseModel is 1-based.
                 PlayerData.s_PlayerData.UseModel = SelectPlayerControl.m_ShowPlayerindex + 1;
                 // Only success leaves the scene; every other code shows a message and keeps the
@@ -125,7 +123,7 @@ public class SceneSelectPlayer : SceneCommon
     public void SetAvatarApi()
     {
         PSetAvatar obj = new PSetAvatar();
-        obj.use_model = PlayerData.s_PlayerData.UseModel;
+        obj.use_model = SelectPlayerControl.m_ShowPlayerindex + 1;
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.SetAvatar, obj, null, true);
     }
 }

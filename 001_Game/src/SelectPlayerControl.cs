@@ -114,11 +114,11 @@ public class SelectPlayerControl : MonoBehaviour {
             //當滑鼠左右移動的時候，使角色跟著轉圈圈
             if (mouseX > 0)
             {
-                m_DiscFloor.transform.localEulerAngles += new Vector3(0, m_DiscFloor.transform.localRotation.y - Time.deltaTime * speed, 0);
+                m_DiscFloor.transform.localEulerAngles += new Vector3(0, - Time.deltaTime * speed, 0);
             }
             else
             {
-                m_DiscFloor.transform.localEulerAngles += new Vector3(0, m_DiscFloor.transform.localRotation.y + Time.deltaTime * speed, 0);
+                m_DiscFloor.transform.localEulerAngles += new Vector3(0, Time.deltaTime * speed, 0);
             }
         }
     }

@@ -23,8 +23,12 @@ public class J06_CreateCharacterTests
 		UICamera.Notify(disc.gameObject, "OnPress", true);
 		for (int x = 0; x < 60; x++)
 		{
+			float turned = disc.m_DiscFloor.transform.localEulerAngles.y;
 			EngineHost.SetMouse(new Vector3(-10f * x, 0f, 0f), true);
 			EngineHost.Step();
+			// Each frame of the drag turns the disc by the same angle.
+			if (x > 0)
+				Assert.Equal(Time.deltaTime * disc.speed, disc.m_DiscFloor.transform.localEulerAngles.y - turned, 3);
 		}
 		EngineHost.SetMouse(new Vector3(-600f, 0f, 0f), false);
 		UICamera.Notify(disc.gameObject, "OnPress", false);
@@ -39,6 +43,9 @@ public class J06_CreateCharacterTests
 		Assert.False(disc.UIPlayerInfo2.activeSelf);
 
 		Church.Name("Frank");
+		// The avatar request names the picked sheep (the church sends it again later).
+		EngineHost.Step(2);
+		Assert.Equal(front + 1, TestWorld.Server.FindNickname("Frank").UseModel);
 
 		Assert.True(Church.StepUntilScene("Church"));
 		EngineHost.Step(5);
