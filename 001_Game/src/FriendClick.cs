@@ -110,7 +110,7 @@ public class FriendClick : MonoBehaviour
 
 
                     // Checked again because another item may have stored this friend while the
-                    // request was pending, and Dictionary.Add throws on a duplicate name.
+                    // request was pending.
                     if (m_UIFriendControl.m_UIFriendNetControl.m_FriendDic.ContainsKey(FriendName))
                     {
                        
@@ -146,7 +146,7 @@ public class FriendClick : MonoBehaviour
                 m_FriendInfoclass.m_GetCharacter = m_GetCharacter;
                 // Both replies are stored together so other items for the same friend skip the
                 // requests.
-                m_UIFriendControl.m_UIFriendNetControl.m_FriendDic.Add(FriendName, m_FriendInfoclass);
+                m_UIFriendControl.m_UIFriendNetControl.m_FriendDic[FriendName] = m_FriendInfoclass;
             }
         }, true);
     }
@@ -170,6 +170,11 @@ public class FriendClick : MonoBehaviour
                 // Refreshed only on success, so the 600 s window restarts from the last good
                 // reply.
                 m_QueryTime = Time.time;
+            }
+            else
+            {
+                // A failed reply is not kept, so the next click asks again.
+                m_GetPrayerListByNickname = null;
             }
         }, false);//不可取消
     }

@@ -44,11 +44,12 @@ public class FriendPrayListClick : MonoBehaviour
         if (!_isCare)
         {
             // The reward and the local record happen before the server replies. _isCare turns true
-            // only when the care request succeeds.
+            // at once, so a second tap is refused, and back to false when the care request fails.
             m_GetReward.GetRewardItem(m_BtnCare.transform.position);
 
 
             PrayisCare(m_Prayers.id.ToString(), _isCare);
+            _isCare = true;
             PPrayCare pPrayCare = new PPrayCare();
             pPrayCare.id = m_Prayers.id;
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, pPrayCare, delegate(HttpRequestInfoTYPE type, IDynamicData obj)
@@ -58,6 +59,13 @@ public class FriendPrayListClick : MonoBehaviour
                 {
                     Debug.Log("success");
                     _isCare = true;
+                }
+                else
+                {
+                    _isCare = false;
+                    var temp = PlayerData.s_PlayerData.PrayerList;
+                    temp.Remove(pPrayCare.id.ToString());
+                    PlayerData.s_PlayerData.PrayerList = temp;
                 }
             }, true);
         }

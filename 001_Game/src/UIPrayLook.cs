@@ -59,19 +59,30 @@ public class UIPrayLook : MonoBehaviour
 
 
             PrayisCare(m_UIPrayItemLook.GetItemConent[0].pray_id.ToString(), _isCare);
+            // Set at once, so a second tap before the reply is refused; a failed request sets it back.
+            _isCare = true;
 
             PPrayCare info = new PPrayCare();
             info.id = m_UIPrayItemLook.GetItemConent[0].pray_id;
+            // Read now: closing the window clears the list before the reply comes.
+            int careTimes = m_UIPrayItemLook.GetItemConent[0].care_times;
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, info, (type, obj) =>
             {
                 PrayCare info1 = obj as PrayCare;
                 if ((int)info1.getErrorCode() == 0)
                 {
                     UILabel BtnName = (GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes") as GameObject).GetComponent<UILabel>();
-                    BtnName.text = (m_UIPrayItemLook.GetItemConent[0].care_times + 1).ToString();
+                    BtnName.text = (careTimes + 1).ToString();
                     _isCare = true;
                     m_UIPrayItemLook.GetItemConent.Clear();
                     openC = true;
+                }
+                else
+                {
+                    _isCare = false;
+                    List<string> GetPrayIdData = PlayerData.s_PlayerData.PrayerList;
+                    GetPrayIdData.Remove(info.id.ToString());
+                    PlayerData.s_PlayerData.PrayerList = GetPrayIdData;
                 }
 
             }, true);

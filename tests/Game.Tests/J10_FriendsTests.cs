@@ -38,6 +38,8 @@ public class J10_FriendsTests
 
 		Church.Tap("FriendPrayTitle");
 		UICamera.Notify(prayer.m_BtnCare, "OnClick", null);
+		// A second tap before the reply gives no second reward.
+		UICamera.Notify(prayer.m_BtnCare, "OnClick", null);
 		EngineHost.Step(2);
 		Assert.Equal(1, TestWorld.Server.Prayers.Single().CareTimes);
 		Assert.Equal("19", Church.Get<UILabel>("GetItemCount").text);

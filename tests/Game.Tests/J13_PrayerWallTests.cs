@@ -41,6 +41,8 @@ public class J13_PrayerWallTests
 		UIPrayLook look = Church.Get<UIPrayLook>("AnchorCenter/UIPrayLook(Clone)");
 		Assert.Equal(new[] { "Bob", "Prayer 7" }, new[] { look.nickName.text, look.Content.text });
 		Church.Tap("UIPrayLook(Clone)/BtnCare");
+		// A second tap before the reply gives nothing more.
+		Church.Tap("UIPrayLook(Clone)/BtnCare");
 		EngineHost.Step(2);
 		GameServer.Prayer seventh = TestWorld.Server.Prayers.Single(p => p.Content == "Prayer 7");
 		Assert.Equal(1, seventh.CareTimes);
