@@ -116,6 +116,7 @@ public class UIChatRoomNetControl : MonoBehaviour {
 			
 			if(_GetChat.getErrorCode() != ERROR_CODE.SUCCESS){
 				Debug.Log("GetChat : "+_GetChat.getLog());
+				IsRun = true;
 			}else{
 				m_last_character_chat_id = _GetChat.last_character_chat_id;
 				if(m_UIChatRoomControl != null){

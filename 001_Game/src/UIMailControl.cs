@@ -25,6 +25,13 @@ public class UIMailControl:MonoBehaviour
 
 	public void OnStart()
 	{
+		// The items of an earlier query go first, so each mail shows once.
+		foreach (UIMailItemControl temp in m_UIMailItemList)
+		{
+			UnityEngine.Object.Destroy(temp.gameObject);
+		}
+		m_UIMailItemList.Clear();
+
 		if (m_UIMailNetControl.m_GetMsgInbox != null && m_UIMailNetControl.m_GetMsgInbox.messages.Length > 0)
 		{
 			m_TipLabel.gameObject.SetActive(false);
@@ -38,7 +45,7 @@ public class UIMailControl:MonoBehaviour
             foreach (MailMessages temp_MailMessages in m_UIMailNetControl.m_GetMsgInbox.messages)
 			{
                 count++;
-                if (count>=m_UIMailNetControl.m_QueryLimit)
+                if (count>m_UIMailNetControl.m_QueryLimit)
                 {
                     break;
                 }
@@ -89,6 +96,12 @@ public class UIMailControl:MonoBehaviour
 					ReadMailList.Remove(inMessages.id.ToString());
 
 					PlayerData.s_PlayerData.ReadMailList = ReadMailList;
+				}
+
+				// OnDestroy clears the list when the panel closed before the reply.
+				if (m_UIMailItemList == null)
+				{
+					return;
 				}
 
 				if (m_UIMailItemList.Contains(inUIMailItemControl))

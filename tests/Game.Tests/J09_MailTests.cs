@@ -31,6 +31,11 @@ public class J09_MailTests
 		Assert.Equal("Bob", rows[1].m_SenderLabel.text);
 		Assert.True(rows[1].m_NoReadLabel.gameObject.activeSelf);
 		Assert.True(church.m_UIMailTipControl.m_MailTipObj.activeSelf);
+		// Asked for again while the window is open, each mail still shows once.
+		Church.Tap("BtnMails");
+		EngineHost.Step(2);
+		rows = Rows(mail);
+		Assert.Equal(new[] { "Sunday", "Hello" }, rows.Select(r => r.m_TitelLabel.text));
 
 		UICamera.Notify(rows[1].gameObject, "OnClick", null);
 		Assert.True(mail.m_UIMailLookControl.gameObject.activeSelf);
