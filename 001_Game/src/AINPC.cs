@@ -182,7 +182,7 @@ public class AINPC : MonoBehaviour , IComparer<ITransitionEvent> , IOnStateChang
 				float random_z=UnityEngine.Random.Range(0.2f,0.4f);
 				
 				p.x=p.x+(UnityEngine.Random.Range(0,2)==0?random_x:random_x*-1);
-				p.z=p.z+(UnityEngine.Random.Range(0,2)==0?random_x:random_x*-1);
+				p.z=p.z+(UnityEngine.Random.Range(0,2)==0?random_z:random_z*-1);
 				nav.move(p);
 				AINPC npc=find.GetComponent<AINPC>();
 				npc.waitForSomeBody=true;

@@ -88,7 +88,7 @@ public class AINavigation : MonoBehaviour {
 	
 	public void playAnimation(string name)
 	{
-		if(GetComponent<Animation>().name!=name){//有相同的就不會重播一次
+		if(!GetComponent<Animation>().IsPlaying(name)){//有相同的就不會重播一次
 			GetComponent<Animation>().CrossFade(name);
 		}
 	}

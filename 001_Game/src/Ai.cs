@@ -22,6 +22,7 @@ void Update ()
 		executeMoveTime -=Time.deltaTime; 
 		if (executeMoveTime<0) { 
 			Move(HitPos); 
+			HitPos = getRandomPos();
 			isMoving = true;
 		} 
 } 

@@ -35,8 +35,8 @@ public class PastorControl : MonoBehaviour {
         {
             //建立多個NPCPastor
             GameObject pastor = (GameObject)(GameObject)Instantiate(Resources.Load("Model/NPCPastor" + total[i]), GameObject.Find("NPC" + i).transform.position, Quaternion.identity);
-            // The saved key must equal a prefab name under Model/, because loadPastorList loads by
-            // that key.
+            // The saved key is the prefab's name with "Npc" for "NPC"; loadPastorList loads the
+            // prefab by it.
             pastor.name = "NpcPastor" + total[i];
             pastor.transform.parent = GameObject.Find("NPC" + i).transform;
             pastor.transform.localPosition = Vector3.zero;
@@ -81,7 +81,7 @@ public class PastorControl : MonoBehaviour {
         // only one branch matches.
         foreach(KeyValuePair<string, string> item in PlayerData.s_PlayerData.PastorList ) {
             //讀取牧師Location
-            GameObject pastor = (GameObject)(GameObject)Instantiate(Resources.Load("Model/" + item.Key), GameObject.Find(item.Value).transform.position, Quaternion.identity);
+            GameObject pastor = (GameObject)(GameObject)Instantiate(Resources.Load("Model/" + item.Key.Replace("NpcPastor", "NPCPastor")), GameObject.Find(item.Value).transform.position, Quaternion.identity);
             pastor.name = item.Key;
             pastor.transform.parent = GameObject.Find(item.Value).transform;
             pastor.transform.localPosition = Vector3.zero;

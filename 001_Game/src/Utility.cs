@@ -184,7 +184,7 @@ public class Utility {
 		}
 		Ray pRay = Camera.main.ScreenPointToRay(pos);
 		RaycastHit pRaycastHit;
-		if (Physics.Raycast(pRay, out pRaycastHit))
+		if (Physics.Raycast(pRay, out pRaycastHit, float.PositiveInfinity, Mask))
 		{
 			touchPos = pRaycastHit.point;
 			return true;

@@ -17,7 +17,7 @@ public class moveTo : MonoBehaviour {
 	void OnTriggerExit(Collider Myplayer) {
 		if (Myplayer.tag == "Player") {
 			Player_Move _Player_Move = Myplayer.GetComponentInParent<Player_Move>();
-			if(_Player_Move.isInsider || _Player_Move.transObject != GetComponent<Collider>()){
+			if(_Player_Move.transObject == null || _Player_Move.transObject == GetComponent<Collider>()){
 				if(m_UITeleport != null){
 					Destroy(m_UITeleport);
 				}

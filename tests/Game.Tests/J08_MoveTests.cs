@@ -88,6 +88,15 @@ public class J08_MoveTests
 		Call(portal, "OnTriggerExit", body);
 		Call(portal, "OnTriggerEnter", body);
 		Assert.NotNull(Under("AnchorCenter", "UITeleport(Clone)"));
+		// Leaving another pad keeps this pad's menu; out of this one and back in opens it again.
+		Call(GameObject.Find("ChurchPortal").GetComponent<moveTo>(), "OnTriggerExit", body);
+		EngineHost.Step();
+		Assert.NotNull(Under("AnchorCenter", "UITeleport(Clone)"));
+		Call(portal, "OnTriggerExit", body);
+		EngineHost.Step();
+		Assert.Null(Under("AnchorCenter", "UITeleport(Clone)"));
+		Call(portal, "OnTriggerEnter", body);
+		Assert.NotNull(Under("AnchorCenter", "UITeleport(Clone)"));
 		Church.Tap("ChurchT");
 		EngineHost.Step();
 		Assert.Null(Under("AnchorCenter", "UITeleport(Clone)"));
