@@ -48,6 +48,14 @@ public class AssetsTools
         {
             callback(false);
         }
+        catch (IOException ex)
+        {
+            callback(false);
+        }
+        catch (UnauthorizedAccessException ex)
+        {
+            callback(false);
+        }
     }
 
     /// <summary>

@@ -36,7 +36,7 @@ public class LoadImage : MonoBehaviour
 			yield break;
 		}
 		Texture2D texture2DWeb = wwwData.texture;
-        Renderer r = obj.GetComponent<Renderer>();
+        Renderer r = obj != null ? obj.GetComponent<Renderer>() : null;
         //切到其他畫面時物件可能已不存在
         if (r != null) {
             r.material.mainTexture = texture2DWeb;
@@ -55,7 +55,8 @@ public class LoadImage : MonoBehaviour
             Debug.Log(bundle.error);
             yield break;
         }
-        else
+        // The object may be gone after a screen change.
+        else if (obj != null)
         {
             UISprite uiTexture = obj.GetComponent<UISprite>();
             UIAtlas myAtlas = bundle.assetBundle.LoadAsset(atlas, typeof(UIAtlas)) as UIAtlas;

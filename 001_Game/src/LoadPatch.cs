@@ -297,7 +297,7 @@ public class LoadPatch : MonoBehaviour
 				}
 				else
 				{
-					processError("Txt", download.error.ToString(), fileurl, buildnum, inName);
+					processError("Txt", "Save failed", fileurl, buildnum, inName);
 				}
 				
 			});
@@ -332,7 +332,7 @@ public class LoadPatch : MonoBehaviour
 				}
 				else
 				{
-					processError("Xml", download.error.ToString(), fileurl, buildnum, inName);
+					processError("Xml", "Save failed", fileurl, buildnum, inName);
 				}
 				
 			});
@@ -369,7 +369,7 @@ public class LoadPatch : MonoBehaviour
 				}
 				else
 				{
-					processError("Json", download.error.ToString(), fileurl, buildnum, inName);
+					processError("Json", "Save failed", fileurl, buildnum, inName);
 				}
 				
 			});
@@ -403,17 +403,17 @@ public class LoadPatch : MonoBehaviour
 				}
 				else
 				{
-					processError("Unity", download.error.ToString(), fileurl, buildnum, inName);
+					processError("Unity", "Save failed", fileurl, buildnum, inName);
 				}
 				
 			});
+			download.assetBundle.Unload(false);
 		}
 		else
 		{
 			Debug.Log("LoadPatch.downloadUnity:" + fileurl + " fail,download.error:" + download.error.ToString());
 			processError("Unity", download.error.ToString(), fileurl, buildnum, inName);
 		}
-		download.assetBundle.Unload(false);
 	}
 
 	private IEnumerator downloadAssetBundle(string fileurl, int buildnum,string inName)
@@ -447,17 +447,17 @@ public class LoadPatch : MonoBehaviour
 				}
 				else
 				{
-					processError("AssetBundle", bundle.error.ToString(), fileurl, buildnum, inName);
+					processError("AssetBundle", "Save failed", fileurl, buildnum, inName);
 				}
 
 			});
+			bundle.assetBundle.Unload(false);
 		}
 		else
 		{
 			Debug.Log("LoadPatch.downloadAssetBundle:" + fileurl + " fail,download.error:" + bundle.error.ToString());
 			processError("AssetBundle", bundle.error.ToString(), fileurl, buildnum, inName);
 		}
-		bundle.assetBundle.Unload(false);
 	}
 	
 	private void processError(string type, string error, string fileurl, int buildnum,string inName)

@@ -56,7 +56,7 @@ public class StaticDataContainer<T> where T : IStaticData{
             StaticData.init();
         }
 
-        if (data.ContainsKey(id))
+        if (data != null && data.ContainsKey(id))
         {
             return (T)data[id];
         }

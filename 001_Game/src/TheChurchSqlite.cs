@@ -53,22 +53,22 @@ public class TheChurchSqlite : SqliteHelper
 
 	private void createStaticDataTable ()
 	{
-		execute ("CREATE TABLE IF NOT EXISTS StaticData (name VARCHAR(255),fileURL VARCHAR(255),file TEXT);");
+		execute ("CREATE TABLE IF NOT EXISTS StaticData (name VARCHAR(255) PRIMARY KEY,fileURL VARCHAR(255),file TEXT);");
 	}
 
 	private void createSceneStateMachineTable ()
 	{
-		execute ("CREATE TABLE IF NOT EXISTS SceneStateMachine (name VARCHAR(255),fileURL VARCHAR(255),file TEXT);");
+		execute ("CREATE TABLE IF NOT EXISTS SceneStateMachine (name VARCHAR(255) PRIMARY KEY,fileURL VARCHAR(255),file TEXT);");
 	}
 
 	private void createSceneAssetBundleTable ()
 	{
-		execute ("CREATE TABLE IF NOT EXISTS SceneAssetBundle (name VARCHAR(255),fileURL VARCHAR(255),buildNum VARCHAR(255));");
+		execute ("CREATE TABLE IF NOT EXISTS SceneAssetBundle (name VARCHAR(255) PRIMARY KEY,fileURL VARCHAR(255),buildNum VARCHAR(255));");
 	}
 
 	private void createSceneTable ()
 	{
-		execute ("CREATE TABLE IF NOT EXISTS Scene (name VARCHAR(255),fileURL VARCHAR(255),buildNum VARCHAR(255));");
+		execute ("CREATE TABLE IF NOT EXISTS Scene (name VARCHAR(255) PRIMARY KEY,fileURL VARCHAR(255),buildNum VARCHAR(255));");
 	}
 
 	private void createVersionDownloadTable ()

@@ -45,6 +45,8 @@ public class J30_LocalStorageTests
 		db.updateLocalVersion(206);
 		db.updateDownloadDataVersion("Church", 3);
 		db.updateDownloadDataVersion("Church", 4);
+		db.updateSceneAssetBundle("patches/Church.assetBundle", 3);
+		db.updateSceneAssetBundle("patches/Church.assetBundle", 4);
 		PlayerData player = PlayerData.s_PlayerData;
 		player.Name = "Ruth";
 		player.Spirit = 1500;
@@ -63,6 +65,7 @@ public class J30_LocalStorageTests
 		Assert.Equal(206, db.queryLocalVersion());
 		Assert.Equal(4, db.queryDownloadDataVersion("Church"));
 		Assert.Equal(0, db.queryDownloadDataVersion("Space"));
+		Assert.Equal(4, db.querySceneAssetBundleBuildNum("Church"));
 		player = PlayerData.s_PlayerData;
 		Assert.Equal("Ruth", player.Name);
 		Assert.Equal(1500, (int)player.Spirit);
