@@ -181,7 +181,7 @@ public class ADControl : MonoBehaviour {
              var tempStr = mData.marquee;
              // Each '|'-separated segment becomes one entry. Broadcast entries are appended after
              // these, because only this method clears the list.
-             string[] tmp = tempStr.Split( '|' );
+             string[] tmp = tempStr == null ? new string[0] : tempStr.Split( '|' );
              
              foreach ( string s in tmp )
              {

@@ -429,7 +429,7 @@ public class FlopGameControl : MonoBehaviour {
 					StartCoroutine(OnShowGetScoreLabelTip(m_Reward.ToString() , m_SecondCard.transform.position , m_SecondCard.transform.position));
 					m_FlopGameModelControl.OnChangeStateMachine(FlopGameModelControl.StateType.WatieAttack);
 					OnCheckGameIsEnd();
-					int _randomNumber = UnityEngine.Random.Range(1,10000) % 3;
+					int _randomNumber = UnityEngine.Random.Range(1,10000) % 4;
 					if(_randomNumber == 0){
 						SoundManageTools.s_SoundManageTools.OnPlayObjSound(SoundManage.ObjMode.Hallelujah_High);
 					}else if (_randomNumber == 1){
@@ -539,7 +539,7 @@ public class FlopGameControl : MonoBehaviour {
 	int getRandomCard()
 	{
 		UnityEngine.Random.seed = Guid.NewGuid().GetHashCode();
-		int _itemID = UnityEngine.Random.Range(m_ItemIndex, m_ItemIndex + (getItemCount() - 1));
+		int _itemID = UnityEngine.Random.Range(m_ItemIndex, m_ItemIndex + getItemCount());
 		return ItemTableStaticData.s_ItemTableMap[_itemID].ItemID;
 	}
 
@@ -549,7 +549,7 @@ public class FlopGameControl : MonoBehaviour {
 		int value = 0;
 		for (int i = 0; i < myList.Count; i++)
 		{
-			temp = ro.Next(0, myList.Count - 1);
+			temp = ro.Next(0, myList.Count);
 			if (temp != i)
 			{
 				value = myList[i];

@@ -107,7 +107,7 @@ public class FlopGameItem : MonoBehaviour
 
     public void OnResetFlop()
     {
-        StartCoroutine(OnReset());
+        StartCoroutine("OnReset");
     }
 
     public void OnSetBoxCollider(bool inBool)
@@ -139,7 +139,7 @@ public class FlopGameItem : MonoBehaviour
 
             m_UIToggle.value = IsOpen;
 
-            StopCoroutine(OnReset());
+            StopCoroutine("OnReset");
         }
     }
 

@@ -161,9 +161,9 @@ public class FlopGameRankControl : MonoBehaviour {
                             inCallBack(inHighestScore);
 
                             Debug.Log("HighestScore  is : " + inHighestScore);
-                        }
 
-                        return;
+                            return;
+                        }
                     }
                 }
 

@@ -25,7 +25,7 @@ public class LabelNumber : MonoBehaviour {
 			return;
 		}
 
-		i++;
+		i = int.Parse(Num.text) + 1;
 		Num.text = i.ToString();
 	}
 	
@@ -37,7 +37,7 @@ public class LabelNumber : MonoBehaviour {
 			return;
 		}
 		
-		i--;
+		i = int.Parse(Num.text) - 1;
 		Num.text = i.ToString();
 	}
 	

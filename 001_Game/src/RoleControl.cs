@@ -323,7 +323,7 @@ public class RoleControl : MonoBehaviour
         }
         else if (inState == 2)
         {
-            m_ReceiveBtn.SetActive(false);
+            m_ReceiveBtn.SetActive(m_BadgeCanGetLevel > m_NoweBadgeLevel);
             inobject.transform.FindChild("Bg").gameObject.SetActive(false);
 
         }
@@ -411,7 +411,7 @@ public class RoleControl : MonoBehaviour
         // is shown and checked; all others are hidden.
         for (int i = 0; i < ModelLabelList.Count; i++)
         {
-            if (ChangeModelUI.activeSelf)
+            if (ChangeModelUI.activeSelf && ModelLabelList.Contains(inSource))
             {
                 if (inSource.transform.name == ModelLabelList[i].name)
                 {

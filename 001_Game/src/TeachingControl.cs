@@ -86,7 +86,7 @@ public class TeachingControl : MonoBehaviour {
 
     protected void OnButtonShowTeaching(string inkey, int inStep )
     {
-        if ( m_TeachingStepMap[inkey].ContainsKey( inStep ) )
+        if ( m_TeachingStepMap.ContainsKey( inkey ) && m_TeachingStepMap[inkey].ContainsKey( inStep ) )
         {
             m_TeachingStepMap[inkey][inStep].OnShowUI();
         }

@@ -21,8 +21,8 @@ public class TransitionData
 		string tValue = data[1];
 		
 		string[] v = tValue.Split('~');
-		float v0 = (float) System.Convert.ToDouble(v[0]);
-		float v1 = (v.Length > 1)? (float)System.Convert.ToDouble(v[1]): (float)System.Convert.ToDouble(v[0]);
+		float v0 = (float) System.Convert.ToDouble(v[0], System.Globalization.CultureInfo.InvariantCulture);
+		float v1 = (v.Length > 1)? (float)System.Convert.ToDouble(v[1], System.Globalization.CultureInfo.InvariantCulture): (float)System.Convert.ToDouble(v[0], System.Globalization.CultureInfo.InvariantCulture);
 		
 		value = Random.Range(v0, v1);
 	
