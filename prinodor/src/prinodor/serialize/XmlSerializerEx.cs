@@ -191,8 +191,7 @@ namespace prinodor.serialize
 			inXmlWriter.WriteEndAttribute();
 			for (int i = 0; i < length; i++)
 			{
-				object obj = ((Array)inData).GetValue(i);
-				SerializeObject(inXmlWriter, obj, null, i.ToString());
+				SerializeObject(inXmlWriter, ((Array)inData).GetValue(i), null, i.ToString());
 			}
 		}
 
@@ -208,8 +207,7 @@ namespace prinodor.serialize
 				}
 				else
 				{
-					object var_value = var.GetValue(inData);
-					if (var_value != null)
+					if (var.GetValue(inData) != null)
 					{
 						has_value = true;
 						break;
@@ -295,8 +293,7 @@ namespace prinodor.serialize
 			else if (theType.IsEnum)
 			{
 				var fis = theType.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
-				var val = DeserializeObject_Primitive(inXmlReader, fis[0].FieldType, value);
-				return Enum.ToObject(theType, val);
+				return Enum.ToObject(theType, DeserializeObject_Primitive(inXmlReader, fis[0].FieldType, value));
 			}
 			else if (theType.IsPrimitive)
 			{
@@ -312,8 +309,7 @@ namespace prinodor.serialize
 			}
 			else if (theType.Equals(typeof(DateTime)))
 			{
-				long lng = long.Parse(value);
-				return new DateTime(lng);
+				return new DateTime(long.Parse(value));
 			}
 			else if (theType.Equals(typeof(Guid)))
 			{
@@ -417,8 +413,7 @@ namespace prinodor.serialize
 			string empty = inXmlReader.GetAttribute("empty");
 			if (empty != null)
 			{
-				bool empty_value = bool.Parse(empty);
-				if (empty_value) return obj;
+				if (bool.Parse(empty)) return obj;
 			}
 			FieldInfo[] fs = theType.GetFields(BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance);
 			bool isEnd;
