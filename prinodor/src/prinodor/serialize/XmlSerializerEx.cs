@@ -27,8 +27,8 @@ namespace prinodor.serialize
 			newType = Type.GetType(className, null, (a, n, ic) => a != null ? a.GetType(n, false, ic) : AppDomain.CurrentDomain.GetAssemblies().Select(s => s.GetType(n, false, ic)).FirstOrDefault(t => t != null));
 			if (newType == null)
 			{
-				Assembly[] ss = AppDomain.CurrentDomain.GetAssemblies();
-				foreach (var s in ss)
+				Assembly[] assemblies = AppDomain.CurrentDomain.GetAssemblies();
+				foreach (var s in assemblies)
 				{
 					if (s.FullName.IndexOf(inAssembly + ",") == 0)
 					{
@@ -39,7 +39,7 @@ namespace prinodor.serialize
 						}
 					}
 				}
-				foreach (var s in ss)
+				foreach (var s in assemblies)
 				{
 					newType = s.GetType(inClassName);
 					if (newType != null)
@@ -345,7 +345,7 @@ namespace prinodor.serialize
 
 		static object DeserializeObject_IDictionary(XmlTextReader inXmlReader, Type theType)
 		{
-			IDictionary list = theType.GetConstructor(new Type[0]).Invoke(null) as IDictionary;
+			IDictionary dict = theType.GetConstructor(new Type[0]).Invoke(null) as IDictionary;
 			bool isEnd;
 			string endName;
 			string index;
@@ -354,11 +354,11 @@ namespace prinodor.serialize
 			{
 				object item = DeserializeObject(inXmlReader, out isEnd, out endName, out index);
 				if (isEnd) break;
-				var item2 = item as DictionaryItem;
-				if (item2 != null)
-					list.Add(item2.Key, item2.Value);
+				var dictItem = item as DictionaryItem;
+				if (dictItem != null)
+					dict.Add(dictItem.Key, dictItem.Value);
 			}
-			return list;
+			return dict;
 		}
 
 		static object DeserializeObject_ICollection(XmlTextReader inXmlReader, Type theType, IList inList)
