@@ -573,11 +573,11 @@ namespace UnityEngine
 					map[t] = copy.m_Transform;
 					continue;
 				}
-				Component cc = (Component)Activator.CreateInstance(c.GetType(), true);
+				Component componentCopy = (Component)Activator.CreateInstance(c.GetType(), true);
 				if (c is Behaviour)
-					((Behaviour)cc).m_Enabled = ((Behaviour)c).m_Enabled;
-				copy.Attach(cc);
-				map[c] = cc;
+					((Behaviour)componentCopy).m_Enabled = ((Behaviour)c).m_Enabled;
+				copy.Attach(componentCopy);
+				map[c] = componentCopy;
 			}
 			foreach (Transform child in source.m_Transform.m_Children)
 			{
