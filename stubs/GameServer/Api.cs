@@ -157,10 +157,10 @@ namespace GameServer
 		// No nickname: the player's own character.
 		private Reply GetCharacter(Request r)
 		{
-			Account a = r.S("nickname") == string.Empty ? r.Me : FindNickname(r.S("nickname"));
-			if (a == null)
+			Account account = r.S("nickname") == string.Empty ? r.Me : FindNickname(r.S("nickname"));
+			if (account == null)
 				return Fail(NICK_NAME_NOT_EXIST);
-			return Ok(new { spirit = a.Spirit, total_spirit = a.TotalSpirit, medal = a.Medal, prayer = a.Prayer, use_model = a.UseModel });
+			return Ok(new { spirit = account.Spirit, total_spirit = account.TotalSpirit, medal = account.Medal, prayer = account.Prayer, use_model = account.UseModel });
 		}
 
 		private Reply SetCharacter(Request r)
@@ -287,10 +287,10 @@ namespace GameServer
 
 		private Reply GetPersonalInfo(Request r)
 		{
-			Account a = r.S("nickname") == string.Empty ? r.Me : FindNickname(r.S("nickname"));
-			if (a == null)
+			Account account = r.S("nickname") == string.Empty ? r.Me : FindNickname(r.S("nickname"));
+			if (account == null)
 				return Fail(NICK_NAME_NOT_EXIST);
-			return Ok(new { church_name = a.ChurchName, group_name = a.GroupName, self_introduction = a.SelfIntroduction });
+			return Ok(new { church_name = account.ChurchName, group_name = account.GroupName, self_introduction = account.SelfIntroduction });
 		}
 
 		private Reply MtGetKey(Request r)
