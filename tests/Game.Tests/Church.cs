@@ -1,5 +1,5 @@
 // Brings a player through the game's own start, on the example's scenes: boot, login, character creation, church.
-// The church jobs' tests start from Church.Enter; the rest does what the player, the engine or another player does.
+// The tests of the church start from Church.Enter; the rest does what the player, the engine or another player does.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
