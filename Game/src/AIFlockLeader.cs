@@ -52,7 +52,7 @@ public class AIFlockLeader : MonoBehaviour {
 		
 		//除了組長以外，其他成員的動畫播放
 		for(int i=1;i<flockGroup.transform.childCount;i++){
-			(flockGroup.transform.GetChild(i).gameObject as GameObject).GetComponent<Animation>().CrossFade("run");
+			flockGroup.transform.GetChild(i).gameObject.GetComponent<Animation>().CrossFade("run");
 		}
 		
 		//size為 個體的個數-1 (不含組長) 
@@ -85,7 +85,7 @@ public class AIFlockLeader : MonoBehaviour {
 		for(int i=1;i<flockGroup.transform.childCount;i++)
 		{ 
 			//利用move的動畫 移動往組長看齊並行走
-			moveTargetPos((flockGroup.transform.GetChild(i).gameObject as GameObject),offsetPos[i-1]);
+			moveTargetPos(flockGroup.transform.GetChild(i).gameObject,offsetPos[i-1]);
 		}
 		
 	}

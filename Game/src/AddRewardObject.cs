@@ -23,7 +23,7 @@ public class AddRewardObject : MonoBehaviour {
         // TeachingReward moves the value to 2 when the reward is claimed.
         if (PlayerData.s_PlayerData.IsGiveTeachingReward == 0)
         {
-            GameObject    tmp_Reward = (GameObject)NGUITools.AddChild(GameObject.Find("AnchorBottomR"),(GameObject)Resources.Load("Prefab/Teaching/TeachingReward"));
+            GameObject    tmp_Reward = NGUITools.AddChild(GameObject.Find("AnchorBottomR"),(GameObject)Resources.Load("Prefab/Teaching/TeachingReward"));
             tmp_Reward.transform.localPosition = new Vector3( 300,550,0); 
             PlayerData.s_PlayerData.IsGiveTeachingReward = 1;
 

@@ -202,7 +202,7 @@ public class BadgeControl : MonoBehaviour
             PlayerData.s_PlayerData.Medal = m_BadgeCanGetLevel;
             InitBadgeUI();
 
-            GameObject MedalName = NGUITools.AddChild(GameObject.Find("AnchorCenter") as GameObject, GameObject.Find("Level" + PlayerData.s_PlayerData.Medal));
+            GameObject MedalName = NGUITools.AddChild(GameObject.Find("AnchorCenter"), GameObject.Find("Level" + PlayerData.s_PlayerData.Medal));
             UIMsgControl.s_UIMsgControl.setMsg("210112", false, (obj) => OnLeavelUp(MedalName));
 
             RoleHeadControl m_role = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
