@@ -188,7 +188,7 @@ public class ADControl : MonoBehaviour {
                  MarqueeList.Add( s );
              }
 
-             if ( mData.getErrorCode() == 0 )
+             if ( mData.getErrorCode() == ERROR_CODE.SUCCESS )
              {
                  GetBroadcastContent();
              }
@@ -220,7 +220,7 @@ public class ADControl : MonoBehaviour {
                  MarqueeList.Add( s );
              }
 
-             if ( mData.getErrorCode() == 0 )
+             if ( mData.getErrorCode() == ERROR_CODE.SUCCESS )
              {
                  // Set only after both marquee and broadcast entries are in the list.
                  getMarqueebool = true;

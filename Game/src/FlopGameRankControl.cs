@@ -142,7 +142,7 @@ public class FlopGameRankControl : MonoBehaviour {
         {
             MtGetFriendScore mtGetFriendScore = obj as MtGetFriendScore;
 
-            if (mtGetFriendScore.getErrorCode() != 0)
+            if (mtGetFriendScore.getErrorCode() != ERROR_CODE.SUCCESS)
             {
                Debug.Log("GetChat : " + mtGetFriendScore.getLog());
             }

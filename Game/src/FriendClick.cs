@@ -96,7 +96,7 @@ public class FriendClick : MonoBehaviour
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetPersonalInfo, pGetPersonalInfo, delegate(HttpRequestInfoTYPE arg1, IDynamicData arg2)
             {
                 m_GetPersonalInfo = arg2 as GetPersonalInfo;
-                if (m_GetPersonalInfo.getErrorCode() == 0)
+                if (m_GetPersonalInfo.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     // OnDestroy clears this reference, so a reply that arrives after the item is
                     // gone is dropped.
@@ -132,7 +132,7 @@ public class FriendClick : MonoBehaviour
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetCharacter, pGetCharacter, delegate(HttpRequestInfoTYPE arg1, IDynamicData arg2)
         {
             m_GetCharacter = arg2 as GetCharacter;
-            if (m_GetCharacter != null && m_GetCharacter.getErrorCode() == 0)
+            if (m_GetCharacter != null && m_GetCharacter.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 if (m_UIFriendControl == null)
                 {
@@ -160,7 +160,7 @@ public class FriendClick : MonoBehaviour
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetPrayerListByNickname, pGetPrayerListByNickname, delegate(HttpRequestInfoTYPE arg1, IDynamicData arg2)
         {
             m_GetPrayerListByNickname = arg2 as GetPrayerListByNickname;
-            if (m_GetPrayerListByNickname.getErrorCode() == 0)
+            if (m_GetPrayerListByNickname.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 if (m_UIFriendControl == null)
                 {

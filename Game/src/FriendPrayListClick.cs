@@ -55,7 +55,7 @@ public class FriendPrayListClick : MonoBehaviour
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, pPrayCare, delegate(HttpRequestInfoTYPE type, IDynamicData obj)
             {
                 PrayCare prayCare = obj as PrayCare;
-                if (prayCare.getErrorCode() == 0)
+                if (prayCare.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     Debug.Log("success");
                     _isCare = true;
