@@ -73,7 +73,6 @@ public class ADMarquee : MonoBehaviour {
 
             if (m_bScrolling)
             {
-                var k = m_targetText.transform.localPosition.x;
                 // m_speed is negative, so the label moves left, by 0.1 units per second at the
                 // default value.
                 m_targetText.transform.Translate(Time.deltaTime * m_speed, 0, 0);

@@ -132,7 +132,6 @@ public class AIFlock : MonoBehaviour {
 		int neigborCount = 0;
 		Vector3 avgPos=new Vector3();
 		Vector3 steer=new Vector3();
-		Vector3 forceRate=new Vector3();
 		
 		for (int i=0;i<flockMembers.Length;i++) {
 			if (Vector3.Distance(currentPosition,flockMembers[i].transform.localPosition)<separationDistance 

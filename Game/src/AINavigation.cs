@@ -33,9 +33,7 @@ public class AINavigation : MonoBehaviour {
 		float  z_max=rightTop.z;
 		float  z_min=leftBottom.z;
 		
-		Vector3 pos=new Vector3(UnityEngine.Random.Range(x_min,x_max),y, UnityEngine.Random.Range(z_min,z_max));
-		
-		return pos;
+		return new Vector3(UnityEngine.Random.Range(x_min,x_max),y, UnityEngine.Random.Range(z_min,z_max));
 	}
 	
 	public void setNavigationType(Navigation_TYPE e)
@@ -97,7 +95,6 @@ public class AINavigation : MonoBehaviour {
 	//別直接用暴力的去找，因為不一定跑到目的
 	public bool pathEnd(float distance)
 	{
-		NavMeshAgent agent = this.agent;
 		return Vector3.Distance(this.transform.position, agent.destination) <= distance;
 	}
 	

@@ -226,7 +226,6 @@ public class BadgeControl : MonoBehaviour
     void OnLeavelUp(GameObject MedalName)
     {
         SoundManageTools.s_SoundManageTools.OnPlayObjSound(SoundManage.ObjMode.Leavel_Up);
-        GameObject player = PlayerData.s_PlayerData.m_Player;
         TweenScale twsc = MedalName.GetComponent<TweenScale>();
         twsc.enabled = true;
         twsc.AddOnFinished(delegate() { Destroy(MedalName); });
