@@ -11,10 +11,10 @@ public class GameObjectManage : MonoBehaviour
 
     PoolGameObject m_PoolGameObject = new PoolGameObject();
 
-    public void OnGameObject(string inSoundName,Vector3 inPos)
+    public void OnGameObject(string inModelName,Vector3 inPos)
     {
         // Null, empty and single-space names are ignored.
-        if (string.IsNullOrEmpty(inSoundName) || inSoundName == " ")
+        if (string.IsNullOrEmpty(inModelName) || inModelName == " ")
         {
             return;
         }
@@ -22,13 +22,13 @@ public class GameObjectManage : MonoBehaviour
 
         GameObject theGameObjectSource = null;
         // 先从池子找 对应的对象
-        if (!GameObjectMap.TryGetValue(inSoundName, out theGameObjectSource))
+        if (!GameObjectMap.TryGetValue(inModelName, out theGameObjectSource))
         {
             // Prefabs are looked up under Model/ in a Resources folder.
-            GameObject prefab = Resources.Load("Model/"+inSoundName) as GameObject;
+            GameObject prefab = Resources.Load("Model/"+inModelName) as GameObject;
             if (prefab == null)
             {
-                Debug.LogError(" Error : theGameObjectSource is Null !!!!!!! Name :" + inSoundName);
+                Debug.LogError(" Error : theGameObjectSource is Null !!!!!!! Name :" + inModelName);
                 return;
             }
 
@@ -38,7 +38,7 @@ public class GameObjectManage : MonoBehaviour
 
             if (theGameObjectSource == null)
             {
-                Debug.LogError(" Error : theGameObjectPrefab is Null !!!!!!! Name :" + inSoundName);
+                Debug.LogError(" Error : theGameObjectPrefab is Null !!!!!!! Name :" + inModelName);
                 return;
             }
             // 初始设置对象到池子
@@ -46,7 +46,7 @@ public class GameObjectManage : MonoBehaviour
 
             // The name is cached only after its pool is registered. A failed load is not cached
             // and is retried on the next call.
-            GameObjectMap.Add(inSoundName, theGameObjectSource);
+            GameObjectMap.Add(inModelName, theGameObjectSource);
         }
 
           m_PoolGameObject.OnSpawn(theGameObjectSource, inPos);

@@ -47,11 +47,11 @@ namespace GamePoolManager
         public void OnSpawn(GameObject inPrefab, Vector3 inPosition)
         {
 
-            var theAudioSource = pool.Spawn(inPrefab.transform);
+            var theInstance = pool.Spawn(inPrefab.transform);
 
-            if (theAudioSource)
+            if (theInstance)
             {
-                theAudioSource.localPosition = inPosition;
+                theInstance.localPosition = inPosition;
             }
         }
 
