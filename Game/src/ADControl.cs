@@ -121,45 +121,45 @@ public class ADControl : MonoBehaviour {
     /// Values 1 to 10 map to consecutive keys 201064 to 201073. Any other value falls back to the
     /// key for 1.
     /// </summary>
-    public string BadgeName( int BadgeName )
+    public string BadgeName( int BadgeLevel )
     {
-        if( BadgeName == 1 )
+        if( BadgeLevel == 1 )
         {
             return Localization.Get( "201064" );
         }
-        else if ( BadgeName == 2 )
+        else if ( BadgeLevel == 2 )
         {
             return Localization.Get( "201065" );
         }
-        else if ( BadgeName == 3 )
+        else if ( BadgeLevel == 3 )
         {
             return Localization.Get( "201066" );
         }
-        else if ( BadgeName == 4 )
+        else if ( BadgeLevel == 4 )
         {
             return Localization.Get( "201067" );
         }
-        else if ( BadgeName == 5 )
+        else if ( BadgeLevel == 5 )
         {
             return Localization.Get( "201068" );
         }
-        else if ( BadgeName == 6 )
+        else if ( BadgeLevel == 6 )
         {
             return Localization.Get( "201069" );
         }
-        else if ( BadgeName == 7 )
+        else if ( BadgeLevel == 7 )
         {
             return Localization.Get( "201070" );
         }
-        else if ( BadgeName == 8 )
+        else if ( BadgeLevel == 8 )
         {
             return Localization.Get( "201071" );
         }
-        else if ( BadgeName == 9 )
+        else if ( BadgeLevel == 9 )
         {
             return Localization.Get( "201072" );
         }
-        else if ( BadgeName == 10 )
+        else if ( BadgeLevel == 10 )
         {
             return Localization.Get( "201073" );
         }
