@@ -596,25 +596,25 @@ public class FlopGameControl : MonoBehaviour {
 		if(m_MoveCardCount % 2 == 1){
 			m_MoveCardCount = m_MoveCardCount - 1;
 		}
-		List<int> selectCount = new List<int>();
-		System.Random mm = new System.Random();
-		int abc = 0;
-		while (selectCount.Count < m_MoveCardCount)
+		List<int> selectedIndexList = new List<int>();
+		System.Random random = new System.Random();
+		int pickedCount = 0;
+		while (selectedIndexList.Count < m_MoveCardCount)
 		{
-			int bbb = mm.Next(m_ChangeCardList.Count); //这是从数组中随机选择一个数的过程
-			if (!selectCount.Contains(bbb)) 
+			int randomIndex = random.Next(m_ChangeCardList.Count); //这是从数组中随机选择一个数的过程
+			if (!selectedIndexList.Contains(randomIndex)) 
 			{
-				selectCount.Add(bbb);
-				abc++;
+				selectedIndexList.Add(randomIndex);
+				pickedCount++;
 			}
 		}
-		for(int i = 0 ; i < selectCount.Count ; i = i + 2){
-			string tempName1 = m_ChangeCardList[selectCount[i]].gameObject.name;
-			string tempName2 = m_ChangeCardList[selectCount[i+1]].gameObject.name;
-			m_ChangeCardList[selectCount[i+1]].gameObject.name = tempName1;
-			m_ChangeCardList[selectCount[i]].gameObject.name = tempName2;
-			m_ChangeCardList[selectCount[i]].OnCheangTweenPos(m_ChangeCardList[selectCount[i+1]].transform.localPosition);
-			m_ChangeCardList[selectCount[i+1]].OnCheangTweenPos(m_ChangeCardList[selectCount[i]].transform.localPosition);
+		for(int i = 0 ; i < selectedIndexList.Count ; i = i + 2){
+			string tempName1 = m_ChangeCardList[selectedIndexList[i]].gameObject.name;
+			string tempName2 = m_ChangeCardList[selectedIndexList[i+1]].gameObject.name;
+			m_ChangeCardList[selectedIndexList[i+1]].gameObject.name = tempName1;
+			m_ChangeCardList[selectedIndexList[i]].gameObject.name = tempName2;
+			m_ChangeCardList[selectedIndexList[i]].OnCheangTweenPos(m_ChangeCardList[selectedIndexList[i+1]].transform.localPosition);
+			m_ChangeCardList[selectedIndexList[i+1]].OnCheangTweenPos(m_ChangeCardList[selectedIndexList[i]].transform.localPosition);
 		}
 	}
 	public void OnCheckMoveFinish(){
