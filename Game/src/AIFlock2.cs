@@ -120,14 +120,14 @@ public class AIFlock2 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		Vector3 a = computeAlignment(this.gameObject);
-		Vector3 c = computeCohesion(this.gameObject);
-		Vector3 s = computeSeparation(this.gameObject);
+		Vector3 alignment = computeAlignment(this.gameObject);
+		Vector3 cohesion = computeCohesion(this.gameObject);
+		Vector3 separation = computeSeparation(this.gameObject);
 		
-		a=new Vector3();
-		s=new Vector3();
-		velocity.x+= (a.x + c.x + s.x);
-		velocity.z+= (a.z + c.z + s.z);
+		alignment=new Vector3();
+		separation=new Vector3();
+		velocity.x+= (alignment.x + cohesion.x + separation.x);
+		velocity.z+= (alignment.z + cohesion.z + separation.z);
 		
 		velocity.Normalize();
 		velocity *=speed;

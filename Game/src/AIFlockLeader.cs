@@ -93,9 +93,9 @@ public class AIFlockLeader : MonoBehaviour {
 	//在此更新組員前進方向
 	void moveTargetPos (GameObject obj,Vector3 offset) {
 		
-		Vector3 t=((Vector3)target.Current + offset);//offset組員偏移量
+		Vector3 targetPoint=((Vector3)target.Current + offset);//offset組員偏移量
 		
-		if(Vector3.Distance(t,obj.transform.localPosition)<0.01f)
+		if(Vector3.Distance(targetPoint,obj.transform.localPosition)<0.01f)
 		{
 			if(!target.MoveNext())
 			{
@@ -107,7 +107,7 @@ public class AIFlockLeader : MonoBehaviour {
 		
 		float step =  speed * Time.deltaTime;
 		
-		Vector3 newPos=Vector3.MoveTowards(obj.transform.localPosition,t,step);
+		Vector3 newPos=Vector3.MoveTowards(obj.transform.localPosition,targetPoint,step);
 		
 		obj.transform.LookAt(newPos);
 		

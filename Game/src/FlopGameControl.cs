@@ -544,12 +544,12 @@ public class FlopGameControl : MonoBehaviour {
 	}
 
 	void ListRandom(List<int> myList){
-		System.Random ro=new System.Random();
+		System.Random random=new System.Random();
 		int temp = 0;
 		int value = 0;
 		for (int i = 0; i < myList.Count; i++)
 		{
-			temp = ro.Next(0, myList.Count);
+			temp = random.Next(0, myList.Count);
 			if (temp != i)
 			{
 				value = myList[i];
