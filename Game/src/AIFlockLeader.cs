@@ -52,7 +52,7 @@ public class AIFlockLeader : MonoBehaviour {
 		
 		//除了組長以外，其他成員的動畫播放
 		for(int i=1;i<flockGroup.transform.childCount;i++){
-			(flockGroup.transform.GetChild(i).gameObject as GameObject).GetComponent<Animation>().CrossFade("run");
+			flockGroup.transform.GetChild(i).gameObject.GetComponent<Animation>().CrossFade("run");
 		}
 		
 		//size為 個體的個數-1 (不含組長) 
@@ -85,7 +85,7 @@ public class AIFlockLeader : MonoBehaviour {
 		for(int i=1;i<flockGroup.transform.childCount;i++)
 		{ 
 			//利用move的動畫 移動往組長看齊並行走
-			moveTargetPos((flockGroup.transform.GetChild(i).gameObject as GameObject),offsetPos[i-1]);
+			moveTargetPos(flockGroup.transform.GetChild(i).gameObject,offsetPos[i-1]);
 		}
 		
 	}
@@ -93,9 +93,9 @@ public class AIFlockLeader : MonoBehaviour {
 	//在此更新組員前進方向
 	void moveTargetPos (GameObject obj,Vector3 offset) {
 		
-		Vector3 t=((Vector3)target.Current + offset);//offset組員偏移量
+		Vector3 targetPoint=((Vector3)target.Current + offset);//offset組員偏移量
 		
-		if(Vector3.Distance(t,obj.transform.localPosition)<0.01f)
+		if(Vector3.Distance(targetPoint,obj.transform.localPosition)<0.01f)
 		{
 			if(!target.MoveNext())
 			{
@@ -107,7 +107,7 @@ public class AIFlockLeader : MonoBehaviour {
 		
 		float step =  speed * Time.deltaTime;
 		
-		Vector3 newPos=Vector3.MoveTowards(obj.transform.localPosition,t,step);
+		Vector3 newPos=Vector3.MoveTowards(obj.transform.localPosition,targetPoint,step);
 		
 		obj.transform.LookAt(newPos);
 		

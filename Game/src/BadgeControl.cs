@@ -202,7 +202,7 @@ public class BadgeControl : MonoBehaviour
             PlayerData.s_PlayerData.Medal = m_BadgeCanGetLevel;
             InitBadgeUI();
 
-            GameObject MedalName = NGUITools.AddChild(GameObject.Find("AnchorCenter") as GameObject, GameObject.Find("Level" + PlayerData.s_PlayerData.Medal));
+            GameObject MedalName = NGUITools.AddChild(GameObject.Find("AnchorCenter"), GameObject.Find("Level" + PlayerData.s_PlayerData.Medal));
             UIMsgControl.s_UIMsgControl.setMsg("210112", false, (obj) => OnLeavelUp(MedalName));
 
             RoleHeadControl m_role = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
@@ -226,7 +226,6 @@ public class BadgeControl : MonoBehaviour
     void OnLeavelUp(GameObject MedalName)
     {
         SoundManageTools.s_SoundManageTools.OnPlayObjSound(SoundManage.ObjMode.Leavel_Up);
-        GameObject player = PlayerData.s_PlayerData.m_Player;
         TweenScale twsc = MedalName.GetComponent<TweenScale>();
         twsc.enabled = true;
         twsc.AddOnFinished(delegate() { Destroy(MedalName); });
