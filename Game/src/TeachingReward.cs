@@ -46,7 +46,7 @@ public class TeachingReward : MonoBehaviour {
         {
             SpiritList.Add(c.ToString());
         }
-        GameObject tmp_SpiritObj = (GameObject)NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
+        GameObject tmp_SpiritObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
 
         GetEffectControl tmp_SpiritEffectControl = tmp_SpiritObj.GetComponent<GetEffectControl>();
 
@@ -77,7 +77,7 @@ public class TeachingReward : MonoBehaviour {
             PlayerData.s_PlayerData.AddItem(AllItem[tmp_Mydata[i]].ItemID.ToString(), itemcount);
         }
 
-        GameObject tmp_ItemObj = (GameObject)NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
+        GameObject tmp_ItemObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
 
         GetEffectControl tmp_EffectControl = tmp_ItemObj.GetComponent<GetEffectControl>();
 

@@ -141,7 +141,7 @@ public class UIMailNetControl : MonoBehaviour
 	public void OnDeleteMail(MailMessages inMessages, Action<MailMessages> inCallback)
 	{
         PDeleteMsg param = new PDeleteMsg();
-        param.character_mail_id =(int) inMessages.id;
+        param.character_mail_id = inMessages.id;
 
         HttpCache.Instance.request(HttpRequestInfoTYPE.DeleteMsg, param, (type, obj) =>
             {

@@ -25,7 +25,7 @@ public class UIPrayListControl : MonoBehaviour {
     {
         if (m_UIPrayList == null)
         {
-            m_UIPrayList = NGUITools.AddChild((GameObject.Find("AnchorCenter") as GameObject), Resources.Load("Prefab/Pray/UIPrayList") as GameObject).GetComponent<UIPrayList>();
+            m_UIPrayList = NGUITools.AddChild(GameObject.Find("AnchorCenter"), Resources.Load("Prefab/Pray/UIPrayList") as GameObject).GetComponent<UIPrayList>();
             m_UIPrayList.m_UIPrayListControl = this;
         }
     }

@@ -71,7 +71,7 @@ public class UIPrayLook : MonoBehaviour
                 PrayCare info1 = obj as PrayCare;
                 if ((int)info1.getErrorCode() == 0)
                 {
-                    UILabel BtnName = (GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes") as GameObject).GetComponent<UILabel>();
+                    UILabel BtnName = GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes").GetComponent<UILabel>();
                     BtnName.text = (careTimes + 1).ToString();
                     _isCare = true;
                     m_UIPrayItemLook.GetItemConent.Clear();
