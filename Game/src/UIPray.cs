@@ -68,7 +68,7 @@ public class UIPray : MonoBehaviour
        Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.Pray, tempPray, (type, obj) =>
         {
            Pray tempobj = obj as Pray;
-           if ((int)tempobj.getErrorCode() == 0) {
+           if (tempobj.getErrorCode() == ERROR_CODE.SUCCESS) {
 
                Debug.Log("Sussce");
                m_UIPrayControl.m_PrayTime = Time.time;

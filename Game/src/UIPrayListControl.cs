@@ -66,7 +66,7 @@ public class UIPrayListControl : MonoBehaviour {
                     m_UIPrayList.PrayersContent.Add(info1.pray_content[i]);
                 }
             }
-            if ((int)info1.getErrorCode() == 0)
+            if (info1.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 if (m_UIPrayList != null)
                 {

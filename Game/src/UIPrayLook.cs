@@ -69,7 +69,7 @@ public class UIPrayLook : MonoBehaviour
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, info, (type, obj) =>
             {
                 PrayCare info1 = obj as PrayCare;
-                if ((int)info1.getErrorCode() == 0)
+                if (info1.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     UILabel BtnName = GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes").GetComponent<UILabel>();
                     BtnName.text = (careTimes + 1).ToString();
