@@ -70,9 +70,9 @@ public class UIMailNetControl : MonoBehaviour
 	{
         HttpCache.Instance.request(HttpRequestInfoTYPE.SendMsg, inPSendMsg, (type, obj) =>
             {
-                SendMsg stuff = obj as SendMsg;
+                SendMsg sendMsg = obj as SendMsg;
 
-                if (stuff.getErrorCode() == ERROR_CODE.SUCCESS)
+                if (sendMsg.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
 					inCallBack(true);
 					OnSetSendTime();
@@ -82,7 +82,7 @@ public class UIMailNetControl : MonoBehaviour
                 {
 					inCallBack(false);
 					UIMsgControl.s_UIMsgControl.setMsg("210052",false);
-					Debug.Log("SendMail : "+stuff.getLog());
+					Debug.Log("SendMail : "+sendMsg.getLog());
                 }
             }, true);
 	}

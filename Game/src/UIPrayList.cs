@@ -95,8 +95,8 @@ public class UIPrayList : MonoBehaviour
 
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetPrayersByChurch, info, (type, obj) =>
         {
-            GetPrayersByChurch info1 = obj as GetPrayersByChurch;
-            if (info1.pray_content.Length == 0)
+            GetPrayersByChurch reply = obj as GetPrayersByChurch;
+            if (reply.pray_content.Length == 0)
             {
                 UIMsgControl.s_UIMsgControl.setMsg("210092");
                 return;
@@ -109,9 +109,9 @@ public class UIPrayList : MonoBehaviour
             {
                 Destroy(this.m_prayGrid.transform.GetChild(i).gameObject);
             }
-            for (int i = 0; i < info1.pray_content.Length; i++)
+            for (int i = 0; i < reply.pray_content.Length; i++)
             {
-                this.PrayersContent.Add(info1.pray_content[i]);
+                this.PrayersContent.Add(reply.pray_content[i]);
             }
 
             for (int i = 0; i < PrayersContent.Count; i++)
@@ -149,12 +149,12 @@ public class UIPrayList : MonoBehaviour
             }
 
 
-            GetPrayersByChurch info1 = obj as GetPrayersByChurch;
+            GetPrayersByChurch reply = obj as GetPrayersByChurch;
 
 
-            for (int i = 0; i < info1.pray_content.Length; i++)
+            for (int i = 0; i < reply.pray_content.Length; i++)
             {
-                this.PrayersContent.Add(info1.pray_content[i]);
+                this.PrayersContent.Add(reply.pray_content[i]);
             }
 
             for (int i = 0; i < PrayersContent.Count; i++)

@@ -57,20 +57,20 @@ public class UIPrayListControl : MonoBehaviour {
 
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetPrayersByChurch, info, (type, obj) =>
         {
-            GetPrayersByChurch info1 = obj as GetPrayersByChurch;
+            GetPrayersByChurch reply = obj as GetPrayersByChurch;
             if (m_UIPrayList != null)
             {
                 m_UIPrayList.PrayersContent.Clear();
-                for (int i = 0; i < info1.pray_content.Length; i++)
+                for (int i = 0; i < reply.pray_content.Length; i++)
                 {
-                    m_UIPrayList.PrayersContent.Add(info1.pray_content[i]);
+                    m_UIPrayList.PrayersContent.Add(reply.pray_content[i]);
                 }
             }
-            if (info1.getErrorCode() == ERROR_CODE.SUCCESS)
+            if (reply.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 if (m_UIPrayList != null)
                 {
-                    for (int i = 0; i < info1.pray_content.Length; i++)
+                    for (int i = 0; i < reply.pray_content.Length; i++)
                     {
                         m_UIPrayList.Additem(i);
                     }

@@ -68,8 +68,8 @@ public class UIPrayLook : MonoBehaviour
             int careTimes = m_UIPrayItemLook.GetItemConent[0].care_times;
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, info, (type, obj) =>
             {
-                PrayCare info1 = obj as PrayCare;
-                if (info1.getErrorCode() == ERROR_CODE.SUCCESS)
+                PrayCare reply = obj as PrayCare;
+                if (reply.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
                     UILabel BtnName = GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes").GetComponent<UILabel>();
                     BtnName.text = (careTimes + 1).ToString();
