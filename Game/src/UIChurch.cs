@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class UIChurch : MonoBehaviour
 {
-    private float T = 0f;
-    private bool openC = false;
+    private float m_CloseTimer = 0f;
+    private bool m_IsClosing = false;
 
     public UIBibleControl m_thisParent;
 
@@ -51,11 +51,11 @@ public class UIChurch : MonoBehaviour
 
     void Update()
     {
-        if (openC)
+        if (m_IsClosing)
         {
-            T += Time.deltaTime;
+            m_CloseTimer += Time.deltaTime;
             // The window closes 0.2 s after the reward button is pressed.
-            if (T >= 0.2f)
+            if (m_CloseTimer >= 0.2f)
             {
                 Destroy(gameObject);
             }
@@ -79,9 +79,9 @@ public class UIChurch : MonoBehaviour
     //UI正下方獎勵物件
     public void BtnReward()
     {
-        // openC makes the page advance and the reward happen once per window, even on repeated
+        // m_IsClosing makes the page advance and the reward happen once per window, even on repeated
         // taps.
-        if (!openC)
+        if (!m_IsClosing)
         {
             // Advances the saved page of whichever testament is open. UIBibleControl reads it on
             // the next opening.
@@ -98,7 +98,7 @@ public class UIChurch : MonoBehaviour
             m_GetReward.GetRewardItem(m_BtnLove.transform.position);
 
         }
-        openC = true;
+        m_IsClosing = true;
 
 
         if (PastorClick)

@@ -10,9 +10,9 @@ public class UIPrayLook : MonoBehaviour
 
     public UILabel Content;
 
-    bool openC = false;
+    bool m_IsClosing = false;
 
-    float T = 0.0f;
+    float m_CloseTimer = 0.0f;
 
     public GameObject m_BtnReceive;
 
@@ -32,10 +32,10 @@ public class UIPrayLook : MonoBehaviour
     }
 	void Update() 
     {
-        if (openC)
+        if (m_IsClosing)
         {
-            T += Time.deltaTime;
-            if (T >= 0.2f)
+            m_CloseTimer += Time.deltaTime;
+            if (m_CloseTimer >= 0.2f)
             {
                 Destroy(this.gameObject);
             }
@@ -52,7 +52,7 @@ public class UIPrayLook : MonoBehaviour
 
     public void BtnCare()
     {
-        if (!openC && !_isCare)
+        if (!m_IsClosing && !_isCare)
         {
             //=====奖赏
             m_UIPrayItemLook.m_GetReward.GetRewardItem(m_BtnReceive.transform.position);
@@ -75,7 +75,7 @@ public class UIPrayLook : MonoBehaviour
                     BtnName.text = (careTimes + 1).ToString();
                     _isCare = true;
                     m_UIPrayItemLook.GetItemConent.Clear();
-                    openC = true;
+                    m_IsClosing = true;
                 }
                 else
                 {
