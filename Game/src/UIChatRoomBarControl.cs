@@ -42,15 +42,15 @@ public class UIChatRoomBarControl : MonoBehaviour {
 	/// </summary>
 	public void OnClearChatStringList_Label()
 	{
-		int LastIndex = m_UIChatRoomNetControl.m_ChatBarStringList.Count;
+		int MsgCount = m_UIChatRoomNetControl.m_ChatBarStringList.Count;
 		
-		if(LastIndex > 1)
+		if(MsgCount > 1)
 		{
 			// Stopping by name string only matches a coroutine that was also started by name
 			// string.
 			StopCoroutine("OnRunMiniChatWindow");
 			
-			m_MiniChatWindowLabel.text = m_UIChatRoomNetControl.m_ChatBarStringList[LastIndex - 1];
+			m_MiniChatWindowLabel.text = m_UIChatRoomNetControl.m_ChatBarStringList[MsgCount - 1];
 			
 			m_UIChatRoomNetControl.m_ChatBarStringList.Clear();
 			

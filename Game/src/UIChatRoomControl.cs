@@ -76,12 +76,12 @@ public class UIChatRoomControl : MonoBehaviour {
 	{
 		string SelfName = PlayerData.s_PlayerData.Name;
 		
-        foreach( string znr in inGetChat.chat_content )
+        foreach( string line in inGetChat.chat_content )
         {
 			
-			int pos=znr.IndexOf( m_UIChatRoomNetControl.m_Substring );
+			int pos=line.IndexOf( m_UIChatRoomNetControl.m_Substring );
 			
-			string name = znr.Substring( 0, pos );
+			string name = line.Substring( 0, pos );
 			
 			if(IsRemoveSelfName)
 			{
@@ -96,13 +96,13 @@ public class UIChatRoomControl : MonoBehaviour {
 			string TempColor = getTextColor();
 			// An empty inTime marks a live message, which is stamped with the current time.
 			string NameText = inTime == string.Empty ? TempColor + name + getNowTime() : TempColor + name + inTime;
-			string ChatText = TempColor + znr.Substring( pos+1 ) + "[-]";
+			string ChatText = TempColor + line.Substring( pos+1 ) + "[-]";
 			
-			UIChatRoomItemControl UIChatobjList = OnAddChild( m_table.gameObject, m_ChatObject);
-			UIChatobjList.m_UIChatRoomControl = this;
-			UIChatobjList.OnSetLabel(NameText, ChatText  );
+			UIChatRoomItemControl ChatItem = OnAddChild( m_table.gameObject, m_ChatObject);
+			ChatItem.m_UIChatRoomControl = this;
+			ChatItem.OnSetLabel(NameText, ChatText  );
             
-			UIChatobjList.OnSetSendMailName(name);
+			ChatItem.OnSetSendMailName(name);
 			
 		}
 
@@ -207,9 +207,9 @@ public class UIChatRoomControl : MonoBehaviour {
 		m_UIChatRoomNetControl.OnChangeChannel();
 		
 		// Rows from the old channel are all destroyed.
-		foreach(var znr in m_CahtObjList)
+		foreach(var chatObj in m_CahtObjList)
 		{
-			Destroy(znr);
+			Destroy(chatObj);
 		}
 		
 		m_CahtObjList.Clear();
