@@ -94,22 +94,22 @@ public class UIPastor : MonoBehaviour
         {
             PastorEmploy.Add(PastorTableStaticData.s_PastorTableMap[key]);//切成list
         }
-        int[] cc = UtilsScript.Array_RandomNoRepeatElement(PastorEmploy.Count,EmployCount);
-        for (int i = 0; i < cc.Length; i++)
+        int[] randomIndexes = UtilsScript.Array_RandomNoRepeatElement(PastorEmploy.Count,EmployCount);
+        for (int i = 0; i < randomIndexes.Length; i++)
         {
-            PastorList.Add(PastorEmploy[cc[i]]);
+            PastorList.Add(PastorEmploy[randomIndexes[i]]);
 
             UILabel Name = ChangePastor[i].transform.FindChild("Label_Name").GetComponent<UILabel>();
-            Name.text = Localization.Get(PastorEmploy[cc[i]].NameID.ToString());
+            Name.text = Localization.Get(PastorEmploy[randomIndexes[i]].NameID.ToString());
 
             UILabel Type = ChangePastor[i].transform.FindChild("Label_Type").GetComponent<UILabel>();
-            Type.text = Localization.Get(PastorEmploy[cc[i]].TypeNameID.ToString());
+            Type.text = Localization.Get(PastorEmploy[randomIndexes[i]].TypeNameID.ToString());
 
             UILabel Spirit = ChangePastor[i].transform.FindChild("Label_Spirit").GetComponent<UILabel>();
-            Spirit.text = PastorEmploy[cc[i]].Spirit.ToString();
+            Spirit.text = PastorEmploy[randomIndexes[i]].Spirit.ToString();
 
             UILabel Price = ChangePastor[i].transform.FindChild("Label_PastorPrice").GetComponent<UILabel>();
-            Price.text = PastorEmploy[cc[i]].PastorPrice.ToString();
+            Price.text = PastorEmploy[randomIndexes[i]].PastorPrice.ToString();
         }
     }
     public void GetChangePastor(int i)
