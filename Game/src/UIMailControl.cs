@@ -144,20 +144,20 @@ public class UIMailControl:MonoBehaviour
 			m_UIFriendNetControl = FindObjectOfType(typeof (UIFriendNetControl)) as UIFriendNetControl;
 		}
 
-		string ans = string.Empty;
+		string friendName = string.Empty;
 
 		if (m_UIMailLookControl.gameObject.activeSelf)
 		{
-			ans = m_UIMailLookControl.m_SenderLabel.text;
+			friendName = m_UIMailLookControl.m_SenderLabel.text;
 		}
 		else if (m_UIMailSendControl.gameObject.activeSelf)
 		{
-			ans = m_UIMailSendControl.Name_Input.value;
+			friendName = m_UIMailSendControl.Name_Input.value;
 		}
 
-		ans = ans.Trim();
+		friendName = friendName.Trim();
 
-        if (ans == string.Empty || ans == string.Empty)
+        if (friendName == string.Empty || friendName == string.Empty)
 		{
 			return;
 		}
@@ -167,7 +167,7 @@ public class UIMailControl:MonoBehaviour
 			m_UIFriendNetControl.OnLoadResourcesUI();
 		}
 		m_UIFriendNetControl.m_UIFriendControl.onStart();
-		m_UIFriendNetControl.m_UIFriendControl.OnFastAddFriend(ans);
+		m_UIFriendNetControl.m_UIFriendControl.OnFastAddFriend(friendName);
 		OnClose();
 	}
 
