@@ -39,13 +39,13 @@ public class UIPrayList : MonoBehaviour
     /// <param name="seq"></param>
     public void Additem(int seq)
     {
-        GameObject ItemPrefab = NGUITools.AddChild(m_prayGrid.gameObject, PrayItem);
+        GameObject ItemObj = NGUITools.AddChild(m_prayGrid.gameObject, PrayItem);
         if(m_UIPrayItemLook[seq] == null)
         {
-            m_UIPrayItemLook[seq] = ItemPrefab.GetComponent<UIPrayItemLook>();
+            m_UIPrayItemLook[seq] = ItemObj.GetComponent<UIPrayItemLook>();
             m_UIPrayItemLook[seq].m_UIPrayList = this;
         }
-        UpdatePrayListContent(ItemPrefab, seq);
+        UpdatePrayListContent(ItemObj, seq);
     }
 
     /// <summary>

@@ -71,8 +71,8 @@ public class UIPrayLook : MonoBehaviour
                 PrayCare reply = obj as PrayCare;
                 if (reply.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
-                    UILabel BtnName = GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes").GetComponent<UILabel>();
-                    BtnName.text = (careTimes + 1).ToString();
+                    UILabel TimesLabel = GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes").GetComponent<UILabel>();
+                    TimesLabel.text = (careTimes + 1).ToString();
                     _isCare = true;
                     m_UIPrayItemLook.GetItemConent.Clear();
                     m_IsClosing = true;

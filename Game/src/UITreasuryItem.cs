@@ -72,8 +72,8 @@ public class UITreasuryItem : MonoBehaviour
 					}
 					
 					// 創造取得道具獎勵的介面
-					GameObject TestObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), Resources.Load("UIPrefab/GetItemEffect/GetEffectControl") as GameObject);
-					GetEffectControl m_GetEffectControl = TestObj.GetComponent<GetEffectControl>();
+					GameObject EffectObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), Resources.Load("UIPrefab/GetItemEffect/GetEffectControl") as GameObject);
+					GetEffectControl m_GetEffectControl = EffectObj.GetComponent<GetEffectControl>();
 					GameObject HeadIcon = GameObject.Find("HeadIcon").gameObject;
 					m_GetEffectControl.OnSetInital(SpiritList,inPos,HeadIcon,false);
 					

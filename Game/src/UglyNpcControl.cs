@@ -242,8 +242,8 @@ public class UglyNpcControl : MonoBehaviour
         for (int i = 0; i < _num.Length; i++)
         {
             _item.Add(AllItem[_num[i]].ItemID.ToString());
-            int _ReduceCount = 1;
-            PlayerData.s_PlayerData.AddItem(AllItem[_num[i]].ItemID.ToString(), _ReduceCount);
+            int _AddCount = 1;
+            PlayerData.s_PlayerData.AddItem(AllItem[_num[i]].ItemID.ToString(), _AddCount);
         }
 
         GameObject _GetEffect = NGUITools.AddChild(GameObject.Find("AnchorCenter"), Resources.Load("UIPrefab/GetItemEffect/GetEffectControl") as GameObject);
