@@ -198,9 +198,9 @@ public class Utility {
     /// </summary>
     public static Vector3 toNGUIPos(Vector3 pos)
     {
-        Vector3 temp = Camera.main.WorldToViewportPoint(pos);
+        Vector3 viewportPos = Camera.main.WorldToViewportPoint(pos);
         Camera NGUICamera = GameObject.Find("Camera").GetComponent<Camera>();
-        return NGUICamera.ViewportToWorldPoint(temp);
+        return NGUICamera.ViewportToWorldPoint(viewportPos);
     }
 
     /// <summary>
@@ -482,14 +482,14 @@ public class Utility {
         // Text before the first comma is the method name, and the rest become arguments. With no
         // comma the method is invoked with no arguments.
         int paraIndex = input.IndexOf(",");
-        string fineName = input;
-        if(paraIndex!=-1) fineName = input.Substring(0,paraIndex);
+        string methodName = input;
+        if(paraIndex!=-1) methodName = input.Substring(0,paraIndex);
         string value = input.Substring(paraIndex + 1);
 
 
         System.Type type = classRef.GetType();
         // GetMethod(name) finds only public methods and throws if the name is overloaded.
-        MethodInfo method = type.GetMethod(fineName);
+        MethodInfo method = type.GetMethod(methodName);
         object[] inputParas = null;
         if (paraIndex != -1)
         {

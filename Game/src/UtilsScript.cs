@@ -20,7 +20,7 @@ public class UtilsScript
 
         int currentNumber = 0;
         int boundarySize = arrayCount;
-        int Tmep = 0;
+        int swapValue = 0;
         for (int i = 0; i < catchCount; i++)
         {
             currentNumber = UnityEngine.Random.Range(0, boundarySize);
@@ -31,9 +31,9 @@ public class UtilsScript
             // becomes 0..3.
             if (currentNumber != boundarySize - 1)
             {
-                Tmep = temp_Array[currentNumber];
+                swapValue = temp_Array[currentNumber];
                 temp_Array[currentNumber] = temp_Array[boundarySize - 1];
-                temp_Array[boundarySize - 1] = Tmep;
+                temp_Array[boundarySize - 1] = swapValue;
             }
             boundarySize--;
         }
