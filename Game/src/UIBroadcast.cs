@@ -12,7 +12,7 @@ public class UIBroadcast : MonoBehaviour {
 
 	public List<UITexture> UITextureWeb;
 
-	int i;
+	int m_AdIndex;
 
 	private void Start () {
 	}
@@ -34,9 +34,9 @@ public class UIBroadcast : MonoBehaviour {
 
 
 	public void BtnClose(){
-		if(i<m_ADControl.WebTexturList.Count-1){
-			i=i+1;
-			AddBroadcast(i);
+		if(m_AdIndex<m_ADControl.WebTexturList.Count-1){
+			m_AdIndex=m_AdIndex+1;
+			AddBroadcast(m_AdIndex);
 
 		}
 		else{
