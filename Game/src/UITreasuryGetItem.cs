@@ -175,11 +175,11 @@ public class UITreasuryGetItem : MonoBehaviour
 			m_UITreasuryItem[seq].m_UITreasuryGetItem = this;
 		}
 
-		UpdatePrayListContent(TreasuryObj, seq,Type);
+		UpdateTreasuryItemContent(TreasuryObj, seq,Type);
 	}
 
 	// 更新物件資訊 去檔啟動腳本執行方法
-	public void UpdatePrayListContent(GameObject go, int seq,Dictionary<string,int > Type)
+	public void UpdateTreasuryItemContent(GameObject go, int seq,Dictionary<string,int > Type)
 	{
 		// 取得物件的名稱是Dic的Key，用於查詢名字和道具貼圖id
 		go.name = seq.ToString();
