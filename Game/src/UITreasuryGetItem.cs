@@ -84,7 +84,6 @@ public class UITreasuryGetItem : MonoBehaviour
 		foreach(KeyValuePair<string, int > item in PlayerData.s_PlayerData.ItemList)
 		{
 			int sKey = int.Parse(item.Key);
-			int sValue = item.Value;
 			
 			// 道具類型
 			if(ItemTableStaticData.s_ItemTableMap[sKey].ItemType == 1)
