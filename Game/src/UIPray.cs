@@ -67,8 +67,8 @@ public class UIPray : MonoBehaviour
         tempPray.language = DataLanguage();
        Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.Pray, tempPray, (type, obj) =>
         {
-           Pray tempobj = obj as Pray;
-           if (tempobj.getErrorCode() == ERROR_CODE.SUCCESS) {
+           Pray reply = obj as Pray;
+           if (reply.getErrorCode() == ERROR_CODE.SUCCESS) {
 
                Debug.Log("Sussce");
                m_UIPrayControl.m_PrayTime = Time.time;
