@@ -67,14 +67,14 @@ public class TeachingReward : MonoBehaviour {
         }
         int tmp_AddCount = 10;
         // Returned values are used as indexes into AllItem, whose count is passed in.
-        int[] tmp_Mydata = UtilsScript.Array_RandomNoRepeatElement(AllItem.Count, tmp_AddCount);
+        int[] tmp_RandomIndexes = UtilsScript.Array_RandomNoRepeatElement(AllItem.Count, tmp_AddCount);
 
-        for (int i = 0; i < tmp_Mydata.Length; i++)
+        for (int i = 0; i < tmp_RandomIndexes.Length; i++)
         {
-            GetItem.Add(AllItem[tmp_Mydata[i]].ItemID.ToString());
+            GetItem.Add(AllItem[tmp_RandomIndexes[i]].ItemID.ToString());
             // Always 1, because the int Range with equal bounds returns that bound.
             int itemcount = UnityEngine.Random.Range(1, 1);
-            PlayerData.s_PlayerData.AddItem(AllItem[tmp_Mydata[i]].ItemID.ToString(), itemcount);
+            PlayerData.s_PlayerData.AddItem(AllItem[tmp_RandomIndexes[i]].ItemID.ToString(), itemcount);
         }
 
         GameObject tmp_ItemObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
