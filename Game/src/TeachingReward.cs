@@ -46,7 +46,7 @@ public class TeachingReward : MonoBehaviour {
         {
             SpiritList.Add(c.ToString());
         }
-        GameObject tmp_SpiritObj = (GameObject)NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
+        GameObject tmp_SpiritObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
 
         GetEffectControl tmp_SpiritEffectControl = tmp_SpiritObj.GetComponent<GetEffectControl>();
 
@@ -67,17 +67,17 @@ public class TeachingReward : MonoBehaviour {
         }
         int tmp_AddCount = 10;
         // Returned values are used as indexes into AllItem, whose count is passed in.
-        int[] tmp_Mydata = UtilsScript.Array_RandomNoRepeatElement(AllItem.Count, tmp_AddCount);
+        int[] tmp_RandomIndexes = UtilsScript.Array_RandomNoRepeatElement(AllItem.Count, tmp_AddCount);
 
-        for (int i = 0; i < tmp_Mydata.Length; i++)
+        for (int i = 0; i < tmp_RandomIndexes.Length; i++)
         {
-            GetItem.Add(AllItem[tmp_Mydata[i]].ItemID.ToString());
+            GetItem.Add(AllItem[tmp_RandomIndexes[i]].ItemID.ToString());
             // Always 1, because the int Range with equal bounds returns that bound.
             int itemcount = UnityEngine.Random.Range(1, 1);
-            PlayerData.s_PlayerData.AddItem(AllItem[tmp_Mydata[i]].ItemID.ToString(), itemcount);
+            PlayerData.s_PlayerData.AddItem(AllItem[tmp_RandomIndexes[i]].ItemID.ToString(), itemcount);
         }
 
-        GameObject tmp_ItemObj = (GameObject)NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
+        GameObject tmp_ItemObj = NGUITools.AddChild(GameObject.Find("AnchorCenter"), (GameObject)Resources.Load("UIPrefab/GetItemEffect/GetEffectControl"));
 
         GetEffectControl tmp_EffectControl = tmp_ItemObj.GetComponent<GetEffectControl>();
 

@@ -67,8 +67,8 @@ public class UIPray : MonoBehaviour
         tempPray.language = DataLanguage();
        Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.Pray, tempPray, (type, obj) =>
         {
-           Pray tempobj = obj as Pray;
-           if ((int)tempobj.getErrorCode() == 0) {
+           Pray reply = obj as Pray;
+           if (reply.getErrorCode() == ERROR_CODE.SUCCESS) {
 
                Debug.Log("Sussce");
                m_UIPrayControl.m_PrayTime = Time.time;

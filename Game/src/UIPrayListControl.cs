@@ -25,7 +25,7 @@ public class UIPrayListControl : MonoBehaviour {
     {
         if (m_UIPrayList == null)
         {
-            m_UIPrayList = NGUITools.AddChild((GameObject.Find("AnchorCenter") as GameObject), Resources.Load("Prefab/Pray/UIPrayList") as GameObject).GetComponent<UIPrayList>();
+            m_UIPrayList = NGUITools.AddChild(GameObject.Find("AnchorCenter"), Resources.Load("Prefab/Pray/UIPrayList") as GameObject).GetComponent<UIPrayList>();
             m_UIPrayList.m_UIPrayListControl = this;
         }
     }
@@ -57,20 +57,20 @@ public class UIPrayListControl : MonoBehaviour {
 
         Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.GetPrayersByChurch, info, (type, obj) =>
         {
-            GetPrayersByChurch info1 = obj as GetPrayersByChurch;
+            GetPrayersByChurch reply = obj as GetPrayersByChurch;
             if (m_UIPrayList != null)
             {
                 m_UIPrayList.PrayersContent.Clear();
-                for (int i = 0; i < info1.pray_content.Length; i++)
+                for (int i = 0; i < reply.pray_content.Length; i++)
                 {
-                    m_UIPrayList.PrayersContent.Add(info1.pray_content[i]);
+                    m_UIPrayList.PrayersContent.Add(reply.pray_content[i]);
                 }
             }
-            if ((int)info1.getErrorCode() == 0)
+            if (reply.getErrorCode() == ERROR_CODE.SUCCESS)
             {
                 if (m_UIPrayList != null)
                 {
-                    for (int i = 0; i < info1.pray_content.Length; i++)
+                    for (int i = 0; i < reply.pray_content.Length; i++)
                     {
                         m_UIPrayList.Additem(i);
                     }

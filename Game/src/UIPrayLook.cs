@@ -10,9 +10,9 @@ public class UIPrayLook : MonoBehaviour
 
     public UILabel Content;
 
-    bool openC = false;
+    bool m_IsClosing = false;
 
-    float T = 0.0f;
+    float m_CloseTimer = 0.0f;
 
     public GameObject m_BtnReceive;
 
@@ -32,10 +32,10 @@ public class UIPrayLook : MonoBehaviour
     }
 	void Update() 
     {
-        if (openC)
+        if (m_IsClosing)
         {
-            T += Time.deltaTime;
-            if (T >= 0.2f)
+            m_CloseTimer += Time.deltaTime;
+            if (m_CloseTimer >= 0.2f)
             {
                 Destroy(this.gameObject);
             }
@@ -52,7 +52,7 @@ public class UIPrayLook : MonoBehaviour
 
     public void BtnCare()
     {
-        if (!openC && !_isCare)
+        if (!m_IsClosing && !_isCare)
         {
             //=====奖赏
             m_UIPrayItemLook.m_GetReward.GetRewardItem(m_BtnReceive.transform.position);
@@ -68,14 +68,14 @@ public class UIPrayLook : MonoBehaviour
             int careTimes = m_UIPrayItemLook.GetItemConent[0].care_times;
             Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.PrayCare, info, (type, obj) =>
             {
-                PrayCare info1 = obj as PrayCare;
-                if ((int)info1.getErrorCode() == 0)
+                PrayCare reply = obj as PrayCare;
+                if (reply.getErrorCode() == ERROR_CODE.SUCCESS)
                 {
-                    UILabel BtnName = (GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes") as GameObject).GetComponent<UILabel>();
-                    BtnName.text = (careTimes + 1).ToString();
+                    UILabel TimesLabel = GameObject.Find(m_UIPrayItemLook._ClickPrayName + "/LabelTimes").GetComponent<UILabel>();
+                    TimesLabel.text = (careTimes + 1).ToString();
                     _isCare = true;
                     m_UIPrayItemLook.GetItemConent.Clear();
-                    openC = true;
+                    m_IsClosing = true;
                 }
                 else
                 {
