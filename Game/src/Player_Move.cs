@@ -159,45 +159,45 @@ public class Player_Move : MonoBehaviour
     void RoomIn_Initial()
     {
 
-        RoomInData NodeInfo = new RoomInData();
-        NodeInfo.FormPos = m_TransferFormPos;
-        NodeInfo.FormRotation = m_TransferFormRotation;
-        NodeInfo.ToPos = m_TransferToPos;
-        NodeInfo.ToRotation = m_TransferToRotation;
-        NodeInfo.RoomInTime = m_TransferRoomInTime;
-        NodeInfo.PlayerRotation = m_TransferPlayerRotation;
-
-
         RoomInData TransferInfo = new RoomInData();
-        TransferInfo.FormPos = m_PrayerFormPos;
-        TransferInfo.FormRotation = m_PrayerFormRotation;
-        TransferInfo.ToPos = m_PrayerToPos;
-        TransferInfo.ToRotation = m_PrayerToRotation;
-        TransferInfo.RoomInTime = m_PrayerRoomInTime;
-        TransferInfo.PlayerRotation = m_PrayerPlayerRotation;
+        TransferInfo.FormPos = m_TransferFormPos;
+        TransferInfo.FormRotation = m_TransferFormRotation;
+        TransferInfo.ToPos = m_TransferToPos;
+        TransferInfo.ToRotation = m_TransferToRotation;
+        TransferInfo.RoomInTime = m_TransferRoomInTime;
+        TransferInfo.PlayerRotation = m_TransferPlayerRotation;
 
 
         RoomInData PrayerInfo = new RoomInData();
-        PrayerInfo.FormPos = m_ChurchFormPos;
-        PrayerInfo.FormRotation = m_ChurchFormRotation;
-        PrayerInfo.ToPos = m_ChurchToPos;
-        PrayerInfo.ToRotation = m_ChurchToRotation;
-        PrayerInfo.RoomInTime = m_ChurchRoomInTime;
-        PrayerInfo.PlayerRotation = m_ChurchPlayerRotation;
+        PrayerInfo.FormPos = m_PrayerFormPos;
+        PrayerInfo.FormRotation = m_PrayerFormRotation;
+        PrayerInfo.ToPos = m_PrayerToPos;
+        PrayerInfo.ToRotation = m_PrayerToRotation;
+        PrayerInfo.RoomInTime = m_PrayerRoomInTime;
+        PrayerInfo.PlayerRotation = m_PrayerPlayerRotation;
+
 
         RoomInData ChurchInfo = new RoomInData();
-        ChurchInfo.FormPos = m_TreasuryFormPos;
-        ChurchInfo.FormRotation = m_TreasuryFormRotation;
-        ChurchInfo.ToPos = m_TreasuryTomPos;
-        ChurchInfo.ToRotation = m_TreasuryToRotation;
-        ChurchInfo.RoomInTime = m_TreasuryRoomInTime;
-        ChurchInfo.PlayerRotation = m_TreasuryPlayerRotation;
+        ChurchInfo.FormPos = m_ChurchFormPos;
+        ChurchInfo.FormRotation = m_ChurchFormRotation;
+        ChurchInfo.ToPos = m_ChurchToPos;
+        ChurchInfo.ToRotation = m_ChurchToRotation;
+        ChurchInfo.RoomInTime = m_ChurchRoomInTime;
+        ChurchInfo.PlayerRotation = m_ChurchPlayerRotation;
+
+        RoomInData TreasuryInfo = new RoomInData();
+        TreasuryInfo.FormPos = m_TreasuryFormPos;
+        TreasuryInfo.FormRotation = m_TreasuryFormRotation;
+        TreasuryInfo.ToPos = m_TreasuryTomPos;
+        TreasuryInfo.ToRotation = m_TreasuryToRotation;
+        TreasuryInfo.RoomInTime = m_TreasuryRoomInTime;
+        TreasuryInfo.PlayerRotation = m_TreasuryPlayerRotation;
 
 
-        m_RoomInInfoMap.Add(TeleportMode.Transfer.ToString(), NodeInfo);
-        m_RoomInInfoMap.Add(TeleportMode.Prayer.ToString(), TransferInfo);
-        m_RoomInInfoMap.Add(TeleportMode.Church.ToString(), PrayerInfo);
-        m_RoomInInfoMap.Add(TeleportMode.Treasury.ToString(), ChurchInfo);
+        m_RoomInInfoMap.Add(TeleportMode.Transfer.ToString(), TransferInfo);
+        m_RoomInInfoMap.Add(TeleportMode.Prayer.ToString(), PrayerInfo);
+        m_RoomInInfoMap.Add(TeleportMode.Church.ToString(), ChurchInfo);
+        m_RoomInInfoMap.Add(TeleportMode.Treasury.ToString(), TreasuryInfo);
 
     }
 
@@ -578,9 +578,9 @@ public class Player_Move : MonoBehaviour
     ArrayList infoall = new ArrayList();
     void OnGUI()
     {
-        foreach (string a in infoall)
+        foreach (string info in infoall)
         {
-            GUILayout.Label(a);
+            GUILayout.Label(info);
             
         }     
 
