@@ -34,7 +34,7 @@ public class PastorControl : MonoBehaviour {
         for (int i = 0; i <= 3; i++ )
         {
             //建立多個NPCPastor
-            GameObject pastor = (GameObject)(GameObject)Instantiate(Resources.Load("Model/NPCPastor" + total[i]), GameObject.Find("NPC" + i).transform.position, Quaternion.identity);
+            GameObject pastor = (GameObject)Instantiate(Resources.Load("Model/NPCPastor" + total[i]), GameObject.Find("NPC" + i).transform.position, Quaternion.identity);
             // The saved key is the prefab's name with "Npc" for "NPC"; loadPastorList loads the
             // prefab by it.
             pastor.name = "NpcPastor" + total[i];
@@ -81,7 +81,7 @@ public class PastorControl : MonoBehaviour {
         // only one branch matches.
         foreach(KeyValuePair<string, string> item in PlayerData.s_PlayerData.PastorList ) {
             //讀取牧師Location
-            GameObject pastor = (GameObject)(GameObject)Instantiate(Resources.Load("Model/" + item.Key.Replace("NpcPastor", "NPCPastor")), GameObject.Find(item.Value).transform.position, Quaternion.identity);
+            GameObject pastor = (GameObject)Instantiate(Resources.Load("Model/" + item.Key.Replace("NpcPastor", "NPCPastor")), GameObject.Find(item.Value).transform.position, Quaternion.identity);
             pastor.name = item.Key;
             pastor.transform.parent = GameObject.Find(item.Value).transform;
             pastor.transform.localPosition = Vector3.zero;
