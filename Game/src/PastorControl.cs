@@ -30,14 +30,14 @@ public class PastorControl : MonoBehaviour {
     {
         
         //與路西法建築需要選取random不重複的數字
-        int[] total =  UtilsScript.Array_RandomNoRepeatElement(4, 4);
+        int[] pastorNumbers =  UtilsScript.Array_RandomNoRepeatElement(4, 4);
         for (int i = 0; i <= 3; i++ )
         {
             //建立多個NPCPastor
-            GameObject pastor = (GameObject)Instantiate(Resources.Load("Model/NPCPastor" + total[i]), GameObject.Find("NPC" + i).transform.position, Quaternion.identity);
+            GameObject pastor = (GameObject)Instantiate(Resources.Load("Model/NPCPastor" + pastorNumbers[i]), GameObject.Find("NPC" + i).transform.position, Quaternion.identity);
             // The saved key is the prefab's name with "Npc" for "NPC"; loadPastorList loads the
             // prefab by it.
-            pastor.name = "NpcPastor" + total[i];
+            pastor.name = "NpcPastor" + pastorNumbers[i];
             pastor.transform.parent = GameObject.Find("NPC" + i).transform;
             pastor.transform.localPosition = Vector3.zero;
             pastor.AddComponent<AINavigation>();
