@@ -70,9 +70,9 @@ public class HttpCache : Singleton<HttpCache>
 		}
 	}
 
-	public void register(HttpRequestInfoTYPE eType,IDynamicData i,string relativePath)
+	public void register(HttpRequestInfoTYPE eType,IDynamicData responseData,string relativePath)
 	{
-		HttpRequestData hrd = new HttpRequestData(i);
+		HttpRequestData hrd = new HttpRequestData(responseData);
 		hrd.relativePath = relativePath;
 		data.Add(eType,hrd);
 	}
