@@ -105,8 +105,7 @@ public class HttpCache : Singleton<HttpCache>
 			bool needDefaultParam = type != HttpRequestInfoTYPE.AccountLogin && requestParameter == null;
 			if (needDefaultParam)
 			{
-				Param param = new Param ();
-				requestParameter = param;
+				requestParameter = new Param ();
 			}
 			// Param.token 如果參參數沒帶入token時,httpcache會自動帶入token
 			if ((requestParameter as Param).token == null || (requestParameter as Param).token.Equals(string.Empty))
