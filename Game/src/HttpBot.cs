@@ -293,18 +293,15 @@ public class HttpBot : MonoBehaviour
 		}
 		else if (type == HttpRequestInfoTYPE.MtGetKey)
 		{
-			PMtGetKey pa=new PMtGetKey();
-			param=pa;
+			param=new PMtGetKey();
 		}
 		else if(type == HttpRequestInfoTYPE.MtSetHighestScore)
 		{
-			PMtSetHighestScore pa=new PMtSetHighestScore();
-			param=pa;
+			param=new PMtSetHighestScore();
 		}
 		else if(type == HttpRequestInfoTYPE.MtGetFriendScore)
 		{
-			PMtGetFriendScore pa=new PMtGetFriendScore();
-			param=pa;
+			param=new PMtGetFriendScore();
 		}
 		if (param != null) 
 		{
