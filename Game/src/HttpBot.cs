@@ -127,7 +127,7 @@ public class HttpBot : MonoBehaviour
 
 	private Param getParameter(HttpRequestInfoTYPE type)
 	{
-		System.Random mRem = new System.Random();
+		System.Random mRandom = new System.Random();
 		Param param = null;
 		if (type == HttpRequestInfoTYPE.RegisterAccount) 
 		{
@@ -182,13 +182,13 @@ public class HttpBot : MonoBehaviour
 		else if (type == HttpRequestInfoTYPE.SetMsgRead) 
 		{
 			param = new PSetMsgRead{
-				msg_id = mailID.Count>0?mailID[mRem.Next(mailID.Count)]:0
+				msg_id = mailID.Count>0?mailID[mRandom.Next(mailID.Count)]:0
 			};
 		}  
 		else if (type == HttpRequestInfoTYPE.DeleteMsg) 
 		{
 			param = new PDeleteMsg{
-				character_mail_id = mailID.Count>0?mailID[mRem.Next(mailID.Count)]:0
+				character_mail_id = mailID.Count>0?mailID[mRandom.Next(mailID.Count)]:0
 			};
 		}  
 		else if (type == HttpRequestInfoTYPE.GetChat) 
