@@ -26,9 +26,9 @@ public class Item : MonoBehaviour {
     {
         // Position relative to the scroll panel; both axes are tested against the same min and
         // max.
-        Vector3 pinpin = tr.localPosition + panel.localPosition;
+        Vector3 pos = tr.localPosition + panel.localPosition;
 
-        if (pinpin.y > max || pinpin.y < min || pinpin.x > max || pinpin.x < min)
+        if (pos.y > max || pos.y < min || pos.x > max || pos.x < min)
         {
             return true;
         }
