@@ -58,10 +58,10 @@ public class LoadImage : MonoBehaviour
         // The object may be gone after a screen change.
         else if (obj != null)
         {
-            UISprite uiTexture = obj.GetComponent<UISprite>();
+            UISprite uiSprite = obj.GetComponent<UISprite>();
             UIAtlas myAtlas = bundle.assetBundle.LoadAsset(atlas, typeof(UIAtlas)) as UIAtlas;
-            uiTexture.atlas = myAtlas;
-            uiTexture.spriteName = spriteName;
+            uiSprite.atlas = myAtlas;
+            uiSprite.spriteName = spriteName;
         }
 
         // Unload(false) frees the bundle but keeps the loaded assets, so the atlas stays on the
