@@ -53,9 +53,9 @@ public class PlayerName : MonoBehaviour {
         }
         // Viewport coordinates run 0 to 1 on both cameras, which lets the head point pass from the
         // main camera to the UI camera.
-        Vector3 screenPos = Camera.main.WorldToViewportPoint(point);
+        Vector3 viewportPos = Camera.main.WorldToViewportPoint(point);
 
-        return uiCam.ViewportToWorldPoint(screenPos);
+        return uiCam.ViewportToWorldPoint(viewportPos);
     }
 
 
