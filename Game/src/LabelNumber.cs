@@ -5,7 +5,7 @@ public class LabelNumber : MonoBehaviour {
 	// 顯示數字
 	public UILabel Num;
 	
-	int i;
+	int count;
 
 	// Use this for initialization
 	void Start () 
@@ -25,8 +25,8 @@ public class LabelNumber : MonoBehaviour {
 			return;
 		}
 
-		i = int.Parse(Num.text) + 1;
-		Num.text = i.ToString();
+		count = int.Parse(Num.text) + 1;
+		Num.text = count.ToString();
 	}
 	
 	/// 減少數字
@@ -37,8 +37,8 @@ public class LabelNumber : MonoBehaviour {
 			return;
 		}
 		
-		i = int.Parse(Num.text) - 1;
-		Num.text = i.ToString();
+		count = int.Parse(Num.text) - 1;
+		Num.text = count.ToString();
 	}
 	
 	
