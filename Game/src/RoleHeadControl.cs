@@ -125,14 +125,14 @@ public class RoleHeadControl : MonoBehaviour
     public void IiitBadge()
     {
         m_Badge.spriteName = PlayerData.s_PlayerData.BadgeName;
-        PSetCharacter vp = new PSetCharacter();
-        vp.medal = (int)PlayerData.s_PlayerData.Medal;
-        vp.spirit = PlayerData.s_PlayerData.Spirit;
-        vp.total_spirit = PlayerData.s_PlayerData.TotalSpirit;
-        vp.prayer = PlayerData.s_PlayerData.PrayerCount;
-        vp.use_model = PlayerData.s_PlayerData.UseModel;
+        PSetCharacter param = new PSetCharacter();
+        param.medal = (int)PlayerData.s_PlayerData.Medal;
+        param.spirit = PlayerData.s_PlayerData.Spirit;
+        param.total_spirit = PlayerData.s_PlayerData.TotalSpirit;
+        param.prayer = PlayerData.s_PlayerData.PrayerCount;
+        param.use_model = PlayerData.s_PlayerData.UseModel;
         // Sends the current medal to the server, with the other numbers the request sets; the reply is ignored.
-        Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.SetCharacter, vp, (Datatype, Data) =>
+        Singleton<HttpCache>.Instance.request(HttpRequestInfoTYPE.SetCharacter, param, (Datatype, Data) =>
         {
         });
     }
