@@ -28,12 +28,12 @@ public class NPCNameControl : MonoBehaviour {
         {
             m_PastorTable.Add(PastorTableStaticData.s_PastorTableMap[i]);
         }
-        int[] _num = UtilsScript.Array_RandomNoRepeatElement(m_PastorTable.Count, _npcnamescript.Length);
-        for (int i = 0; i < _num.Length; i++)
+        int[] _pickedIndexes = UtilsScript.Array_RandomNoRepeatElement(m_PastorTable.Count, _npcnamescript.Length);
+        for (int i = 0; i < _pickedIndexes.Length; i++)
         {
             // NPC i takes the entry at the i-th returned index; NPCs beyond the result's length
             // keep their current name.
-            _npcnamescript[i].NPC_Name = m_PastorTable[_num[i]].NameID.ToString();
+            _npcnamescript[i].NPC_Name = m_PastorTable[_pickedIndexes[i]].NameID.ToString();
         }
         
     }
