@@ -113,9 +113,9 @@ public class SceneSelectPlayer : SceneCommon
 
     IEnumerator OnLoadScene()
     {
-        float _t = m_SelectPlayerControl.OnCloseTweenScaleTexture();
+        float _closeTime = m_SelectPlayerControl.OnCloseTweenScaleTexture();
         // Waits for the close tween and the character's clip, plus 0.2 s, before loading.
-        yield return new WaitForSeconds(_t+ 0.2f);
+        yield return new WaitForSeconds(_closeTime+ 0.2f);
         LoadSceneTool.s_LoadSceneTool.OnLoadScene(LoadSceneTool.SceneList.Church, 2f);
     }
 
