@@ -653,8 +653,7 @@ public class PlayerData
 	}
 	public bool OnCheckTeachingStep(string inKey)
 	{
-		List<string> tempList = TeachingStep;
-		if(tempList.Contains(inKey))
+		if(TeachingStep.Contains(inKey))
 			return false;
 		return true;
 	}
