@@ -76,7 +76,6 @@ public class PrayListMarquee : MonoBehaviour {
 			
 			if(m_bScrolling)
 			{
-				float pos_x = m_targetText.transform.localPosition.x;
 				m_targetText.transform.Translate( (Time.deltaTime * m_speed), 0f, 0f);
 			}
 		else
