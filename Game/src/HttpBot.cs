@@ -127,7 +127,7 @@ public class HttpBot : MonoBehaviour
 
 	private Param getParameter(HttpRequestInfoTYPE type)
 	{
-		System.Random mRem = new System.Random();
+		System.Random mRandom = new System.Random();
 		Param param = null;
 		if (type == HttpRequestInfoTYPE.RegisterAccount) 
 		{
@@ -182,13 +182,13 @@ public class HttpBot : MonoBehaviour
 		else if (type == HttpRequestInfoTYPE.SetMsgRead) 
 		{
 			param = new PSetMsgRead{
-				msg_id = mailID.Count>0?mailID[mRem.Next(mailID.Count)]:0
+				msg_id = mailID.Count>0?mailID[mRandom.Next(mailID.Count)]:0
 			};
 		}  
 		else if (type == HttpRequestInfoTYPE.DeleteMsg) 
 		{
 			param = new PDeleteMsg{
-				character_mail_id = mailID.Count>0?mailID[mRem.Next(mailID.Count)]:0
+				character_mail_id = mailID.Count>0?mailID[mRandom.Next(mailID.Count)]:0
 			};
 		}  
 		else if (type == HttpRequestInfoTYPE.GetChat) 
@@ -293,18 +293,15 @@ public class HttpBot : MonoBehaviour
 		}
 		else if (type == HttpRequestInfoTYPE.MtGetKey)
 		{
-			PMtGetKey pa=new PMtGetKey();
-			param=pa;
+			param=new PMtGetKey();
 		}
 		else if(type == HttpRequestInfoTYPE.MtSetHighestScore)
 		{
-			PMtSetHighestScore pa=new PMtSetHighestScore();
-			param=pa;
+			param=new PMtSetHighestScore();
 		}
 		else if(type == HttpRequestInfoTYPE.MtGetFriendScore)
 		{
-			PMtGetFriendScore pa=new PMtGetFriendScore();
-			param=pa;
+			param=new PMtGetFriendScore();
 		}
 		if (param != null) 
 		{
