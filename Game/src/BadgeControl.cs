@@ -51,7 +51,7 @@ public class BadgeControl : MonoBehaviour
     void Start()
     {
         
-        LiitAllButton();
+        InitAllButton();
         
         InitBadgeUI();
         BadgeScrollview.GetComponent<BoxCollider>().enabled = true;
@@ -75,7 +75,7 @@ public class BadgeControl : MonoBehaviour
         }
     }
     
-    public void LiitAllButton()
+    public void InitAllButton()
     {
        AddButtonListener(m_CloseUIBtn);
        AddButtonListener(m_ReceiveBtn);
@@ -206,11 +206,11 @@ public class BadgeControl : MonoBehaviour
             UIMsgControl.s_UIMsgControl.setMsg("210112", false, (obj) => OnLeavelUp(MedalName));
 
             RoleHeadControl m_role = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
-            m_role.IiitSpiritBar();
-            m_role.IiitBadge();
+            m_role.InitSpiritBar();
+            m_role.InitBadge();
 
             PlayerName m_playName = FindObjectOfType(typeof(PlayerName)) as PlayerName;
-            m_playName.IiitBadge();
+            m_playName.InitBadge();
 
             m_MedalPeopleControl.getMedalRank();
 

@@ -19,7 +19,7 @@ public class Newheadtecth : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-        IintTeaching();
+        InitTeaching();
 	}
 
     // Update is called once per frame
@@ -40,7 +40,7 @@ public class Newheadtecth : MonoBehaviour {
         }
     }
 
-    void IintTeaching()
+    void InitTeaching()
     {
         for (int i = 0; i < TeachingStepList.Count; i++)
         {

@@ -30,7 +30,7 @@ public class OptionControl : MonoBehaviour {
 	/// The toggle visuals are set from PlayerData before the listeners are attached.
 	/// </summary>
 	void Start () {
-		lintMusicAudioSetting();
+		initMusicAudioSetting();
 		AddButtonListener(m_MusicOpenButton);
 		AddButtonListener(m_MusicCloseButton);
 		AddButtonListener(m_AudioOpenButton);
@@ -67,7 +67,7 @@ public class OptionControl : MonoBehaviour {
 	/// <summary>
 	/// Only the open/closed background objects change here; the buttons are left as they are.
 	/// </summary>
-	public void lintMusicAudioSetting(){
+	public void initMusicAudioSetting(){
 		m_SetMusic = PlayerData.s_PlayerData.Music;
 		m_SetAudio = PlayerData.s_PlayerData.Audio;
 		
@@ -101,26 +101,26 @@ public class OptionControl : MonoBehaviour {
         if (inSource == m_MusicOpenButton)
         {
             PlayerData.s_PlayerData.Music = true;
-            lintMusicAudioSetting();
+            initMusicAudioSetting();
         }
 
         if (inSource == m_MusicCloseButton)
         {
             PlayerData.s_PlayerData.Music = false;
-            lintMusicAudioSetting();
+            initMusicAudioSetting();
             SoundManageTools.s_SoundManageTools.OnCloseBMG();
         }
 
         if (inSource == m_AudioOpenButton)
         {
             PlayerData.s_PlayerData.Audio = true;
-            lintMusicAudioSetting();
+            initMusicAudioSetting();
         }
 
         if (inSource == m_AudioCloseButton)
         {
             PlayerData.s_PlayerData.Audio = false;
-            lintMusicAudioSetting();
+            initMusicAudioSetting();
             SoundManageTools.s_SoundManageTools.OnCloseAudio();
         }
 

@@ -60,7 +60,7 @@ public class PlayerName : MonoBehaviour {
 
 
     //重新整理勳章
-    public void IiitBadge()
+    public void InitBadge()
     {
         UI.GetComponentInChildren<UISprite>().spriteName = PlayerData.s_PlayerData.BadgeName;
 

@@ -155,7 +155,7 @@ public class RoleControl : MonoBehaviour
     /// </summary>
     void Start()
     {
-        LiitAllButton();
+        InitAllButton();
         InitPlayerData();
         StartCoroutine("OnStartAnimation");
         SettingBadge();
@@ -186,7 +186,7 @@ public class RoleControl : MonoBehaviour
     /// <summary>
     /// 將按鈕註冊
     /// </summary>
-    public void LiitAllButton()
+    public void InitAllButton()
     {
         AddButtonListener(m_CloseUIBtn);
         AddButtonListener(m_ChangeModelBtn);
@@ -442,7 +442,7 @@ public class RoleControl : MonoBehaviour
                 SceneChurch _SceneChurch = FindObjectOfType(typeof(SceneChurch)) as SceneChurch;
                 _SceneChurch.resetUseModel();
                 RoleHeadControl _RoleHeadControl = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
-                _RoleHeadControl.IiitSpiritBar();
+                _RoleHeadControl.InitSpiritBar();
                 InitPlayerData();
                 InitPlayerModelInfo();
                 UIMsgControl.s_UIMsgControl.setMsg("210113");

@@ -57,11 +57,11 @@ public class RoleHeadControl : MonoBehaviour
     void Start()
     {
         //玩家頭像
-        IiitHeadIcon();
+        InitHeadIcon();
         //玩家職位與陳設
-        IiitSpiritBar();
+        InitSpiritBar();
         //玩家頭銜
-        IiitBadge();
+        InitBadge();
     }
     void Update()
     {
@@ -70,7 +70,7 @@ public class RoleHeadControl : MonoBehaviour
     /// <summary>
     /// 魂靈(階級)、陳設(職位)初始化
     /// </summary>
-    public void IiitSpiritBar()
+    public void InitSpiritBar()
     {
         // The bar and percentage compare the lifetime soul total with the next rank's
         // TotalSpiritAmount, not the spendable souls.
@@ -115,14 +115,14 @@ public class RoleHeadControl : MonoBehaviour
     /// <summary>
     /// 玩家頭像初始化
     /// </summary>
-    public void IiitHeadIcon()
+    public void InitHeadIcon()
     {
         m_PlayerHead.spriteName = PlayerData.s_PlayerData.IconName;
     }
     /// <summary>
     /// 玩家職稱初始化
     /// </summary>
-    public void IiitBadge()
+    public void InitBadge()
     {
         m_Badge.spriteName = PlayerData.s_PlayerData.BadgeName;
         PSetCharacter param = new PSetCharacter();

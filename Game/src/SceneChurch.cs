@@ -293,7 +293,7 @@ public class SceneChurch : SceneCommon {
 		_Player_Move.setPlayer();
 		//更換頭像
 		RoleHeadControl _RoleHeadControl = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
-		_RoleHeadControl.IiitHeadIcon();
+		_RoleHeadControl.InitHeadIcon();
 	}
 	
 	public void OnSetSendMailName(string inName){

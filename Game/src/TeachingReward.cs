@@ -57,7 +57,7 @@ public class TeachingReward : MonoBehaviour {
         PlayerData.s_PlayerData.Spirit += GetSpirit;
         PlayerData.s_PlayerData.TotalSpirit += GetSpirit;
         RoleHeadControl mRoleHeadControl = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
-        mRoleHeadControl.IiitSpiritBar();
+        mRoleHeadControl.InitSpiritBar();
 
         // AllItem is filled here. The object is destroyed right after this call, so the list is
         // filled once.

@@ -84,7 +84,7 @@ public class UITreasuryItem : MonoBehaviour
 					PlayerData.s_PlayerData.Spirit += GetSpirit;
 					PlayerData.s_PlayerData.TotalSpirit += GetSpirit;
 					RoleHeadControl sRoleHeadControl = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
-					sRoleHeadControl.IiitSpiritBar();
+					sRoleHeadControl.InitSpiritBar();
 				}
 			}
 		}

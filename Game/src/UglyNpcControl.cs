@@ -186,7 +186,7 @@ public class UglyNpcControl : MonoBehaviour
         PlayerData.s_PlayerData.Spirit -= 200 * count;
 
         RoleHeadControl _RoleHeadControl = FindObjectOfType(typeof(RoleHeadControl)) as RoleHeadControl;
-        _RoleHeadControl.IiitSpiritBar();
+        _RoleHeadControl.InitSpiritBar();
 
     }
 
