@@ -707,7 +707,7 @@ public class FlopGameControl : MonoBehaviour {
 		HttpCache.Instance.request(HttpRequestInfoTYPE.MtGetKey ,_PMtGetKey , (type, obj) =>
 			{
 				MtGetKey _mtgetKey = obj as MtGetKey;
-				if (_mtgetKey.getErrorCode() != 0)
+				if (_mtgetKey.getErrorCode() != ERROR_CODE.SUCCESS)
 				{
 					Debug.Log("GetChat : " + _mtgetKey.getLog());
 				}
@@ -732,7 +732,7 @@ public class FlopGameControl : MonoBehaviour {
 			HttpCache.Instance.request(HttpRequestInfoTYPE.MtSetHighestScore, _PMtSetHighestScore, (type, obj) =>
 			{
 					MtSetHighestScore _mtSetHighestScore = obj as MtSetHighestScore;
-				if (_mtSetHighestScore.getErrorCode() != 0)
+				if (_mtSetHighestScore.getErrorCode() != ERROR_CODE.SUCCESS)
 					{
 						Debug.Log("MtSetHighestScore : " + _mtSetHighestScore.getLog());
 					}
